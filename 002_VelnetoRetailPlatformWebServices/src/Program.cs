@@ -177,9 +177,10 @@ namespace Velneto.RetailPlatform.WebServices
                                             int bytes = 0;
                                             using (Stream inp = req.InputStream)
                                             {
-                                                bytes = inp.Read(myReadBuffer, 0, myReadBuffer.Length - 1);
+                                                for (int n = 1; n > 0 && bytes < myReadBuffer.Length; bytes += n)
+                                                    n = inp.Read(myReadBuffer, bytes, myReadBuffer.Length - bytes);
                                             }
-                                            String myData = Encoding.UTF8.GetString(myReadBuffer);
+                                            String myData = Encoding.UTF8.GetString(myReadBuffer, 0, bytes);
 
                                                 Logger.LogInfo("Content_Length before = " + contentLength);
                                                 Logger.LogInfo("bytes read before = " + bytes.ToString());
@@ -263,7 +264,7 @@ namespace Velneto.RetailPlatform.WebServices
                                             sendthis = CommStat(text, "paymentdetails", OUT_FILE);
 
                                             string lastOrder = GetLastOrderID().ToString();
-                                            if (OKtoRelease && lastOrder != null)
+                                            if (OKtoRelease && lastOrder != "-1")
                                             {
                                                 ReleaseOrder(lastOrder);
                                                 if (GetApprovalStatus(lastOrder) == Velneto.RetailPlatform.BusinessObjects.OrderApprovalStatus.Approved)
@@ -324,7 +325,7 @@ namespace Velneto.RetailPlatform.WebServices
             }
             finally
             {
-                if (apMsg != null)
+                if (apMsg != null && Marshal.IsComObject(apMsg))
                 {
                     Marshal.ReleaseComObject(apMsg);
                 }
