@@ -436,7 +436,7 @@ namespace RallaNex.WifiDriverInstaller
 
 			(AdapterType)( "SparkLAN", 	"WUBT-236ACN",	names_WUBT236ACN, Mode.RTL8822			,	"0BDA","B82C", "02", isPCI: false ),
 
-			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN, Mode.RTL8822CE		,	"10EC","C822", "02", isPCI: true  ),
+			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN, Mode.RTL8822CE		,	"10EC","C822", (string)null, isPCI: true  ),
 
 			(AdapterType)( "Linksys", 	"WUSB6400M",		names_WUSB6400M, Mode.RTL8812				,	"13B1","0043", (string)null, isPCI: false ),
 
@@ -1246,7 +1246,7 @@ namespace RallaNex.WifiDriverInstaller
 		{
 			int rslt = -1;
 			int numFound = 0;
-			List<PnPDeviceInfo> devices = null;
+			List<PnPDeviceInfo> devices = new List<PnPDeviceInfo>();
 
 			try
 			{
@@ -3239,7 +3239,7 @@ namespace RallaNex.WifiDriverInstaller
 									if ( !string.IsNullOrEmpty( driver.stopServices ) )
 									{
 										cmd = driverFolder + "\\" + driver.stopServices;
-										runCommand( cmd, null, driverFolder, out exitcode);
+										runCommand( cmd, null, driverFolder, out _);
 									}
 
 									// write info for install in logs
