@@ -99,6 +99,28 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
+		public void StatusOfUnknownOrNonNumericOrderIsZero()
+		{
+			using (var s = new Service())
+			{
+				Assert.Equal("<orderstatus>\n" + Order(9999, 0) + "</orderstatus>\n", s.Get("command=status&orderid=9999"));
+				Assert.Equal("<orderstatus>\n" + Order(0, 0) + "</orderstatus>\n", s.Get("command=status&orderid=abc"));
+			}
+		}
+
+		// An in-file with an empty block: the last pending order answers 0 and the heartbeat is not renewed.
+		[Fact]
+		public void StatusWithEmptyPaymentDetailsAnswersZeroWithoutHeartbeat()
+		{
+			using (var s = new Service())
+			{
+				File.WriteAllText(Path.Combine(s.Dir, "PaymentAPI/rp_in.txt"), "####\n####\n");
+				Assert.Equal("<orderstatus>\n" + Order(1006, 0) + "</orderstatus>\n", s.Get("command=status&orderid=1006"));
+				Assert.StartsWith("####\n999\n", s.Read("PaymentAPI/rp_out.txt"));
+			}
+		}
+
+		[Fact]
 		public void ReleaseSendsApprovalOnlyForOrderNeedingApprovalAndAnswersStatus()
 		{
 			using (var s = new Service())
@@ -120,6 +142,16 @@ namespace Velneto.Tests
 					"<LineItem barcode='012345678929' id='CD' quantity='1' price='0' />\n" +
 					"<LineItem barcode='012345678936' id='SVC' quantity='1' price='99' />\n" +
 					"</invoice>\n", s.Get("command=getinvoice&orderid=1006"));
+		}
+
+		[Fact]
+		public void GetInvoiceReportsBadAndUnknownOrders()
+		{
+			using (var s = new Service())
+			{
+				Assert.Equal("<invoice>\nBad order ID: x</invoice>\n", s.Get("command=getinvoice&orderid=x"));
+				Assert.StartsWith("<invoice>\nCould not obtain line item info from order 7777\n", s.Get("command=getinvoice&orderid=7777"));
+			}
 		}
 
 		[Fact]
@@ -173,6 +205,17 @@ namespace Velneto.Tests
 			{
 				Assert.Equal("<paymentdetails>\n <Response Status='True' />\n</paymentdetails>\n", s.Post("000;"));
 				Assert.Equal(".\\private$\\orderapprovalwq 1006 OrderApproved 1\n", s.Read("Queues/orderapprovalwq.txt"));
+			}
+		}
+
+		// Receipt text is logged as it is, braces included.
+		[Fact]
+		public void PaymentDetailsWithBracesIsLoggedAsIs()
+		{
+			using (var s = new Service())
+			{
+				Assert.Equal("<paymentdetails>\n <Response Status='True' />\n</paymentdetails>\n", s.Post("000;REF{0};TOTAL {7.39}"));
+				Assert.Contains("myData before = 000;REF{0};TOTAL {7.39}", s.Read("Logs/WebServices.log"));
 			}
 		}
 
