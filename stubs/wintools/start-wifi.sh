@@ -7,7 +7,8 @@
 # (config/Startup.xml naming nat32.exe, bin) and E:/Installer (Logs, driver packages 1030.34,
 # 1030.36 and 2024.0.9.103). It installs the driver named in the device-state file and seeds
 # Mono's registry (ROOT/registry) with one network class key per "net" device. Each time, it
-# copies the built program with its stand-ins to E:/KPM/bin and runs it from ROOT.
+# copies the built program with its stand-ins to E:/KPM/bin and runs it from ROOT, as Windows
+# WINDOWS_VERSION (default 6.2.9200: Windows 10 as this program sees it; 6.1.7601: Windows 7).
 # The device-state file (written by the user; the stand-ins keep it up to date):
 #   driver 1030.36.604.2018                      Wi-Fi driver bound to the adapter, or "none"
 #   net USB\VID_13B1&PID_003F\0123 Linksys WUSB6300   a Wi-Fi adapter: DeviceID, Description
@@ -97,4 +98,4 @@ fi
 mkdir -p "$E/KPM/bin"
 cp "$bin"/{WifiDriverInstaller.exe,WifiDriverInstaller.exe.config,System.Management.dll,libUSBDeviceDetection.so} "$E/KPM/bin/"
 cd "$root"
-exec mono "$E/KPM/bin/WifiDriverInstaller.exe" "$@"
+WINDOWS_VERSION=${WINDOWS_VERSION:-6.2.9200} LD_PRELOAD=$bin/libwinver.so exec mono "$E/KPM/bin/WifiDriverInstaller.exe" "$@"
