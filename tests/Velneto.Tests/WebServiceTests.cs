@@ -17,26 +17,27 @@ namespace Velneto.Tests
 		sealed class Service : IDisposable
 		{
 			public readonly string Dir = Path.Combine(Path.GetTempPath(), "rpservices-" + Guid.NewGuid().ToString("N"));
-			readonly Process _p;
+			Process _p;
 
 			public Service(params string[] oldFiles)
 			{
 				Directory.CreateDirectory(Path.Combine(Dir, "PaymentAPI"));
-				foreach (string f in oldFiles) File.WriteAllText(Path.Combine(Dir, f), "old");
-				_p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RPServices.exe") + "\"")
-				{ UseShellExecute = false, WorkingDirectory = Dir });
-				// The heartbeat is written once the listener has started.
-				for (int i = 0; i < 300 && !(Read("PaymentAPI/rp_out.txt") ?? "").EndsWith("####\n"); i++)
+				// The heartbeat is written once the listener has started. While another run of these tests
+				// holds port 80, the program exits at start: start it again.
+				for (int attempt = 0; ; attempt++)
 				{
-					Assert.False(_p.HasExited, "RPServices exited at start");
-					Thread.Sleep(100);
-				}
-				if (!Read("PaymentAPI/rp_out.txt").EndsWith("####\n"))
-				{
+					foreach (string f in oldFiles) File.WriteAllText(Path.Combine(Dir, f), "old");
+					_p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RPServices.exe") + "\"")
+					{ UseShellExecute = false, WorkingDirectory = Dir });
+					for (int i = 0; i < 300 && !_p.HasExited && !Started; i++) Thread.Sleep(100);
+					if (Started) return;
 					Dispose();
-					Assert.Fail("RPServices wrote no heartbeat");
+					Assert.True(attempt < 60, "RPServices did not start");
+					Thread.Sleep(1000);
 				}
 			}
+
+			bool Started => (Read("PaymentAPI/rp_out.txt") ?? "").EndsWith("####\n");
 
 			public string Read(string file)
 			{
