@@ -11,7 +11,7 @@ namespace Velneto.PM.Views.Products
     /// <summary>
     /// Support for a single able-to-have-a-picture cell.
     /// </summary>
-    public class CreativeThumbXL : KioskUserControlBase, IAutomatedTestingSupport
+    public partial class CreativeThumbXL : KioskUserControlBase, IAutomatedTestingSupport
     {
         #region Private
         private ImageBox creativeBackground;
@@ -394,10 +394,11 @@ namespace Velneto.PM.Views.Products
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool PleaseWaitVisible
         {
+            // The notification is on while its timer runs.
+            get { return _pleaseWaitTimer != null; }
             set
             {
-                // The property is write-only: true starts the delayed blink and false stops it and
-                // releases the timer.
+                // True starts the delayed blink and false stops it and releases the timer.
                 if (value == true)
                     ShowPleaseWaitNotification();
                 else

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Xunit;
+
+namespace Velneto.Tests
+{
+	// WinForms under Mono keeps one set of open forms: the WinForms tests run one at a time.
+	[Collection("WinForms")]
+	public class KioskMenuTests
+	{
+		// Runs WinForms work on an STA thread and hands its failure back to the test.
+		internal static void Sta(Action action)
+		{
+			Exception failure = null;
+			Thread thread = new Thread(() =>
+			{
+				try { action(); }
+				catch (Exception e) { failure = e; }
+				finally { foreach (Form f in new System.Collections.ArrayList(Application.OpenForms)) if (!f.InvokeRequired) f.Dispose(); }
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+				throw new Exception(failure.Message, failure);
+		}
+
+		internal static Control Find(Navigator navigator, string name)
+		{
+			return navigator.CurrentForm.Controls.Find(name, true)[0];
+		}
+
+		// A touch: the control raises its Click as it does for a tap on the screen.
+		internal static void Touch(Navigator navigator, string name)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find(navigator, name), new object[] { EventArgs.Empty });
+		}
+
+		internal static Navigator Graph(string views)
+		{
+			string file = Path.Combine(Path.GetTempPath(), "graph-" + Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(file, "<navigationGraph startView=\"menu\">" + views + "</navigationGraph>");
+			return new Navigator(file);
+		}
+
+		internal static string Menu(string name, string items, string navigates)
+		{
+			return "<view name=\"" + name + "\" form=\"Velneto.PM.Views.Products.Form12ButtonsXL\" controller=\"Velneto.PM.Views.Products.Form12ButtonsController\">" + items + navigates + "</view>";
+		}
+
+		[Fact]
+		public void ShippedMenuShowsTheTouchedItemsView()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
+				navigator.Start();
+				Form menu = navigator.CurrentForm;
+				Assert.Equal("menu", navigator.CurrentView);
+				Assert.True(menu.Visible);
+				Assert.True(Find(navigator, "button1").Visible);
+				Assert.False(Find(navigator, "button2").Visible);
+
+				Touch(navigator, "button1");
+
+				Assert.Equal("prints", navigator.CurrentView);
+				Assert.True(navigator.CurrentForm.Visible);
+				Assert.False(menu.Visible);
+			});
+		}
+
+		[Fact]
+		public void ThirteenItemsPageToASecondPageWhoseTouchSelectsItemThirteen()
+		{
+			Sta(() =>
+			{
+				StringBuilder values = new StringBuilder(), labels = new StringBuilder();
+				for (int i = 0; i < 13; i++)
+				{
+					values.Append(i == 0 ? "" : ",").Append(i == 12 ? "last" : "other");
+					labels.Append(i == 0 ? "" : ",").Append("L" + i);
+				}
+				Navigator navigator = Graph(Menu("menu",
+					"<attribute name=\"NavValues\" value=\"" + values + "\"/><attribute name=\"LabelKeys\" value=\"" + labels + "\"/><attribute name=\"ButtonKeys\" value=\"" + labels + "\"/>",
+					"<navigate value=\"other\" view=\"other\"/><navigate value=\"last\" view=\"last\"/>")
+					+ Menu("other", "", "") + Menu("last", "", ""));
+				navigator.Start();
+				Assert.True(Find(navigator, "nextButton").Visible && Find(navigator, "nextButton").Enabled);
+				Assert.False(Find(navigator, "prevButton").Enabled);
+				Assert.True(Find(navigator, "button12").Visible);
+
+				Touch(navigator, "nextButton");
+
+				Assert.Equal("L12", ((Velneto.RetailPlatform.Gui.WinForm.ImageButton)Find(navigator, "button1")).TextDatabaseKey);
+				Assert.False(Find(navigator, "button2").Visible);
+				Assert.False(Find(navigator, "nextButton").Enabled);
+				Assert.True(Find(navigator, "prevButton").Enabled);
+
+				Touch(navigator, "button1");
+
+				Assert.Equal("last", navigator.CurrentView);
+			});
+		}
+	}
+}
