@@ -26,6 +26,9 @@ namespace Velneto.PM.GUIComponents
 			FormBorderStyle = FormBorderStyle.None;
 			StartPosition = FormStartPosition.Manual;
 			Location = new Point(0, 0);
+			// The kiosk's screens are dark with light text, as the cells and their text colours are.
+			BackColor = Color.Black;
+			ForeColor = Color.White;
 			AddFrameControl(_titleLabel, "titleLabel", new Point(114, 20), new Size(1692, 60), TextCategory.FormTitle);
 			AddFrameControl(_messageLabel, "messageLabel", new Point(114, 84), new Size(1692, 60), TextCategory.Instructions);
 			AddFrameControl(_previousButton, "previousButton", new Point(20, 1020), new Size(200, 56), TextCategory.SystemButton);
