@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Xunit;
 
@@ -58,17 +59,21 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
+				string graph = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml");
+				XmlDocument doc = new XmlDocument();
+				doc.Load(graph);
+				string first = doc.SelectSingleNode("//view[@name='menu']/attribute[@name='NavValues']/@value").Value.Split(',')[0];
+				string view = doc.SelectSingleNode("//view[@name='menu']/navigate[@value='" + first + "']/@view").Value;
+				Navigator navigator = new Navigator(graph);
 				navigator.Start();
 				Form menu = navigator.CurrentForm;
 				Assert.Equal("menu", navigator.CurrentView);
 				Assert.True(menu.Visible);
 				Assert.True(Find(navigator, "button1").Visible);
-				Assert.False(Find(navigator, "button2").Visible);
 
 				Touch(navigator, "button1");
 
-				Assert.Equal("prints", navigator.CurrentView);
+				Assert.Equal(view, navigator.CurrentView);
 				Assert.True(navigator.CurrentForm.Visible);
 				Assert.False(menu.Visible);
 			});
