@@ -26,7 +26,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 				else
 				{
 					g.TranslateTransform(-control.Left, -control.Top);
-					BackgroundPainter.Paint(parent, new PaintEventArgs(g, control.Bounds));
+					BackgroundPainter.PaintBackground(parent, new PaintEventArgs(g, control.Bounds));
 				}
 			}
 			return background;
@@ -40,7 +40,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		{
 			private static readonly BackgroundPainter _painter = new BackgroundPainter();
 
-			public static void Paint(Control control, PaintEventArgs e)
+			public static void PaintBackground(Control control, PaintEventArgs e)
 			{
 				_painter.InvokePaintBackground(control, e);
 			}
