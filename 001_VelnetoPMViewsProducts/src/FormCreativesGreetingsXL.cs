@@ -775,15 +775,20 @@ namespace Velneto.PM.Views.Products
 				}
 			}
 			else
-			{
-				KioskMessageWindowXL new_dialog = new KioskMessageWindowXL();
-				new_dialog.LabelDatabaseKeys = "Common.OK";	//Message button labels
-				new_dialog.ButtonDatabaseKeys = "Common.SmallDone";	//Graphic button labels
-				new_dialog.MessageDatabaseKey = "This Border has failed to Render, please select a different border";
-				new_dialog.BackgroundDatabaseKey = "Dialog.Background.Alert";
-				new_dialog.AutoDismissSeconds = 20;
-				new_dialog.ShowDialog();
-			}
+				ShowRenderFailed();
+		}
+
+		// The WPF window is made in a method of its own, so that the touch handler still runs
+		// where WPF cannot be loaded (Mono).
+		private void ShowRenderFailed()
+		{
+			KioskMessageWindowXL new_dialog = new KioskMessageWindowXL();
+			new_dialog.LabelDatabaseKeys = "Common.OK";	//Message button labels
+			new_dialog.ButtonDatabaseKeys = "Common.SmallDone";	//Graphic button labels
+			new_dialog.MessageDatabaseKey = "This Border has failed to Render, please select a different border";
+			new_dialog.BackgroundDatabaseKey = "Dialog.Background.Alert";
+			new_dialog.AutoDismissSeconds = 20;
+			new_dialog.ShowDialog();
 		}
 
 		private void trackBar_ValueModified(object sender, System.EventArgs e)

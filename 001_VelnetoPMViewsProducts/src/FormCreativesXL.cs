@@ -758,22 +758,25 @@ namespace Velneto.PM.Views.Products
 				MyController.HandleAction(_tabIndex, thumb.CellIndex);
 			}
 			else
-			{
 				// A cell with no picture means the preview never arrived, so the customer is asked
 				// to choose another design.
-				Velneto.RetailPlatform.Gui.WPF.KioskMessageWindowXL dialog = new Velneto.RetailPlatform.Gui.WPF.KioskMessageWindowXL()
-				{
-					LabelDatabaseKeys = "Common.OK",
-					ButtonDatabaseKeys = "Common.SmallDone",
-					MessageDatabaseKey = "This Border has failed to Render, please select a different border",
-					BackgroundDatabaseKey = "Dialog.Background.Alert",
-					AutoDismissSeconds = 20,
-				};
+				ShowRenderFailed();
+		}
 
-				dialog.ShowDialog();
+		// The WPF window is made in a method of its own, so that the touch handler still runs
+		// where WPF cannot be loaded (Mono).
+		private void ShowRenderFailed()
+		{
+			Velneto.RetailPlatform.Gui.WPF.KioskMessageWindowXL dialog = new Velneto.RetailPlatform.Gui.WPF.KioskMessageWindowXL()
+			{
+				LabelDatabaseKeys = "Common.OK",
+				ButtonDatabaseKeys = "Common.SmallDone",
+				MessageDatabaseKey = "This Border has failed to Render, please select a different border",
+				BackgroundDatabaseKey = "Dialog.Background.Alert",
+				AutoDismissSeconds = 20,
+			};
 
-			}
-
+			dialog.ShowDialog();
 		}
 
 		private void TrackBar_ValueModified(object sender, EventArgs e)
