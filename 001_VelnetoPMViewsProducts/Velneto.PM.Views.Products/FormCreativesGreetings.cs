@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Threading;
+using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.Views.Products
@@ -79,7 +79,7 @@ namespace Velneto.PM.Views.Products
 		private int _activeTab;
 		private string _category;
 		private string _theme;
-		private SynchronizationContext _ui;
+		private Control _view;
 
 		public FormCreativesGreetingsController(Navigator navigator) : base(navigator)
 		{
@@ -109,7 +109,7 @@ namespace Velneto.PM.Views.Products
 		/// <summary>Starts on the category tabs, from the first tab and page.</summary>
 		public void EnteringForm()
 		{
-			_ui = SynchronizationContext.Current;
+			_view = Navigator.CurrentForm;
 			_rows = ReadCreatives();
 			CurrentThemePage = CurrentDetailPage = CurrentThemeTab = CurrentDetailTab = CurrentThemeTabPage = CurrentDetailTabPage = 0;
 			ShowCategories();
@@ -239,16 +239,12 @@ namespace Velneto.PM.Views.Products
 		private void RaiseGreetingsDataReady()
 		{
 			// The screen handles it on its own thread, after the call that asked for the data.
-			SendOrPostCallback raise = delegate
+			_view.BeginInvoke(new MethodInvoker(delegate
 			{
 				GreetingsDataReadyHandler handler = GreetingsDataReady;
 				if (handler != null)
 					handler();
-			};
-			if (_ui != null)
-				_ui.Post(raise, null);
-			else
-				raise(null);
+			}));
 		}
 
 		protected override void RaiseThumbnailReady(int index, Image img)

@@ -1,0 +1,210 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Views.Products;
+using Xunit;
+
+namespace Velneto.Tests
+{
+	[Collection("WinForms")]
+	public class KioskCreativesTests
+	{
+		private static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml");
+
+		// Runs the UI thread's queued work (the controllers' events, the thumbnails) until the condition holds.
+		private static void Pump(Func<bool> until)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!until())
+			{
+				Assert.True(DateTime.Now < end, "timed out");
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+		}
+
+		private static CreativeThumbXL Cell(Navigator navigator, int n)
+		{
+			return (CreativeThumbXL)KioskMenuTests.Find(navigator, "imageCell" + n);
+		}
+
+		private static CreativeTabXL Tab(Navigator navigator, int n)
+		{
+			return (CreativeTabXL)KioskMenuTests.Find(navigator, "tab" + n);
+		}
+
+		private static void Touch(Control control)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+		}
+
+		// A touch on the tab's face.
+		private static void Touch(CreativeTabXL tab)
+		{
+			Touch(tab.Controls[0]);
+		}
+
+		// A touch on the cell's picture.
+		private static void Touch(CreativeThumbXL cell)
+		{
+			Touch(cell.Controls.Find("creativeViewer", true)[0]);
+		}
+
+		private static string Label(CreativeThumbXL cell)
+		{
+			return cell.CreativeLabelText;
+		}
+
+		// The customer's picture sits in the middle of each rendered creative, whose art is white.
+		private static bool HasPicture(CreativeThumbXL cell)
+		{
+			Bitmap image = cell.Picture as Bitmap;
+			return image != null && image.GetPixel(image.Width / 2, image.Height / 2).ToArgb() != Color.White.ToArgb();
+		}
+
+		private static FormCreativesGreetingsController.GreetingsState Greetings(Navigator navigator)
+		{
+			return ((FormCreativesGreetingsController)navigator.CurrentForm.Controller).GetCurrentState();
+		}
+
+		[Fact]
+		public void BordersShowTheirTabsAndRenderedCellsAndATouchStoresTheChoice()
+		{
+			KioskMenuTests.Sta(() =>
+			{
+				Navigator navigator = new Navigator(Shipped);
+				navigator.Start();
+				KioskMenuTests.Touch(navigator, "button2");
+
+				Assert.Equal("creatives", navigator.CurrentView);
+				Assert.True(Tab(navigator, 3).Visible);
+				Assert.False(Tab(navigator, 4).Visible);
+				Pump(() => HasPicture(Cell(navigator, 1)) && HasPicture(Cell(navigator, 6)));
+				Assert.Equal("Gold", Label(Cell(navigator, 1)));
+				Assert.True(KioskMenuTests.Find(navigator, "arrowNext").Visible);
+
+				Touch(Cell(navigator, 2));
+
+				Assert.Equal("menu", navigator.CurrentView);
+				Assert.Equal("Creative.Classic.Silver", navigator.State["CURRENTCREATIVEID"]);
+				Assert.Equal("4x6-border-classic-silver", navigator.State["CURRENTPRODUCTID"]);
+			});
+		}
+
+		[Fact]
+		public void OneTabShowsNoTabsAndItsMessageACreativeWithoutArtIsNotRenderedAndNoneShowTheNotice()
+		{
+			string one = Path.GetTempFileName(), none = Path.GetTempFileName();
+			File.WriteAllLines(one, new[] { "T\tCreative.A\tpa\tCreatives/Border.png", "T\tCreative.B\tpb\tCreatives/Missing.png" });
+			File.WriteAllText(none, "# none\n");
+			KioskMenuTests.Sta(() =>
+			{
+				Navigator navigator = KioskMenuTests.Graph(KioskMenuTests.Menu("menu",
+					"<attribute name=\"NavValues\" value=\"one,none\"/><attribute name=\"LabelKeys\" value=\"a,b\"/><attribute name=\"ButtonKeys\" value=\"a,b\"/>",
+					"<navigate value=\"one\" view=\"one\"/><navigate value=\"none\" view=\"none\"/>")
+					+ "<view name=\"one\" form=\"Velneto.PM.Views.Products.FormCreativesXL\" controller=\"Velneto.PM.Views.Products.FormCreativesController\"><attribute name=\"Creatives\" value=\"" + one + "\"/></view>"
+					+ "<view name=\"none\" form=\"Velneto.PM.Views.Products.FormCreativesXL\" controller=\"Velneto.PM.Views.Products.FormCreativesController\"><attribute name=\"Creatives\" value=\"" + none + "\"/></view>");
+				navigator.Start();
+				KioskMenuTests.Touch(navigator, "button1");
+
+				FormCreativesXL form = (FormCreativesXL)navigator.CurrentForm;
+				Assert.False(Tab(navigator, 1).Visible);
+				Assert.Equal("FormCreatives.MessageNoTabs", form.MessageTextKey);
+				Assert.True(Cell(navigator, 2).Visible);
+				Assert.False(Cell(navigator, 3).Visible);
+				Pump(() => HasPicture(Cell(navigator, 1)));
+				for (int i = 0; i < 20; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(10);
+				}
+				Assert.Null(Cell(navigator, 2).Picture);
+				Touch(Cell(navigator, 2));
+				Assert.Equal("one", navigator.CurrentView);
+
+				navigator.Previous();
+				KioskMenuTests.Touch(navigator, "button2");
+
+				Assert.Equal("none", navigator.CurrentView);
+				Assert.True(KioskMenuTests.Find(navigator, "errorLabel").Visible);
+				Assert.False(Cell(navigator, 1).Visible);
+			});
+		}
+
+		[Fact]
+		public void GreetingCardsGoFromCategoryToThemeToDesignAndATouchStoresTheChoice()
+		{
+			KioskMenuTests.Sta(() =>
+			{
+				Navigator navigator = new Navigator(Shipped);
+				navigator.Start();
+				KioskMenuTests.Touch(navigator, "button3");
+
+				Assert.Equal("greetings", navigator.CurrentView);
+				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
+				Assert.True(Tab(navigator, 3).Visible);
+				Assert.Equal("Balloons", Label(Cell(navigator, 1)));
+				Assert.Equal("Confetti", Label(Cell(navigator, 2)));
+				Assert.False(Cell(navigator, 3).Visible);
+
+				Touch(Cell(navigator, 1));
+				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 2)));
+				Assert.True(Tab(navigator, 2).Visible);
+				Assert.False(Tab(navigator, 3).Visible);
+				Assert.Equal("Balloons 2", Label(Cell(navigator, 2)));
+
+				Touch(Cell(navigator, 2));
+
+				Assert.Equal("menu", navigator.CurrentView);
+				Assert.Equal("Card.Design.Balloons.Folded.2", navigator.State["CURRENTCREATIVEID"]);
+				Assert.Equal("5x7-card-folded", navigator.State["CURRENTPRODUCTID"]);
+				Assert.Equal("Card.Category.Birthday", navigator.State["NavTabCategoryName"]);
+				Assert.Equal("Card.Tab.Folded", navigator.State["NavTabDetailName"]);
+			});
+		}
+
+		[Fact]
+		public void GreetingTabsPickTheirThemesOrDesignsAndPreviousGoesFromTheDesignsBackToTheThemesThenLeaves()
+		{
+			KioskMenuTests.Sta(() =>
+			{
+				Navigator navigator = new Navigator(Shipped);
+				navigator.Start();
+				KioskMenuTests.Touch(navigator, "button3");
+				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 1)));
+
+				Touch(Tab(navigator, 3));
+				Pump(() => HasPicture(Cell(navigator, 2)) && Label(Cell(navigator, 1)) == "Snow");
+				Assert.Equal("Stars", Label(Cell(navigator, 2)));
+
+				// Snow has one detail tab: no tabs are shown.
+				Touch(Cell(navigator, 1));
+				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 3)));
+				Assert.False(Tab(navigator, 1).Visible);
+				Assert.Equal("Snow 3", Label(Cell(navigator, 3)));
+
+				navigator.CurrentForm.HandlePrevious();
+				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
+				Assert.Equal("greetings", navigator.CurrentView);
+				Assert.Equal("Stars", Label(Cell(navigator, 2)));
+
+				// Back on Birthday, Balloons' second detail tab holds its one flat design.
+				Touch(Tab(navigator, 1));
+				Pump(() => HasPicture(Cell(navigator, 1)) && Label(Cell(navigator, 1)) == "Balloons");
+				Touch(Cell(navigator, 1));
+				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 1)));
+				Touch(Tab(navigator, 2));
+				Pump(() => HasPicture(Cell(navigator, 1)) && Label(Cell(navigator, 1)) == "Balloons 1" && !Cell(navigator, 2).Visible);
+
+				navigator.CurrentForm.HandlePrevious();
+				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme);
+				navigator.CurrentForm.HandlePrevious();
+				Assert.Equal("menu", navigator.CurrentView);
+			});
+		}
+	}
+}
