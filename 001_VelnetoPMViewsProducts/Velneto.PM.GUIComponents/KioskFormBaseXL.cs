@@ -107,6 +107,14 @@ namespace Velneto.PM.GUIComponents
 			AudioHelper.ActiveAudiosStopAll();
 		}
 
+		/// <summary>
+		/// The screens are laid out for 1920x1080 whatever the system font, so the designer's
+		/// AutoScaleBaseSize scales nothing.
+		/// </summary>
+		protected override void ScaleCore(float dx, float dy)
+		{
+		}
+
 		/// <summary>Asked by the navigator on each entry, before the view is shown.</summary>
 		public virtual ViewChange InitializeKioskFormView()
 		{

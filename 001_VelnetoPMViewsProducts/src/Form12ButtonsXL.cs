@@ -36,7 +36,7 @@ namespace Velneto.PM.Views.Products
 		private Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel button2;
 		private Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel button1;
 		int buttonCount;
-		int indexOfFirstButton;
+		protected int indexOfFirstButton;
 		private bool m_PageWrappingEnabled;
 		protected LoggingHelper _logger;
 

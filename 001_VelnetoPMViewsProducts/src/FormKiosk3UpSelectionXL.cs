@@ -776,6 +776,7 @@ namespace Velneto.PM.Views.Products
             this.Controls.Add(this.ProductGraphic);
             this.Controls.Add(this.ApplicationLabel);
             this.Controls.Add(this.MarketingText);
+            this.Controls.Add(this.MarketingTextDetail);
             this.Name = "DoubleScreenQuadrantControl";
             this.Size = new System.Drawing.Size(345, 293);
             this.ResumeLayout(false);
@@ -786,7 +787,7 @@ namespace Velneto.PM.Views.Products
 
 
         /// <summary>
-        /// Same contract as the single tile, and it also binds the marketing text key. The graphic
+        /// Same contract as the single tile, and it also binds the marketing text and detail keys. The graphic
         /// ends up visible whether or not an animation key is given.
         /// </summary>
         public virtual bool ShowQuadrant(string text, string button, string animation, string mText, string mTextDetail)
@@ -799,12 +800,12 @@ namespace Velneto.PM.Views.Products
             this.ProductGraphic.DatabaseKey = button;
             this.Tag = button;
             this.MarketingText.DatabaseKey = mText;
+            this.MarketingTextDetail.DatabaseKey = mTextDetail;
 
 
             if (animation != null && animation.Length > 0)
             {
                 this.ProductGraphic.Visible = true;
-                SuspendLayout();
              
             }
             else

@@ -190,10 +190,10 @@ namespace Velneto.PM.Views.Products
 
 		protected override void SetupButton(int index)
 		{
-			_buttons[index].TextDatabaseKey = this.MyController.LabelDatabaseKey(index);
-			_buttons[index].DatabaseKey = this.MyController.ButtonDatabaseKey(index);
+			_buttons[index].TextDatabaseKey = this.MyController.LabelDatabaseKey(index + indexOfFirstButton);
+			_buttons[index].DatabaseKey = this.MyController.ButtonDatabaseKey(index + indexOfFirstButton);
 			_buttons[index].Tag = index;
-			this.ShowButton(index, this.MyController.ButtonVisible(index));
+			this.ShowButton(index, this.MyController.ButtonVisible(index + indexOfFirstButton));
 		}
 
 		
