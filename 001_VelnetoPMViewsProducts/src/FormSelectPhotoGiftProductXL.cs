@@ -389,24 +389,6 @@ namespace Velneto.PM.Views.Products
             {
                 _products[_selectProductIndex % _products.Length].Checked = true;
             }
-            // The trackbar range is 0 to pages-1 and must be set before Value, so that the current
-            // page index falls inside the range.
-            if (NumberOfPages > 1)
-            {
-                _trackBar.Minimum = 0;
-                _trackBar.Maximum = NumberOfPages - 1;
-                _trackBar.Value = _productPageIndex;
-                _trackBar.Visible = true;
-                buttonPageNext.Visible = true;
-                buttonPagePrevious.Visible = true;
-            }
-            else
-            {
-                _trackBar.Visible = false;
-                buttonPageNext.Visible = false;
-                buttonPagePrevious.Visible = false;
-            }
-
             ChangePage(_productPageIndex);
         }
         #endregion
@@ -427,6 +409,7 @@ namespace Velneto.PM.Views.Products
             if (this.MyController.MoreAttributes(this.MyController.ProductListName(_selectProductIndex)))
             {
                 this.MyController.SaveSelectedProductOnStack();
+                _selectProductIndex = 0;
                 ChangePage(0);
                 // Stay here on this screen.
             }
@@ -529,6 +512,23 @@ namespace Velneto.PM.Views.Products
         private void ChangePage(int pageIndex)
         {
             _productPageIndex = pageIndex;
+            // The trackbar range is 0 to pages-1 and must be set before Value, so that the current
+            // page index falls inside the range.
+            if (NumberOfPages > 1)
+            {
+                _trackBar.Minimum = 0;
+                _trackBar.Maximum = NumberOfPages - 1;
+                _trackBar.Value = _productPageIndex;
+                _trackBar.Visible = true;
+                buttonPageNext.Visible = true;
+                buttonPagePrevious.Visible = true;
+            }
+            else
+            {
+                _trackBar.Visible = false;
+                buttonPageNext.Visible = false;
+                buttonPagePrevious.Visible = false;
+            }
             _productList = this.MyController.ProductsOnPage(pageIndex, _products.Length);
             for (int i = 0; i < _productList.Count; i++)
             {
@@ -592,7 +592,7 @@ namespace Velneto.PM.Views.Products
                 buttonPagePrevious.Enabled = false;
             }
             // The first and last pages each disable one button. With a single page both are
-            // disabled, though in that case they are already hidden by KioskViewActivated.
+            // disabled, though in that case they are already hidden above.
             if (_productPageIndex == NumberOfPages - 1)
             {
                 buttonPageNext.Enabled = false;

@@ -203,6 +203,7 @@ namespace Velneto.PM.Views.Products
 			this.creativeBackground.Size = new System.Drawing.Size(280, 205);
 			this.creativeBackground.StaticContentControl = false;
 			this.creativeBackground.TabIndex = 124;
+			this.creativeBackground.Click += new System.EventHandler(this.ProductGroup_Click);
 			// 
 			// ProductGroupXL
 			// 

@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Views.Products;
+using Xunit;
+using static Velneto.Tests.KioskMenuTests;
+
+namespace Velneto.Tests
+{
+	// The photo-gift screens on the shipped graph and data: menu item 2 leads to the groups.
+	[Collection("WinForms")]
+	public class KioskPhotoGiftTests
+	{
+		private static void TouchControl(Control control)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+		}
+
+		// A touch on the inner control (by name) of one of the screen's cells.
+		private static void TouchIn(Navigator navigator, string cell, string inner)
+		{
+			TouchControl(Find(navigator, cell).Controls.Find(inner, true)[0]);
+		}
+
+		private static PhotoGiftingProductXL Row(Navigator navigator, int number)
+		{
+			return (PhotoGiftingProductXL)Find(navigator, "photoGiftingProduct" + number);
+		}
+
+		private static Navigator Groups()
+		{
+			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
+			navigator.Start();
+			Touch(navigator, "button2");
+			Assert.Equal("photoGiftGroups", navigator.CurrentView);
+			return navigator;
+		}
+
+		// The Mugs group (the first tile of the first category): six products, the first chosen.
+		private static Navigator Mugs()
+		{
+			Navigator navigator = Groups();
+			TouchIn(navigator, "productGroup1", "creativeBackground");
+			Assert.Equal("photoGiftProducts", navigator.CurrentView);
+			return navigator;
+		}
+
+		[Fact]
+		public void GroupScreenPagesACategorysGroupsByTabAndATouchChoosesTheGroup()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = Groups();
+				Assert.True(Find(navigator, "tab3").Visible);
+				Assert.False(Find(navigator, "tab4").Visible);
+				Assert.Equal("PhotoGift.Mugs", ((ProductGroupXL)Find(navigator, "productGroup1")).GroupNameKey);
+				Assert.True(Find(navigator, "productGroup12").Visible);
+				Assert.True(Find(navigator, "categoryDescriptionLabel").Visible);
+
+				Touch(navigator, "buttonPageNext");
+				Assert.Equal("PhotoGift.Metal", ((ProductGroupXL)Find(navigator, "productGroup1")).GroupNameKey);
+				Assert.False(Find(navigator, "productGroup2").Visible);
+				Assert.False(Find(navigator, "buttonPageNext").Enabled);
+
+				TouchControl(Find(navigator, "tab2").Controls[0]);
+				Assert.Equal("PhotoGift.Cases", ((ProductGroupXL)Find(navigator, "productGroup1")).GroupNameKey);
+				Assert.False(Find(navigator, "productGroup4").Visible);
+				Assert.False(Find(navigator, "buttonPageNext").Visible);
+
+				Touch(navigator, "productGroup2");
+				Assert.Equal("photoGiftProducts", navigator.CurrentView);
+				Assert.Equal("PhotoGift.Totes", navigator.State["photo-gift-group"]);
+				Assert.Equal("PhotoGift.Totes.Tote", Row(navigator, 1).ProductNameKey);
+			});
+		}
+
+		[Fact]
+		public void ProductScreenPagesTheGroupsProductsAndDoneStoresTheChosenProduct()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = Mugs();
+				Assert.Equal("PhotoGift.Mugs.Classic", Row(navigator, 1).ProductNameKey);
+				Assert.True(Row(navigator, 1).Checked);
+				Assert.Equal("$16.99", Row(navigator, 2).Price);
+				Assert.True(Row(navigator, 5).Visible);
+				Assert.True(Find(navigator, "_trackBar").Visible);
+
+				Touch(navigator, "buttonPageNext");
+				Assert.Equal("PhotoGift.Mugs.Pair", Row(navigator, 1).ProductNameKey);
+				Assert.False(Row(navigator, 2).Visible);
+				Touch(navigator, "buttonPagePrevious");
+
+				TouchIn(navigator, "photoGiftingProduct2", "transparentPanel1");
+				Assert.False(Row(navigator, 1).Checked);
+				Touch(navigator, "actionButton");
+				Assert.Equal("photoGiftSelected", navigator.CurrentView);
+				Assert.Equal("MUG-MAGIC", navigator.State["CURRENTPRODUCTID"]);
+			});
+		}
+
+		[Fact]
+		public void AttributeChoicesStackOnTheProductScreenAndPreviousUnstacksThemWithTheirChoice()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = Mugs();
+				// Classic mug on to its sizes, a one-page list: no paging, the first size chosen.
+				Touch(navigator, "actionButton");
+				Assert.Equal("photoGiftProducts", navigator.CurrentView);
+				Assert.Equal("PhotoGift.Option.Size11", Row(navigator, 1).ProductNameKey);
+				Assert.False(Row(navigator, 3).Visible);
+				Assert.False(Find(navigator, "_trackBar").Visible);
+				Assert.True(Row(navigator, 1).Checked);
+
+				// 15 oz on to its colours.
+				TouchIn(navigator, "photoGiftingProduct2", "transparentPanel1");
+				Touch(navigator, "actionButton");
+				Assert.Equal("PhotoGift.Option.White", Row(navigator, 1).ProductNameKey);
+				Assert.False(Row(navigator, 3).Visible);
+
+				// Back: the sizes with 15 oz chosen, then the products with the classic mug chosen.
+				Touch(navigator, "previousButton");
+				Assert.Equal("PhotoGift.Option.Size15", Row(navigator, 2).ProductNameKey);
+				Assert.True(Row(navigator, 2).Checked);
+				Assert.False(Row(navigator, 1).Checked);
+				Touch(navigator, "previousButton");
+				Assert.Equal("PhotoGift.Mugs.Classic", Row(navigator, 1).ProductNameKey);
+				Assert.True(Row(navigator, 1).Checked);
+				Assert.True(Find(navigator, "_trackBar").Visible);
+
+				// Forward again to the last choice, which is the product stored.
+				Touch(navigator, "actionButton");
+				Touch(navigator, "actionButton");
+				TouchIn(navigator, "photoGiftingProduct3", "transparentPanel1");
+				Touch(navigator, "actionButton");
+				Assert.Equal("photoGiftSelected", navigator.CurrentView);
+				Assert.Equal("MUG-11-RED", navigator.State["CURRENTPRODUCTID"]);
+
+				// With nothing left on the stack, Previous leaves the screen for the groups.
+				Touch(navigator, "previousButton");
+				Touch(navigator, "previousButton");
+				Touch(navigator, "previousButton");
+				Touch(navigator, "previousButton");
+				Assert.Equal("photoGiftGroups", navigator.CurrentView);
+			});
+		}
+	}
+}
