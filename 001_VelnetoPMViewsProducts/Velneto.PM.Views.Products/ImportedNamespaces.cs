@@ -4,7 +4,4 @@ namespace Velneto.PM.BusinessObjects { }
 namespace Velneto.RetailPlatform.ShoppingCart.Databinding { }
 namespace Velneto.RetailPlatform.ShoppingCart.Enumerations { }
 namespace Velneto.RetailPlatform.BusinessObjects.Enumerations { }
-namespace Velneto.PM.AppObjects { }
-namespace Velneto.PM.MIKEObjects { }
-namespace Velneto.PM.Common.Session { }
 namespace Velneto.PM.Views.ImageEdit { }
