@@ -76,7 +76,7 @@ namespace Velneto.PM.AppObjects
 		}
 
 		/// <summary>The price row with the highest minquantity not above the quantity.</summary>
-		private static decimal BandPrice(IRow[] prices, string itemId, int quantity)
+		internal static decimal BandPrice(IRow[] prices, string itemId, int quantity)
 		{
 			decimal price = 0m;
 			int bestMin = -1;

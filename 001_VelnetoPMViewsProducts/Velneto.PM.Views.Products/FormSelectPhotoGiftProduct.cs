@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.Views.Products
@@ -31,7 +31,8 @@ namespace Velneto.PM.Views.Products
 
 	/// <summary>
 	/// The products of the photo-gift group in the task state ("photo-gift-group"): the rows of
-	/// PhotoGiftProduct whose list is the group's name. A row whose attributes column names another
+	/// PhotoGiftProduct whose list is the group's name, each at the price of its productid in the
+	/// price list (PriceCollection) for one. A row whose attributes column names another
 	/// list has further choices, the rows of that list, shown in its place; the stack keeps the
 	/// lists and choices made on the way. The last choice's productid goes into the task state
 	/// ("CURRENTPRODUCTID") and the task goes on with the navigate value "action".
@@ -88,7 +89,9 @@ namespace Velneto.PM.Views.Products
 		public void GetProductInfo(string product, out string price, out string iconKey, out string descriptionKey)
 		{
 			IRow row = Array.Find(_products, r => FormSelectPhotoGiftGroupController.Key(r, "name") == product);
-			price = row["price"] is decimal ? ((decimal)row["price"]).ToString("$0.00", CultureInfo.InvariantCulture) : null;
+			string productId = FormSelectPhotoGiftGroupController.Key(row, "productid");
+			IRow[] prices = Rows("PriceCollection", "itemid", productId);
+			price = prices.Length == 0 ? null : PricingHelper.FormatAmount(PricingHelper.BandPrice(prices, productId, 1));
 			iconKey = FormSelectPhotoGiftGroupController.Key(row, "icon");
 			descriptionKey = FormSelectPhotoGiftGroupController.Key(row, "description");
 		}

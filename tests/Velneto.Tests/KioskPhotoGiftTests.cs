@@ -107,42 +107,50 @@ namespace Velneto.Tests
 			Sta(() =>
 			{
 				Navigator navigator = Mugs();
-				// Classic mug on to its sizes, a one-page list: no paging, the first size chosen.
+				// The travel mug (the fourth product) on to its colours, a one-page list: no
+				// paging, the first colour chosen.
+				TouchIn(navigator, "photoGiftingProduct4", "transparentPanel1");
 				Touch(navigator, "actionButton");
 				Assert.Equal("photoGiftProducts", navigator.CurrentView);
-				Assert.Equal("PhotoGift.Option.Size11", Row(navigator, 1).ProductNameKey);
+				Assert.Equal("PhotoGift.Option.Silver", Row(navigator, 1).ProductNameKey);
 				Assert.False(Row(navigator, 3).Visible);
 				Assert.False(Find(navigator, "_trackBar").Visible);
 				Assert.True(Row(navigator, 1).Checked);
 
-				// 15 oz on to its colours.
+				// Back: the products with the travel mug chosen.
+				Touch(navigator, "previousButton");
+				Assert.Equal("PhotoGift.Mugs.Travel", Row(navigator, 4).ProductNameKey);
+				Assert.True(Row(navigator, 4).Checked);
+				Assert.True(Find(navigator, "_trackBar").Visible);
+
+				// The classic mug's sizes, 15 oz on to its colours, and back to the sizes with 15 oz chosen.
+				TouchIn(navigator, "photoGiftingProduct1", "transparentPanel1");
+				Touch(navigator, "actionButton");
+				Assert.Equal("PhotoGift.Option.Size11", Row(navigator, 1).ProductNameKey);
 				TouchIn(navigator, "photoGiftingProduct2", "transparentPanel1");
 				Touch(navigator, "actionButton");
 				Assert.Equal("PhotoGift.Option.White", Row(navigator, 1).ProductNameKey);
 				Assert.False(Row(navigator, 3).Visible);
-
-				// Back: the sizes with 15 oz chosen, then the products with the classic mug chosen.
 				Touch(navigator, "previousButton");
 				Assert.Equal("PhotoGift.Option.Size15", Row(navigator, 2).ProductNameKey);
 				Assert.True(Row(navigator, 2).Checked);
 				Assert.False(Row(navigator, 1).Checked);
-				Touch(navigator, "previousButton");
-				Assert.Equal("PhotoGift.Mugs.Classic", Row(navigator, 1).ProductNameKey);
-				Assert.True(Row(navigator, 1).Checked);
-				Assert.True(Find(navigator, "_trackBar").Visible);
 
 				// Forward again to the last choice, which is the product stored.
 				Touch(navigator, "actionButton");
-				Touch(navigator, "actionButton");
-				TouchIn(navigator, "photoGiftingProduct3", "transparentPanel1");
+				TouchIn(navigator, "photoGiftingProduct2", "transparentPanel1");
 				Touch(navigator, "actionButton");
 				Assert.Equal("photoGiftSelected", navigator.CurrentView);
-				Assert.Equal("MUG-11-RED", navigator.State["CURRENTPRODUCTID"]);
+				Assert.Equal("MUG-15-BLACK", navigator.State["CURRENTPRODUCTID"]);
 
-				// With nothing left on the stack, Previous leaves the screen for the groups.
+				// Previous comes back to the colours, then unstacks the sizes and the products, and
+				// with nothing left on the stack leaves the screen for the groups.
+				Touch(navigator, "previousButton");
+				Assert.Equal("photoGiftProducts", navigator.CurrentView);
+				Assert.True(Row(navigator, 2).Checked);
 				Touch(navigator, "previousButton");
 				Touch(navigator, "previousButton");
-				Touch(navigator, "previousButton");
+				Assert.Equal("PhotoGift.Mugs.Classic", Row(navigator, 1).ProductNameKey);
 				Touch(navigator, "previousButton");
 				Assert.Equal("photoGiftGroups", navigator.CurrentView);
 			});
