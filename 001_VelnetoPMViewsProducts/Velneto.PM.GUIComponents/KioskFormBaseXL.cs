@@ -60,6 +60,12 @@ namespace Velneto.PM.GUIComponents
 			Controls.Add(control);
 		}
 
+		/// <summary>
+		/// The screens are laid out in pixels for the kiosk's 1920x1080 screen: the designers' scaling
+		/// mode is kept but not applied, so that a default font of other size does not move them.
+		/// </summary>
+		public new AutoScaleMode AutoScaleMode { get; set; }
+
 		/// <summary>The controller the navigator made for this view.</summary>
 		public KioskFormController Controller { get; set; }
 

@@ -13,5 +13,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		public string IdentifierForControl { get; set; }
 
 		public bool StaticContentControl { get; set; }
+
+		/// <summary>Kept but not applied, as on the screens (KioskFormBaseXL): the cells are laid out in pixels.</summary>
+		public new AutoScaleMode AutoScaleMode { get; set; }
 	}
 }
