@@ -9,7 +9,7 @@ using static Velneto.Tests.KioskMenuTests;
 
 namespace Velneto.Tests
 {
-	// The photo-gift screens on the shipped graph and data: menu item 2 leads to the groups.
+	// The photo-gift screens on the shipped graph and data: the menu's item photoGifts leads to the groups.
 	[Collection("WinForms")]
 	public class KioskPhotoGiftTests
 	{
@@ -33,7 +33,7 @@ namespace Velneto.Tests
 		{
 			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
 			navigator.Start();
-			Touch(navigator, "button2");
+			Touch(navigator, "button" + (Array.IndexOf(navigator.GetAttribute("NavValues", "").Split(','), "photoGifts") + 1));
 			Assert.Equal("photoGiftGroups", navigator.CurrentView);
 			return navigator;
 		}
@@ -96,7 +96,7 @@ namespace Velneto.Tests
 				TouchIn(navigator, "photoGiftingProduct2", "transparentPanel1");
 				Assert.False(Row(navigator, 1).Checked);
 				Touch(navigator, "actionButton");
-				Assert.Equal("photoGiftSelected", navigator.CurrentView);
+				Assert.Equal("productChosen", navigator.CurrentView);
 				Assert.Equal("MUG-MAGIC", navigator.State["CURRENTPRODUCTID"]);
 			});
 		}
@@ -140,7 +140,7 @@ namespace Velneto.Tests
 				Touch(navigator, "actionButton");
 				TouchIn(navigator, "photoGiftingProduct2", "transparentPanel1");
 				Touch(navigator, "actionButton");
-				Assert.Equal("photoGiftSelected", navigator.CurrentView);
+				Assert.Equal("productChosen", navigator.CurrentView);
 				Assert.Equal("MUG-15-BLACK", navigator.State["CURRENTPRODUCTID"]);
 
 				// Previous comes back to the colours, then unstacks the sizes and the products, and
