@@ -170,7 +170,7 @@ namespace Velneto.PM.Views.Products
 				int currentInd = MyController.toGlobalInd(0);
 				for(int i=0; i<12; i++)
 				{
-					monthLables[i].DatabaseKey = months[currentInd+i] as string;
+					monthLables[i].DatabaseKey = (currentInd+i < months.Count) ? months[currentInd+i] as string : null;
 					if(monthLables[i].DatabaseKey == null)
 					{
 						monthLables[i].Visible = false;
@@ -207,7 +207,7 @@ namespace Velneto.PM.Views.Products
 				for(int i=0; i<12; i++)
 				{
 					// Slots past the number of years get a null key, which hides them below.
-					if(i<iYearCount)
+					if(currentInd+i<iYearCount)
 						monthLables[i].DatabaseKey = years[currentInd+i] as string;
 					else
 						monthLables[i].DatabaseKey = null;
