@@ -84,8 +84,14 @@ namespace Velneto.PM.Views.Products
 			get { return _productMonths.Length == 0; }
 		}
 
+		/// <summary>A year sets the last month too, so the last-month view then goes straight on.</summary>
 		public ViewChange ShouldShowForm()
 		{
+			if (WholeYear && !FirstMonth && State.Contains("CALENDARLASTMONTH"))
+			{
+				Redirect("action");
+				return ViewChange.Switch;
+			}
 			return ViewChange.Default;
 		}
 
