@@ -24,9 +24,6 @@ namespace Velneto.PM.GUIComponents
 		public KioskFormBaseXL()
 		{
 			FormBorderStyle = FormBorderStyle.None;
-			// The screens are laid out for 1920x1080 in pixels: the designer's AutoScaleBaseSize
-			// must not stretch them to the width of this machine's default font.
-			AutoScaleMode = AutoScaleMode.None;
 			StartPosition = FormStartPosition.Manual;
 			Location = new Point(0, 0);
 			// The kiosk's screens are dark with light text, as the cells and their text colours are.
