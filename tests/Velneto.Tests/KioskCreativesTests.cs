@@ -4,12 +4,15 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Xunit;
 
 namespace Velneto.Tests
 {
+	// The borders and greeting-card screens, each job in a domain based in the kiosk's folder (its
+	// settings, picture folder, graph and data), as the start command runs them.
 	[Collection("WinForms")]
 	public class KioskCreativesTests
 	{
@@ -25,6 +28,15 @@ namespace Velneto.Tests
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+		}
+
+		// The shipped menu's button of the item with the navigate value.
+		private static string MenuButton(string navigateValue)
+		{
+			XmlDocument graph = new XmlDocument();
+			graph.Load(Shipped);
+			string items = graph.SelectSingleNode("//view[@name='menu']/attribute[@name='NavValues']/@value").Value;
+			return "button" + (Array.IndexOf(items.Split(','), navigateValue) + 1);
 		}
 
 		private static CreativeThumbXL Cell(Navigator navigator, int n)
@@ -71,14 +83,13 @@ namespace Velneto.Tests
 			return ((FormCreativesGreetingsController)navigator.CurrentForm.Controller).GetCurrentState();
 		}
 
-		[Fact]
-		public void BordersShowTheirTabsAndRenderedCellsAndATouchStoresTheChoice()
+		static void Borders()
 		{
 			KioskMenuTests.Sta(() =>
 			{
 				Navigator navigator = new Navigator(Shipped);
 				navigator.Start();
-				KioskMenuTests.Touch(navigator, "button2");
+				KioskMenuTests.Touch(navigator, MenuButton("creatives"));
 
 				Assert.Equal("creatives", navigator.CurrentView);
 				Assert.True(Tab(navigator, 3).Visible);
@@ -89,14 +100,13 @@ namespace Velneto.Tests
 
 				Touch(Cell(navigator, 2));
 
-				Assert.Equal("menu", navigator.CurrentView);
+				Assert.Equal("productChosen", navigator.CurrentView);
 				Assert.Equal("Creative.Classic.Silver", navigator.State["CURRENTCREATIVEID"]);
 				Assert.Equal("4x6-border-classic-silver", navigator.State["CURRENTPRODUCTID"]);
 			});
 		}
 
-		[Fact]
-		public void OneTabShowsNoTabsAndItsMessageACreativeWithoutArtIsNotRenderedAndNoneShowTheNotice()
+		static void OneOrNoTab()
 		{
 			string one = Path.GetTempFileName(), none = Path.GetTempFileName();
 			File.WriteAllLines(one, new[] { "T\tCreative.A\tpa\tCreatives/Border.png", "T\tCreative.B\tpb\tCreatives/Missing.png" });
@@ -135,14 +145,13 @@ namespace Velneto.Tests
 			});
 		}
 
-		[Fact]
-		public void GreetingCardsGoFromCategoryToThemeToDesignAndATouchStoresTheChoice()
+		static void GreetingCards()
 		{
 			KioskMenuTests.Sta(() =>
 			{
 				Navigator navigator = new Navigator(Shipped);
 				navigator.Start();
-				KioskMenuTests.Touch(navigator, "button3");
+				KioskMenuTests.Touch(navigator, MenuButton("greetings"));
 
 				Assert.Equal("greetings", navigator.CurrentView);
 				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
@@ -159,7 +168,7 @@ namespace Velneto.Tests
 
 				Touch(Cell(navigator, 2));
 
-				Assert.Equal("menu", navigator.CurrentView);
+				Assert.Equal("productChosen", navigator.CurrentView);
 				Assert.Equal("Card.Design.Balloons.Folded.2", navigator.State["CURRENTCREATIVEID"]);
 				Assert.Equal("5x7-card-folded", navigator.State["CURRENTPRODUCTID"]);
 				Assert.Equal("Card.Category.Birthday", navigator.State["NavTabCategoryName"]);
@@ -167,14 +176,13 @@ namespace Velneto.Tests
 			});
 		}
 
-		[Fact]
-		public void GreetingTabsPickTheirThemesOrDesignsAndPreviousGoesFromTheDesignsBackToTheThemesThenLeaves()
+		static void GreetingLevels()
 		{
 			KioskMenuTests.Sta(() =>
 			{
 				Navigator navigator = new Navigator(Shipped);
 				navigator.Start();
-				KioskMenuTests.Touch(navigator, "button3");
+				KioskMenuTests.Touch(navigator, MenuButton("greetings"));
 				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 1)));
 
 				Touch(Tab(navigator, 3));
@@ -206,5 +214,17 @@ namespace Velneto.Tests
 				Assert.Equal("menu", navigator.CurrentView);
 			});
 		}
+
+		[Fact]
+		public void BordersShowTheirTabsAndRenderedCellsAndATouchStoresTheChoice() { KioskProductScreensTests.InKiosk(Borders); }
+
+		[Fact]
+		public void OneTabShowsNoTabsAndItsMessageACreativeWithoutArtIsNotRenderedAndNoneShowTheNotice() { KioskProductScreensTests.InKiosk(OneOrNoTab); }
+
+		[Fact]
+		public void GreetingCardsGoFromCategoryToThemeToDesignAndATouchStoresTheChoice() { KioskProductScreensTests.InKiosk(GreetingCards); }
+
+		[Fact]
+		public void GreetingTabsPickTheirThemesOrDesignsAndPreviousGoesFromTheDesignsBackToTheThemesThenLeaves() { KioskProductScreensTests.InKiosk(GreetingLevels); }
 	}
 }
