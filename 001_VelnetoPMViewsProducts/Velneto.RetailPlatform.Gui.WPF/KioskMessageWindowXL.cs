@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
@@ -16,17 +17,13 @@ namespace Velneto.RetailPlatform.Gui.WPF
 	/// keys), each with the text of the matching key of LabelDatabaseKeys. A touch on a button
 	/// closes the window with its 0-based index in ButtonPressed. With AutoDismissSeconds above 0
 	/// the window closes itself after that time with ButtonPressed = AutoDismissButtonIndex.
+	/// The message is kept apart from its WPF window, so that the code using it also runs where
+	/// there is no WPF (Mono): there ShowDialog shows nothing and returns null.
 	/// </summary>
-	public class KioskMessageWindowXL : Window
+	public class KioskMessageWindowXL
 	{
 		public KioskMessageWindowXL()
 		{
-			WindowStyle = WindowStyle.None;
-			ResizeMode = ResizeMode.NoResize;
-			SizeToContent = SizeToContent.WidthAndHeight;
-			WindowStartupLocation = WindowStartupLocation.CenterScreen;
-			Topmost = true;
-			ShowInTaskbar = false;
 			ButtonPressed = -1;
 			TextColor = System.Drawing.Color.Black;
 		}
@@ -38,7 +35,44 @@ namespace Velneto.RetailPlatform.Gui.WPF
 		public int AutoDismissSeconds { get; set; }
 		public int AutoDismissButtonIndex { get; set; }
 		public System.Drawing.Color TextColor { get; set; }
-		public int ButtonPressed { get; private set; }
+		public int ButtonPressed { get; internal set; }
+
+		public bool? ShowDialog()
+		{
+			try
+			{
+				return ShowWindow();
+			}
+			catch (FileNotFoundException)
+			{
+				// The WPF assemblies are not there.
+				return null;
+			}
+		}
+
+		// Kept out of line, so that a missing WPF fails this call, not ShowDialog's.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private bool? ShowWindow()
+		{
+			return new MessageWindow(this).ShowDialog();
+		}
+	}
+
+	/// <summary>The WPF window that shows a KioskMessageWindowXL.</summary>
+	internal class MessageWindow : Window
+	{
+		private readonly KioskMessageWindowXL _message;
+
+		public MessageWindow(KioskMessageWindowXL message)
+		{
+			_message = message;
+			WindowStyle = WindowStyle.None;
+			ResizeMode = ResizeMode.NoResize;
+			SizeToContent = SizeToContent.WidthAndHeight;
+			WindowStartupLocation = WindowStartupLocation.CenterScreen;
+			Topmost = true;
+			ShowInTaskbar = false;
+		}
 
 		public new bool? ShowDialog()
 		{
@@ -46,10 +80,10 @@ namespace Velneto.RetailPlatform.Gui.WPF
 			System.Windows.Forms.Form owner = System.Windows.Forms.Form.ActiveForm;
 			if (owner != null)
 				new WindowInteropHelper(this).Owner = owner.Handle;
-			if (AutoDismissSeconds > 0)
+			if (_message.AutoDismissSeconds > 0)
 			{
-				DispatcherTimer timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(AutoDismissSeconds) };
-				timer.Tick += delegate { timer.Stop(); Close(AutoDismissButtonIndex); };
+				DispatcherTimer timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(_message.AutoDismissSeconds) };
+				timer.Tick += delegate { timer.Stop(); Close(_message.AutoDismissButtonIndex); };
 				timer.Start();
 			}
 			return base.ShowDialog();
@@ -58,11 +92,11 @@ namespace Velneto.RetailPlatform.Gui.WPF
 		private void Build()
 		{
 			IMediaSupport media = MediaSupport.Instance;
-			Brush textBrush = new SolidColorBrush(Color.FromArgb(TextColor.A, TextColor.R, TextColor.G, TextColor.B));
+			Brush textBrush = new SolidColorBrush(Color.FromArgb(_message.TextColor.A, _message.TextColor.R, _message.TextColor.G, _message.TextColor.B));
 			StackPanel content = new StackPanel { Margin = new Thickness(40) };
 			content.Children.Add(new TextBlock
 			{
-				Text = media.GetTextString(MessageDatabaseKey),
+				Text = media.GetTextString(_message.MessageDatabaseKey),
 				Foreground = textBrush,
 				FontSize = 28,
 				TextWrapping = TextWrapping.Wrap,
@@ -70,8 +104,8 @@ namespace Velneto.RetailPlatform.Gui.WPF
 				TextAlignment = TextAlignment.Center
 			});
 			StackPanel buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Center, Margin = new Thickness(0, 30, 0, 0) };
-			string[] buttonKeys = Split(ButtonDatabaseKeys);
-			string[] labelKeys = Split(LabelDatabaseKeys);
+			string[] buttonKeys = Split(_message.ButtonDatabaseKeys);
+			string[] labelKeys = Split(_message.LabelDatabaseKeys);
 			for (int i = 0; i < buttonKeys.Length; i++)
 			{
 				int index = i;
@@ -91,7 +125,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
 				buttons.Children.Add(button);
 			}
 			content.Children.Add(buttons);
-			ImageSource background = ToImageSource(media.GetImage(BackgroundDatabaseKey));
+			ImageSource background = ToImageSource(media.GetImage(_message.BackgroundDatabaseKey));
 			if (background != null)
 				Background = new ImageBrush(background) { Stretch = Stretch.Fill };
 			Content = content;
@@ -101,7 +135,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
 		{
 			if (!IsVisible)
 				return;
-			ButtonPressed = buttonPressed;
+			_message.ButtonPressed = buttonPressed;
 			Close();
 		}
 
