@@ -643,6 +643,7 @@ namespace Velneto.PM.Views.Products {
           this._tabs[i].IdentifierForControl = this.MyController.GetCategoryName(i);
           // The index stored in Tag is unboxed as an int in tab_Click, so it must stay an int.
           this._tabs[i].Tag = i;
+          this._tabs[i].Show();
           if (i == activeCat) {
             // Current category.
             this._tabs[i].SelectedMode = true;
