@@ -43,7 +43,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
 			{
 				return ShowWindow();
 			}
-			catch (FileNotFoundException)
+			catch (Exception e) when (e is FileNotFoundException || e is TypeLoadException)
 			{
 				// The WPF assemblies are not there.
 				return null;
