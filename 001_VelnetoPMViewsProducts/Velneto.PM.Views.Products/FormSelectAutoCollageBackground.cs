@@ -37,7 +37,7 @@ namespace Velneto.PM.Views.Products
 	/// names, Pictures beside the program without it). A touch stores the background's file in
 	/// the task state as "autocollage-background" and goes on.
 	/// </summary>
-	public class FormSelectAutoCollageBackgroundController : KioskFormController, FormSelectAutoCollageBackground.IController, ThumbnailCache.ISupplyRenderables
+	public class FormSelectAutoCollageBackgroundController : KioskFormController, FormSelectAutoCollageBackground.IController
 	{
 		public const string FolderName = "Backgrounds";
 		private const int ThumbsPerPage = 6;
@@ -45,7 +45,6 @@ namespace Velneto.PM.Views.Products
 		private static readonly string[] PictureTypes = { ".jpg", ".jpeg", ".png", ".bmp" };
 
 		private string[] _backgrounds = new string[0];
-		private string[] _pictures = new string[0];
 		private ThumbnailCache _cache;
 		private int _currentPage;
 
@@ -68,9 +67,9 @@ namespace Velneto.PM.Views.Products
 			if (_cache != null)
 				_cache.Dispose();
 			_backgrounds = Files(PathAccessor.Qualify(FolderName), "*.png");
-			_pictures = Array.FindAll(Files(PathAccessor.Qualify(Cfg.GetString("Kiosk", "PictureFolder", "Pictures")), "*"),
+			string[] pictures = Array.FindAll(Files(PathAccessor.Qualify(Cfg.GetString("Kiosk", "PictureFolder", "Pictures")), "*"),
 				file => Array.IndexOf(PictureTypes, Path.GetExtension(file).ToLowerInvariant()) >= 0);
-			_cache = new ThumbnailCache(this, ThumbnailSize, ThumbsPerPage, 1, 1, 0, 1);
+			_cache = new ThumbnailCache(new Collages(_backgrounds, pictures), ThumbnailSize, ThumbsPerPage, 1, 1, 0, 1);
 			_cache.OnImageReady += Cache_OnImageReady;
 		}
 
@@ -88,11 +87,6 @@ namespace Velneto.PM.Views.Products
 			return _backgrounds.Length;
 		}
 
-		public int Count
-		{
-			get { return _backgrounds.Length; }
-		}
-
 		public void PageChanged(int newPageNumber)
 		{
 			_currentPage = newPageNumber;
@@ -100,24 +94,18 @@ namespace Velneto.PM.Views.Products
 			{
 				_cache.CurrentPage = newPageNumber;
 			}
-			else if (Count > 0)
+			else if (_backgrounds.Length > 0)
 			{
 				_cache.SetPageSize(ThumbsPerPage, 1, 1, newPageNumber);
 				_cache.StartCaching();
 			}
 		}
 
-		/// <summary>The background with one of the customer's pictures in it, in turn.</summary>
-		public IRenderable GetRenderableImage(int index)
-		{
-			string picture = _pictures.Length == 0 ? null : _pictures[index % _pictures.Length];
-			return new TemplatePreviewSupplier(new Collage(_backgrounds[index], picture), MediaSupport.Instance.CurrentLanguage);
-		}
-
 		private void Cache_OnImageReady(int pageIndex, int imageIndexWithinPage, int imageIndexOverall, Image img)
 		{
+			// The screen gets copies, as the cache disposes its images when they leave it.
 			if (img != null && pageIndex == _currentPage && ThumbnailReady != null)
-				ThumbnailReady(imageIndexOverall, img);
+				ThumbnailReady(imageIndexOverall, new Bitmap(img));
 		}
 
 		public void HandleAction(int index)
@@ -125,6 +113,30 @@ namespace Velneto.PM.Views.Products
 			_cache.StopCaching();
 			State["autocollage-background"] = _backgrounds[index];
 			HandleAction();
+		}
+
+		/// <summary>The backgrounds, each with one of the customer's pictures in it, in turn.</summary>
+		private class Collages : ThumbnailCache.ISupplyRenderables
+		{
+			private readonly string[] _backgrounds;
+			private readonly string[] _pictures;
+
+			public Collages(string[] backgrounds, string[] pictures)
+			{
+				_backgrounds = backgrounds;
+				_pictures = pictures;
+			}
+
+			public int Count
+			{
+				get { return _backgrounds.Length; }
+			}
+
+			public IRenderable GetRenderableImage(int index)
+			{
+				string picture = _pictures.Length == 0 ? null : _pictures[index % _pictures.Length];
+				return new TemplatePreviewSupplier(new Collage(_backgrounds[index], picture), MediaSupport.Instance.CurrentLanguage);
+			}
 		}
 
 		/// <summary>A collage on a background: the background's art, a picture and the background's name.</summary>

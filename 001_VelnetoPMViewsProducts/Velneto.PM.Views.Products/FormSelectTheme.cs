@@ -48,16 +48,15 @@ namespace Velneto.PM.Views.Products
 	/// <summary>
 	/// The photo-book theme screen's controller over the shipped themes (PhotoBookThemes). The
 	/// current category's page previews are its themes' backgrounds, rendered in the background
-	/// a page at a time. Done stores the chosen theme's folder in the task state as
+	/// a page at a time, each category by a cache of its own. Done stores the chosen theme's folder in the task state as
 	/// "photobook-theme", or the My Pictures colour style as "mypictures-theme", and goes on.
 	/// </summary>
-	public class FormSelectThemeController : KioskFormController, FormSelectTheme.IController, ThumbnailCache.ISupplyRenderables
+	public class FormSelectThemeController : KioskFormController, FormSelectTheme.IController
 	{
 		private const uint ThumbnailSize = 155;
 
 		private readonly PhotoBookThemes _themes = new PhotoBookThemes();
 		private ThumbnailCache _cache;
-		private string[] _currentThemes = new string[0];
 		private int _currentCategory = -1;
 		private int _currentPage;
 		private int _maxThumbsPerPage = 24;
@@ -92,11 +91,6 @@ namespace Velneto.PM.Views.Products
 
 		public void EnteringForm()
 		{
-			if (_cache == null)
-			{
-				_cache = new ThumbnailCache(this, ThumbnailSize, _maxThumbsPerPage, 1, 1, 0, 1);
-				_cache.OnImageReady += Cache_OnImageReady;
-			}
 		}
 
 		public int NumberOfCategories
@@ -112,10 +106,12 @@ namespace Velneto.PM.Views.Products
 			{
 				if (value == _currentCategory)
 					return;
-				StopCaching();
-				_cache.FlushCache();
+				if (_cache != null)
+					_cache.Dispose();
 				_currentCategory = value;
-				_currentThemes = value < NumberOfCategories ? _themes.GetThemes(GetCategoryName(value)) : new string[0];
+				string[] themes = value < NumberOfCategories ? _themes.GetThemes(GetCategoryName(value)) : new string[0];
+				_cache = new ThumbnailCache(new ThemePreviews(themes, _maxThumbsPerTheme), ThumbnailSize, _maxThumbsPerPage, 1, 1, 0, 1);
+				_cache.OnImageReady += Cache_OnImageReady;
 			}
 		}
 
@@ -146,7 +142,7 @@ namespace Velneto.PM.Views.Products
 			{
 				_cache.CurrentPage = pageIndex;
 			}
-			else if (Count > 0)
+			else
 			{
 				_cache.SetPageSize(_maxThumbsPerPage, 1, 1, pageIndex);
 				_cache.StartCaching();
@@ -159,25 +155,12 @@ namespace Velneto.PM.Views.Products
 				_cache.StopCaching();
 		}
 
-		/// <summary>Each theme of the current category has MaxThumbsPerTheme preview slots.</summary>
-		public int Count
-		{
-			get { return _currentThemes.Length * _maxThumbsPerTheme; }
-		}
-
-		/// <summary>A theme page's background, or nothing past the theme's last background.</summary>
-		public IRenderable GetRenderableImage(int index)
-		{
-			string[] backgrounds = PhotoBookThemes.GetBackgrounds(_currentThemes[index / _maxThumbsPerTheme]);
-			int page = index % _maxThumbsPerTheme;
-			return page < backgrounds.Length ? new ImageEdits(new FileImageSource(backgrounds[page], "KioskFile")) : null;
-		}
-
 		private void Cache_OnImageReady(int pageIndex, int imageIndexWithinPage, int imageIndexOverall, Image img)
 		{
-			// Previews of a page no longer shown wait in the cache for the page's return.
+			// Previews of a page no longer shown wait in the cache for the page's return. The screen
+			// gets copies, as the cache disposes its images when they leave it.
 			if (img != null && pageIndex == _currentPage && ThumbnailReady != null)
-				ThumbnailReady(imageIndexOverall, img);
+				ThumbnailReady(imageIndexOverall, new Bitmap(img));
 		}
 
 		public override void HandleAction()
@@ -187,6 +170,32 @@ namespace Velneto.PM.Views.Products
 			if (MyPicturesTheme == MyPicturesThemeChoice.Unknown)
 				State["photobook-theme"] = _themes.GetThemes(GetCategoryName(SelectedCategoryIndex))[SelectedThemeIndex];
 			base.HandleAction();
+		}
+
+		/// <summary>The page previews of a category's themes: MaxThumbsPerTheme slots a theme.</summary>
+		private class ThemePreviews : ThumbnailCache.ISupplyRenderables
+		{
+			private readonly string[] _themes;
+			private readonly int _perTheme;
+
+			public ThemePreviews(string[] themes, int perTheme)
+			{
+				_themes = themes;
+				_perTheme = perTheme;
+			}
+
+			public int Count
+			{
+				get { return _themes.Length * _perTheme; }
+			}
+
+			/// <summary>A theme page's background, or nothing past the theme's last background.</summary>
+			public IRenderable GetRenderableImage(int index)
+			{
+				string[] backgrounds = PhotoBookThemes.GetBackgrounds(_themes[index / _perTheme]);
+				int page = index % _perTheme;
+				return page < backgrounds.Length ? new ImageEdits(new FileImageSource(backgrounds[page], "KioskFile")) : null;
+			}
 		}
 	}
 }
