@@ -29,7 +29,6 @@ namespace Velneto.PM.GUIComponents
 			// The kiosk's screens are dark with light text, as the cells and their text colours are.
 			BackColor = Color.Black;
 			ForeColor = Color.White;
-			AutoScale = false;
 			AddFrameControl(_titleLabel, "titleLabel", new Point(114, 20), new Size(1692, 60), TextCategory.FormTitle);
 			AddFrameControl(_messageLabel, "messageLabel", new Point(114, 84), new Size(1692, 60), TextCategory.Instructions);
 			AddFrameControl(_previousButton, "previousButton", new Point(20, 1020), new Size(200, 56), TextCategory.SystemButton);
