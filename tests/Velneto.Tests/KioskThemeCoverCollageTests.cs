@@ -56,15 +56,15 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button2");
-				Assert.Equal("photobookTheme", navigator.CurrentView);
+				Navigator navigator = Start("button9");
+				Assert.Equal("photoBookTheme", navigator.CurrentView);
 				Assert.Equal("Classic", ((CreativeTabXL)Find(navigator, "tab1")).IdentifierForControl);
 				Assert.Equal("FormSelectTheme.MyPictures", ((CreativeTabXL)Find(navigator, "tab4")).IdentifierForControl);
 				Assert.False(Find(navigator, "tab5").Visible);
 
 				// Nothing chosen: the error dialog (WPF, not shown under Mono) keeps the screen.
 				Touch(navigator, "actionButton");
-				Assert.Equal("photobookTheme", navigator.CurrentView);
+				Assert.Equal("photoBookTheme", navigator.CurrentView);
 
 				TouchIn(navigator, "tab2", null);
 				ThemeCellXL birthday = (ThemeCellXL)Find(navigator, "themeCell2");
@@ -80,7 +80,7 @@ namespace Velneto.Tests
 				Assert.True(birthday.Selected);
 				Touch(navigator, "actionButton");
 
-				Assert.Equal("photobookCover", navigator.CurrentView);
+				Assert.Equal("photoBookThemeCover", navigator.CurrentView);
 				Assert.Equal(Path.Combine("Family", "Birthday"), Relative((string)navigator.State["photobook-theme"], 2));
 				Assert.Equal(MyPicturesThemeChoice.Unknown, navigator.State["mypictures-theme"]);
 			});
@@ -91,14 +91,14 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button2");
+				Navigator navigator = Start("button9");
 				TouchIn(navigator, "tab4", null);
 				Assert.True(Find(navigator, "sepiaButton").Visible);
 				Assert.False(Find(navigator, "themeCell1").Visible);
 				Touch(navigator, "sepiaButton");
 				Touch(navigator, "actionButton");
 
-				Assert.Equal("photobookCover", navigator.CurrentView);
+				Assert.Equal("photoBookThemeCover", navigator.CurrentView);
 				Assert.Equal(MyPicturesThemeChoice.Sepia, navigator.State["mypictures-theme"]);
 				Assert.False(navigator.State.Contains("photobook-theme"));
 			});
@@ -109,16 +109,16 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button2");
+				Navigator navigator = Start("button9");
 				ChooseBirthdayTheme(navigator);
-				Assert.Equal("photobookCover", navigator.CurrentView);
+				Assert.Equal("photoBookThemeCover", navigator.CurrentView);
 
 				// The first category has no covers; the tabs of all three show.
 				Assert.True(Find(navigator, "errorLabel").Visible);
 				Assert.True(Find(navigator, "tab3").Visible);
 				Assert.False(Find(navigator, "tab4").Visible);
 				Touch(navigator, "actionButton");
-				Assert.Equal("photobookCover", navigator.CurrentView);
+				Assert.Equal("photoBookThemeCover", navigator.CurrentView);
 
 				TouchIn(navigator, "tab2", null);
 				Assert.False(Find(navigator, "errorLabel").Visible);
@@ -131,7 +131,7 @@ namespace Velneto.Tests
 				TouchIn(navigator, "themeCell2", "background");
 				Touch(navigator, "actionButton");
 
-				Assert.Equal("menu", navigator.CurrentView);
+				Assert.Equal("productChosen", navigator.CurrentView);
 				Assert.Equal(Path.Combine("Family", "Birthday", "cover.png"), Relative((string)navigator.State["photobook-cover"], 3));
 			});
 		}
@@ -141,7 +141,7 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button3");
+				Navigator navigator = Start("button10");
 				Assert.Equal("collageBackground", navigator.CurrentView);
 				CreativeThumbXL first = (CreativeThumbXL)Find(navigator, "imageCell1");
 				WaitFor(() => first.Picture != null);
@@ -156,7 +156,7 @@ namespace Velneto.Tests
 				WaitFor(() => second.Picture != onFirstPage);
 				TouchIn(navigator, "imageCell2", "creativeViewer");
 
-				Assert.Equal("menu", navigator.CurrentView);
+				Assert.Equal("productChosen", navigator.CurrentView);
 				Assert.Equal("Background8.png", Path.GetFileName((string)navigator.State["autocollage-background"]));
 			});
 		}
