@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.IO;
+using System.Reflection;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Velneto.RetailPlatform.Gui.WinForm;
@@ -13,10 +15,57 @@ namespace Velneto.Tests
 	{
 		private static readonly int Year = DateTime.Now.Year;
 
-		private static string View(string name, string form, string controller, string attributes, string navigates)
+		// Runs a job of this class in the kiosk's own folder (its settings, product store, graph and
+		// media), as the start command does: in a domain whose base is that folder.
+		public class Runner : MarshalByRefObject
 		{
-			return "<view name=\"" + name + "\" form=\"Velneto.PM.Views.Products." + form + "\" controller=\"Velneto.PM.Views.Products." + controller + "\">"
-				+ attributes + navigates + "</view>";
+			public string Run(string job)
+			{
+				try { typeof(KioskCalendarTests).GetMethod(job, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); return null; }
+				catch (TargetInvocationException e) { return e.InnerException.ToString(); }
+			}
+		}
+
+		// With rows, the job runs on a copy of the kiosk's folder whose product store also has them.
+		private static void InKiosk(string job, string rows = null)
+		{
+			string kiosk = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_VelnetoPMViewsProducts/bin/Debug"));
+			if (rows != null)
+			{
+				string copy = Path.Combine(Path.GetTempPath(), "kiosk-" + Guid.NewGuid().ToString("N"));
+				foreach (string file in Directory.GetFiles(kiosk, "*", SearchOption.AllDirectories))
+				{
+					string to = copy + file.Substring(kiosk.Length);
+					Directory.CreateDirectory(Path.GetDirectoryName(to));
+					File.Copy(file, to);
+				}
+				kiosk = copy;
+				string store = Path.Combine(kiosk, "KioskProducts.xml");
+				File.WriteAllText(store, File.ReadAllText(store).Replace("</KioskProducts>", rows + "</KioskProducts>"));
+			}
+			AppDomain domain = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = kiosk });
+			try
+			{
+				Runner runner = (Runner)domain.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
+				string failure = runner.Run(job);
+				Assert.True(failure == null, failure);
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+				if (rows != null)
+					Directory.Delete(kiosk, true);
+			}
+		}
+
+		// The shipped graph from the menu's Calendars item (the seventh) to the calendar size screen.
+		private static Navigator CalendarSize()
+		{
+			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
+			navigator.Start();
+			Touch(navigator, "button7");
+			Assert.Equal("calendarSize", navigator.CurrentView);
+			return navigator;
 		}
 
 		private static string Label(Navigator navigator, string name)
@@ -25,31 +74,150 @@ namespace Velneto.Tests
 			return label.Visible ? label.DatabaseKey : null;
 		}
 
-		[Fact]
-		public void FirstMonthPagesThroughTheMonthsAndKeepsTheTouchedOneInTheState()
+		private static bool Checked(Navigator navigator, string name)
+		{
+			return ((ImageToggleButton)Find(navigator, name)).Checked;
+		}
+
+		private static void SizeJob()
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Graph(View("menu", "FormSelectMonthXL", "FormSelectMonthController",
-					"<attribute name=\"SelectType\" value=\"firstMonth\"/>", "<navigate value=\"action\" view=\"next\"/>")
-					+ Menu("next", "", ""));
-				navigator.Start();
+				Navigator navigator = CalendarSize();
+				Assert.Equal("Product.DuplexCalendarDesktop5x7", ((ImageButton)Find(navigator, "button3")).TextDatabaseKey);
+				Touch(navigator, "button3");
+				Assert.Equal("calendarPeriod", navigator.CurrentView);
+				Assert.Equal("DuplexCalendarDesktop5x7", navigator.State["CURRENTPRODUCTID"]);
+				Assert.Equal("NextDay", navigator.State["CurrentProductServiceLevel"]);
+				Assert.Equal(false, navigator.State["different-calendar-upsell"]);
+
+				// Another calendar after the first is an upsell, and a wall calendar goes to the months.
+				navigator.CurrentForm.HandlePrevious();
+				Touch(navigator, "button1");
+				Assert.Equal("calendarFirstMonth", navigator.CurrentView);
+				Assert.Equal("CalendarWall12Month", navigator.State["CURRENTPRODUCTID"]);
+				Assert.Equal(true, navigator.State["different-calendar-upsell"]);
+				Assert.Equal(0, navigator.State["calendar-upsell-workflow-page"]);
+			});
+		}
+
+		[Fact]
+		public void CalendarSizeStoresTheProductAndGoesToItsRoute() { InKiosk(nameof(SizeJob)); }
+
+		private static void MonthJob()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = CalendarSize();
+				Touch(navigator, "button1");
 				Assert.Equal("FormSelectMonth.FirstMonthTitle", ((TransparentLabel)Find(navigator, "selectMonthTitleLabel")).TextDatabaseKey);
 				Assert.Equal("January " + Year, Label(navigator, "month1Label"));
-				Assert.Equal("December " + Year, Label(navigator, "month12Label"));
+				Assert.Equal("$0.00", ((Velneto.PM.GUIComponents.OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
 				Assert.False(Find(navigator, "previousBtn").Visible);
 
 				Touch(navigator, "nextBtn");
 				Assert.Equal("January " + (Year + 1), Label(navigator, "month1Label"));
 				Assert.False(Find(navigator, "nextBtn").Visible);
-
 				Touch(navigator, "month3RadioBtn");
 				Assert.Equal((Year + 1) + "03", navigator.State["CALENDARFIRSTMONTH"]);
-				Assert.True(((ImageToggleButton)Find(navigator, "month3RadioBtn")).Checked);
+
+				// Months before the first cannot be the last.
+				Touch(navigator, "actionButton");
+				Assert.Equal("calendarLastMonth", navigator.CurrentView);
+				Assert.Equal("FormSelectMonth.LastMonthTitle", ((TransparentLabel)Find(navigator, "selectMonthTitleLabel")).TextDatabaseKey);
+				Touch(navigator, "nextBtn");
+				Assert.False(Find(navigator, "month2RadioBtn").Enabled);
+				Assert.True(Find(navigator, "month3RadioBtn").Enabled);
+				Touch(navigator, "month12RadioBtn");
+				Assert.Equal((Year + 1) + "12", navigator.State["CALENDARLASTMONTH"]);
+				Touch(navigator, "actionButton");
+				Assert.Equal("productChosen", navigator.CurrentView);
+
+				// A year-only calendar offers the whole years; a year sets both months and the
+				// last-month view goes straight on.
+				navigator = CalendarSize();
+				Touch(navigator, "button2");
+				Assert.Equal("FormSelectMonth.WholeYearTitle", ((TransparentLabel)Find(navigator, "selectMonthTitleLabel")).TextDatabaseKey);
+				Assert.Equal(Year.ToString(), Label(navigator, "month1Label"));
+				Assert.Equal((Year + 1).ToString(), Label(navigator, "month2Label"));
+				Assert.Null(Label(navigator, "month3Label"));
+				Touch(navigator, "month2RadioBtn");
+				Assert.True(Checked(navigator, "month2RadioBtn"));
+				Assert.False(Checked(navigator, "month1RadioBtn"));
+				Touch(navigator, "actionButton");
+				Assert.Equal("productChosen", navigator.CurrentView);
+				Assert.Equal((Year + 1) + "01", navigator.State["CALENDARFIRSTMONTH"]);
+				Assert.Equal((Year + 1) + "12", navigator.State["CALENDARLASTMONTH"]);
+			});
+		}
+
+		[Fact]
+		public void MonthsAndYearsArePagedAndTheChoiceIsKeptInTheState() { InKiosk(nameof(MonthJob)); }
+
+		private static void PeriodJob()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = CalendarSize();
+				Touch(navigator, "button3");
+				// 24 periods from January; the one checked at first starts next month, moved back so
+				// that its twelve months end within them.
+				int start = Math.Min(DateTime.Now.Month, 12);
+				Assert.Equal("January " + (Year + start / 12) + " - December " + (Year + start / 12), Label(navigator, "period1Label"));
+				Assert.True(Checked(navigator, "period" + (start % 12 + 1) + "RadioBtn"));
+				Assert.Equal("$0.00", ((Velneto.PM.GUIComponents.OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
+				if (start < 12)
+					Touch(navigator, "nextBtn");
+
+				Touch(navigator, "period2RadioBtn");
+				Assert.Equal((Year + 1) + "02", navigator.State["CALENDARFIRSTMONTH"]);
+				Assert.Equal((Year + 2) + "01", navigator.State["CALENDARLASTMONTH"]);
+				Touch(navigator, "previousBtn");
+				Assert.Equal("January " + Year + " - December " + Year, Label(navigator, "period1Label"));
+				Assert.False(Checked(navigator, "period2RadioBtn"));
 
 				Touch(navigator, "actionButton");
-				Assert.Equal("next", navigator.CurrentView);
+				Assert.Equal("productChosen", navigator.CurrentView);
+				Assert.Equal((Year + 1) + "02", navigator.State["CALENDARFIRSTMONTH"]);
+
+				// Going back from the period screen forgets the choice.
+				navigator.Previous();
+				navigator.CurrentForm.HandlePrevious();
+				Assert.Equal("calendarSize", navigator.CurrentView);
+				Assert.False(navigator.State.Contains("CALENDARFIRSTMONTH"));
 			});
+		}
+
+		[Fact]
+		public void PeriodsOfTheDeskCalendarSaveTheirFirstAndLastMonth() { InKiosk(nameof(PeriodJob)); }
+
+		private static void ProductMonthsJob()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = CalendarSize();
+				Touch(navigator, "button2");
+				Assert.Equal("January 2030", Label(navigator, "month1Label"));
+				Assert.Equal("December 2030", Label(navigator, "month12Label"));
+				// The last page holds the two months left; the other slots are hidden.
+				Touch(navigator, "month12RadioBtn");
+				Touch(navigator, "nextBtn");
+				Assert.Equal("January 2031", Label(navigator, "month1Label"));
+				Assert.Equal("February 2031", Label(navigator, "month2Label"));
+				Assert.Null(Label(navigator, "month3Label"));
+				Assert.False(Find(navigator, "month12RadioBtn").Visible);
+				Assert.False(Checked(navigator, "month12RadioBtn"));
+			});
+		}
+
+		[Fact]
+		public void TheProductsOwnMonthsEndOnAPartPage()
+		{
+			string rows = "<ProductInfo><ProductIdentifier>CalendarWallTest</ProductIdentifier><Category>Calendars</Category><UIName>Test</UIName><ImageHoleCount>1</ImageHoleCount></ProductInfo>";
+			for (int m = 0; m < 14; m++)
+				rows += "<ProductProperty><ProductIdentifier>CalendarWallTest</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarMonth</PropertyName><PropertyValue>"
+					+ new DateTime(2030, 1, 1).AddMonths(m).ToString("yyyyMM") + "</PropertyValue></ProductProperty>";
+			InKiosk(nameof(ProductMonthsJob), rows);
 		}
 
 		[Fact]
@@ -61,9 +229,10 @@ namespace Velneto.Tests
 			Assert.Equal("November " + Year, months[0]);
 			Assert.Equal("January " + (Year + 1), months[2]);
 			Assert.Equal("October " + (Year + 2), months[23]);
-			// Only the year after the start has all its months.
+			// Only the year after the start has all its months; with none whole, none is offered.
 			Assert.Equal(new ArrayList { (Year + 1).ToString() }, controller.getAllYears(months));
-			Assert.Equal(new ArrayList { (Year).ToString(), (Year + 1).ToString() }, controller.getAllYears(controller.GetGeneratedMonths(1)));
+			Assert.Equal(new ArrayList { Year.ToString(), (Year + 1).ToString() }, controller.getAllYears(controller.GetGeneratedMonths(1)));
+			Assert.Empty(controller.getAllYears(months.GetRange(0, 13)));
 		}
 
 		[Fact]
