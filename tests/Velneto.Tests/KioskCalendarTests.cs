@@ -3,6 +3,9 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
+using Velneto.PM.Common.Session;
+using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Products;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Xunit;
@@ -219,6 +222,33 @@ namespace Velneto.Tests
 					+ new DateTime(2030, 1, 1).AddMonths(m).ToString("yyyyMM") + "</PropertyValue></ProductProperty>";
 			InKiosk(nameof(ProductMonthsJob), rows);
 		}
+
+		private class Product : IProductInstance
+		{
+			public string ProductID { get; set; }
+			public int Quantity { get; set; }
+			public object RenderProduct() { return null; }
+		}
+
+		private static void PricingJob()
+		{
+			ISession session = SessionManager.Instance.GetTaskSession(Guid.NewGuid());
+			MIKE mike = (MIKE)session.GetBusinessObject("mike");
+			PricingHelper pricing = (PricingHelper)session.GetBusinessObject("pricing-helper");
+			Assert.Equal("$0.00", PricingHelper.FormatAmount(pricing.Total));
+			Product wall = new Product { ProductID = "CalendarWall12Month", Quantity = 6 };
+			mike.AddProduct(wall);
+			mike.AddProduct(new Product { ProductID = "DuplexCalendarDesktop5x7", Quantity = 1 });
+			pricing.Refresh();
+			// From five on, the wall calendar costs its band price.
+			Assert.Equal(6 * 17.99m + 14.99m, pricing.Total);
+			wall.Quantity = 2;
+			Assert.Equal(3, pricing.PrintsOrdered(true));
+			Assert.Equal("$54.97", PricingHelper.FormatAmount(pricing.Total));
+		}
+
+		[Fact]
+		public void TheOrderTotalPricesEachProductAtItsQuantityBand() { InKiosk(nameof(PricingJob)); }
 
 		[Fact]
 		public void GeneratedMonthsRunTwoYearsFromTheStartMonthAndYearsNeedAllTwelve()
