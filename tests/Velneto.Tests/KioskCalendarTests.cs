@@ -236,15 +236,15 @@ namespace Velneto.Tests
 			MIKE mike = (MIKE)session.GetBusinessObject("mike");
 			PricingHelper pricing = (PricingHelper)session.GetBusinessObject("pricing-helper");
 			Assert.Equal("$0.00", PricingHelper.FormatAmount(pricing.Total));
-			Product wall = new Product { ProductID = "CalendarWall12Month", Quantity = 6 };
-			mike.AddProduct(wall);
-			mike.AddProduct(new Product { ProductID = "DuplexCalendarDesktop5x7", Quantity = 1 });
+			Product desk = new Product { ProductID = "DuplexCalendarDesktop5x7", Quantity = 6 };
+			mike.AddProduct(desk);
+			mike.AddProduct(new Product { ProductID = "CalendarWall12Month", Quantity = 1 });
 			pricing.Refresh();
-			// From five on, the wall calendar costs its band price.
-			Assert.Equal(6 * 17.99m + 14.99m, pricing.Total);
-			wall.Quantity = 2;
+			// From five on, the desk calendar costs its band price.
+			Assert.Equal(6 * 12.99m + 19.99m, pricing.Total);
+			desk.Quantity = 2;
 			Assert.Equal(3, pricing.PrintsOrdered(true));
-			Assert.Equal("$54.97", PricingHelper.FormatAmount(pricing.Total));
+			Assert.Equal("$49.97", PricingHelper.FormatAmount(pricing.Total));
 		}
 
 		[Fact]
