@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Xml;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
@@ -61,12 +62,16 @@ namespace Velneto.Tests
 			}
 		}
 
-		// The shipped graph from the menu's Calendars item (the seventh) to the calendar size screen.
+		// The shipped graph from the menu's Calendars item to the calendar size screen.
 		private static Navigator CalendarSize()
 		{
-			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
+			string graph = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml");
+			Navigator navigator = new Navigator(graph);
 			navigator.Start();
-			Touch(navigator, "button7");
+			XmlDocument doc = new XmlDocument();
+			doc.Load(graph);
+			string items = doc.SelectSingleNode("//view[@name='menu']/attribute[@name='NavValues']/@value").Value;
+			Touch(navigator, "button" + (Array.IndexOf(items.Split(','), "calendars") + 1));
 			Assert.Equal("calendarSize", navigator.CurrentView);
 			return navigator;
 		}
