@@ -80,9 +80,21 @@ namespace Velneto.PM.Views.Products
 			ThumbnailCache cache = new ThumbnailCache(new Renderables(creatives, _picture), ThumbSize, ThumbsPerPage, 1, 1, 0, 1);
 			cache.OnImageReady += delegate(int page, int withinPage, int overall, Image img)
 			{
-				// Images still on their way from an earlier set are dropped.
-				if (cache == _cache)
-					RaiseThumbnailReady(overall, img);
+				// Images still on their way from an earlier set are dropped. The screen gets a copy:
+				// the cache disposes its images of pages that leave its window.
+				if (cache != _cache)
+					return;
+				Image copy;
+				try
+				{
+					copy = img == null ? null : new Bitmap(img);
+				}
+				catch (ArgumentException)
+				{
+					// Disposed meanwhile: its page has gone by.
+					return;
+				}
+				RaiseThumbnailReady(overall, copy);
 			};
 			_cache = cache;
 			cache.StartCaching();
