@@ -182,10 +182,8 @@ namespace Velneto.PM.Views.Products
 
         public string GetCreativeID(int whichList, int index)
         {
-            // Allows whichList equal to Count, which then throws on the index. GetCreativePath
-            // uses <= instead.
             if (_currentProductList == null
-                || _currentProductList.Count < whichList)
+                || _currentProductList.Count <= whichList)
             {
                 return null;
             }
@@ -195,7 +193,7 @@ namespace Velneto.PM.Views.Products
         public string GetProductID(int whichList, int index)
         {
             if (_currentProductList == null
-                || _currentProductList.Count < whichList)
+                || _currentProductList.Count <= whichList)
             {
                 return null;
             }
@@ -642,7 +640,7 @@ namespace Velneto.PM.Views.Products
                 // selected one creative or
                 // Low-to-high resolution switch (e.g.Standard resolution to Professional resolution)
                 ProductSelectionItem item = ((ProductSelectionList)_currentProductList[0])
-                    .Item(creativeIndex + skipCount);
+                    .Item(creativeIndex);
 
                 State["product-selection-item"] = item;
                 _logger.LogInfo("Creative (ProductID) selected - "

@@ -1244,6 +1244,10 @@ namespace Velneto.PM.Views.Products
                 {
                     // Number of calendars per set 
                     int totalCreativeCount = MyController.NumberOfCreatives(0) - 1;
+                    if (totalCreativeCount <= 0)
+                    {
+                        totalCreativeCount = 1;
+                    }
                     // Biggest number of sets we could make given the current prints count and the max allowed prints
                     _maxQty = (_maxQty - MyController.PrintsOrdered) / totalCreativeCount;
                     // Even with no room left, ordering one calendar stays possible so the quantity
@@ -1364,7 +1368,7 @@ namespace Velneto.PM.Views.Products
 		
         private void imageCell_ImageCellTouched(object sender, EventArgs e)
         {
-			CreativeThumb chosenThumb = sender as CreativeThumb;
+			CreativeThumbXL chosenThumb = sender as CreativeThumbXL;
 			if (chosenThumb == null )
 				return;
 

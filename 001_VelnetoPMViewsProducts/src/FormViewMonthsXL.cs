@@ -1401,7 +1401,7 @@ namespace Velneto.PM.Views.Products
                {
                   CreativeThumbXL thumb = _imageCells[i];
                   // Selection state is read back from the icon key that each touch toggles.
-                  if (thumb.Visible && _imageCellSelections[thumb.CellIndex].DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
+                  if (thumb.Visible && _imageCellSelections[i].DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
                   {
                      selectionBox.Add(thumb.CellIndex);
                   }
@@ -1464,7 +1464,7 @@ namespace Velneto.PM.Views.Products
 
       private void imageCell_ImageCellTouched(object sender, EventArgs e)
       {
-         CreativeThumb thumb = sender as CreativeThumb;
+         CreativeThumbXL thumb = sender as CreativeThumbXL;
          if (thumb == null)
             return;
 
@@ -1477,13 +1477,14 @@ namespace Velneto.PM.Views.Products
          {
             if (_modePreviewSelectMulti)
             {
-               if (_imageCellSelections[thumb.CellIndex].DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
+               ImageBox selection = _imageCellSelections[thumb.CellIndex - _page * ImageCellCount];
+               if (selection.DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
                {
-                  _imageCellSelections[thumb.CellIndex].DatabaseKey = "TN6ImageCell.UnselectedIcon";
+                  selection.DatabaseKey = "TN6ImageCell.UnSelectedIcon";
                }
                else
                {
-                  _imageCellSelections[thumb.CellIndex].DatabaseKey = "TN6ImageCell.SelectedIcon";
+                  selection.DatabaseKey = "TN6ImageCell.SelectedIcon";
                }
             }
             else
@@ -1624,23 +1625,23 @@ namespace Velneto.PM.Views.Products
                ict.AdditionalInfoVisible = false;
                if (_modePreviewSelectMulti)
                {
-                  _imageCellSelections[ict.CellIndex].Visible = true;
+                  _imageCellSelections[i].Visible = true;
                   ArrayList selectionBox = MyController.CreativeSetSelectionList;
                   if (selectionBox != null )
                   {
                      if (selectionBox.Contains(ict.CellIndex))
                      {
-                        _imageCellSelections[ict.CellIndex].DatabaseKey = "TN6ImageCell.SelectedIcon";
+                        _imageCellSelections[i].DatabaseKey = "TN6ImageCell.SelectedIcon";
                      }
                      else
                      {
-                        _imageCellSelections[ict.CellIndex].DatabaseKey = "TN6ImageCell.UnselectedIcon";
+                        _imageCellSelections[i].DatabaseKey = "TN6ImageCell.UnSelectedIcon";
                      }
                   }
                   else
                   {
                      // Without a saved selection list, every month starts ticked.
-                     _imageCellSelections[ict.CellIndex].DatabaseKey = "TN6ImageCell.SelectedIcon";
+                     _imageCellSelections[i].DatabaseKey = "TN6ImageCell.SelectedIcon";
                   }
                }
             }
