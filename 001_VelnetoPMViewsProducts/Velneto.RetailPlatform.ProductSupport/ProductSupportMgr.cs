@@ -9,7 +9,7 @@ namespace Velneto.RetailPlatform.ProductSupport
 	/// <summary>
 	/// The products' creative support, read from ProductSupport.xml beside the program:
 	/// &lt;Category Name/&gt; the creative categories; &lt;BorderSet ProductIdentifier Category
-	/// UIName&gt; a set of borders for a product, each &lt;Border ProductID SpecFileName SortOrder
+	/// UIName&gt; a set of borders for the products it names (a comma list), each &lt;Border ProductID SpecFileName SortOrder
 	/// [Enabled="false"]/&gt;; &lt;Destination ProductIdentifier Name [Backup="true"]/&gt; where a
 	/// product is made (Backup: the fallback ones); &lt;Product ProductID SpecFileName/&gt; a
 	/// product that is no border.
@@ -54,7 +54,7 @@ namespace Velneto.RetailPlatform.ProductSupport
 			ArrayList sets = new ArrayList();
 			foreach (XmlElement borderSet in _doc.DocumentElement.SelectNodes("BorderSet"))
 			{
-				if (borderSet.GetAttribute("ProductIdentifier") != productId || borderSet.GetAttribute("Category") != category)
+				if (Array.IndexOf(borderSet.GetAttribute("ProductIdentifier").Split(','), productId) < 0 || borderSet.GetAttribute("Category") != category)
 					continue;
 				ProductSelectionList set = new ProductSelectionList();
 				foreach (XmlElement row in borderSet.SelectNodes("Border"))
