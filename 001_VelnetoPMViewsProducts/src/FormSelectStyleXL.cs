@@ -889,19 +889,10 @@ namespace Velneto.PM.Views.Products {
 		{
 			if (MyController != null)
 			{
-				// Without a selection the form stays open; an AutoDismissButtonIndex of -1 keeps
-				// the warning from dismissing itself.
+				// Without a selection the form stays open.
 				if (_cell < 0)
 				{
-					KioskMessageWindowXL alert = new KioskMessageWindowXL();
-					alert.TextColor = System.Drawing.Color.White;
-					alert.LabelDatabaseKeys = "Common.OK";
-					alert.ButtonDatabaseKeys = "Dialog.Button.Continue";
-					alert.MessageDatabaseKey = _viewSettings.Navigator.GetAttribute("ErrorDialogTextKey", "");
-					alert.BackgroundDatabaseKey = "Dialog.Background.Alert";
-					alert.AutoDismissSeconds = 120;
-					alert.AutoDismissButtonIndex = -1; //need to override to disallow auto dismissial
-					alert.ShowDialog();
+					ShowErrorDialog();
 					return;
 				}
 
@@ -919,6 +910,24 @@ namespace Velneto.PM.Views.Products {
 				_savedCell = modelIndex;
 				MyController.HandleAction(modelIndex, hasHappened);
 			}
+		}
+
+		/// <summary>
+		/// The warning of Done with nothing selected; apart from HandleAction, so that the WPF
+		/// window's assembly is needed only when it is shown. An AutoDismissButtonIndex of -1 keeps
+		/// the warning from dismissing itself.
+		/// </summary>
+		private void ShowErrorDialog()
+		{
+			KioskMessageWindowXL alert = new KioskMessageWindowXL();
+			alert.TextColor = System.Drawing.Color.White;
+			alert.LabelDatabaseKeys = "Common.OK";
+			alert.ButtonDatabaseKeys = "Dialog.Button.Continue";
+			alert.MessageDatabaseKey = _viewSettings.Navigator.GetAttribute("ErrorDialogTextKey", "");
+			alert.BackgroundDatabaseKey = "Dialog.Background.Alert";
+			alert.AutoDismissSeconds = 120;
+			alert.AutoDismissButtonIndex = -1; //need to override to disallow auto dismissial
+			alert.ShowDialog();
 		}
 
 		/// <summary>

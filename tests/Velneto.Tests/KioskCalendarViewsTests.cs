@@ -1,0 +1,228 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.MIKEObjects;
+using Velneto.PM.Views.Products;
+using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.ProductSupport;
+using Xunit;
+using static Velneto.Tests.KioskMenuTests;
+
+namespace Velneto.Tests
+{
+	// The calendar style and month screens with FormCreativeViewsDuplexDesktopCalendarController. They
+	// read the kiosk's settings, data store, product support and pictures beside the program, so each
+	// test runs in an app domain based in the kiosk's own folder.
+	[Collection("WinForms")]
+	public class KioskCalendarViewsTests
+	{
+		private static readonly string KioskFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+			"..", "..", "..", "..", "001_VelnetoPMViewsProducts", "bin", "Debug"));
+
+		public class Runner : MarshalByRefObject
+		{
+			public string Run(string method, string testFolder)
+			{
+				// The test's own libraries (xunit) are found beside the tests.
+				AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+				{
+					string file = Path.Combine(testFolder, new AssemblyName(e.Name).Name + ".dll");
+					return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+				};
+				try
+				{
+					Sta((Action)Delegate.CreateDelegate(typeof(Action), typeof(KioskCalendarViewsTests).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static)));
+					return null;
+				}
+				catch (Exception e)
+				{
+					return e.ToString();
+				}
+			}
+		}
+
+		private static void InKiosk(string method)
+		{
+			AppDomain kiosk = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = KioskFolder });
+			try
+			{
+				Runner runner = (Runner)kiosk.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
+				string failure = runner.Run(method, AppDomain.CurrentDomain.BaseDirectory);
+				if (failure != null)
+					throw new Exception(failure);
+			}
+			finally
+			{
+				AppDomain.Unload(kiosk);
+			}
+		}
+
+		private const string Controller = "Velneto.PM.Views.Products.FormCreativeViewsDuplexDesktopCalendarController";
+
+		private static string View(string name, string form, string attributes, string navigates)
+		{
+			return "<view name=\"" + name + "\" form=\"Velneto.PM.Views.Products." + form + "\" controller=\"" + Controller + "\">"
+				+ attributes + navigates + "</view>";
+		}
+
+		private static string Attribute(string name, string value)
+		{
+			return "<attribute name=\"" + name + "\" value=\"" + value + "\"/>";
+		}
+
+		// A graph starting at the view, with the State a calendar's earlier steps leave.
+		private static Navigator Calendar(string product, string first, string last, string views)
+		{
+			Navigator navigator = Graph(views + Menu("next", "", "") + Menu("preview", "", ""));
+			navigator.State["CURRENTPRODUCTID"] = product;
+			navigator.State["CALENDARFIRSTMONTH"] = first;
+			navigator.State["CALENDARLASTMONTH"] = last;
+			return navigator;
+		}
+
+		private static CreativeThumbXL Cell(Navigator navigator, string name)
+		{
+			return (CreativeThumbXL)Find(navigator, name);
+		}
+
+		// A touch on a cell: a tap on its picture.
+		private static void TouchCell(Navigator navigator, string name)
+		{
+			Control viewer = Cell(navigator, name).Controls.Find("creativeViewer", false)[0];
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { EventArgs.Empty });
+		}
+
+		// Lets the thumbnails rendered in the background reach the cells.
+		private static void WaitForPicture(CreativeThumbXL cell)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (cell.Picture == null && watch.ElapsedMilliseconds < 20000)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.NotNull(cell.Picture);
+		}
+
+		[Fact]
+		public void StyleShowsTheSetsForThePeriodWithThePicturesAndDoneStoresTheTouchedOne()
+		{
+			InKiosk(nameof(StyleJob));
+		}
+
+		internal static void StyleJob()
+		{
+			Navigator navigator = Calendar("DuplexCalendarDesktop5x7", "202703", "202802",
+				View("menu", "FormSelectStyleXL", "", "<navigate value=\"preview\" view=\"preview\"/><navigate value=\"action\" view=\"next\"/>"));
+			navigator.Start();
+			// The dated 2027 set lacks the 2028 months; the two perpetual sets serve any period.
+			Assert.Equal("Seasons", Cell(navigator, "imageCell1").CreativeLabelText);
+			Assert.Equal("Classic", Cell(navigator, "imageCell2").CreativeLabelText);
+			Assert.False(Cell(navigator, "imageCell3").Visible);
+			WaitForPicture(Cell(navigator, "imageCell2"));
+			// The customer's picture in the cover's picture hole, above the caption.
+			Bitmap cover = (Bitmap)Cell(navigator, "imageCell2").Picture;
+			Assert.NotEqual(Color.White.ToArgb(), cover.GetPixel(cover.Width / 2, cover.Height * 2 / 5).ToArgb());
+
+			TouchCell(navigator, "imageCell2");
+			Touch(navigator, "actionButton");
+
+			Assert.Equal("next", navigator.CurrentView);
+			ProductSelectionList set = (ProductSelectionList)navigator.State["product-selection-list"];
+			Assert.Equal("Border.Classic", set.Item(0).UIName);
+			// The cover, the twelve months and the back page.
+			Assert.Equal(14, set.Count);
+			Assert.Equal("CalendarBack.Default", set.Item(13).ProductID);
+		}
+	
+
+		private static ProductSelectionList Seasons(string product)
+		{
+			return (ProductSelectionList)ProductSupportMgr.Mgr.GetBorderSetsFor(product, "SEASONS", "en", null, null, "1")[0];
+		}
+
+		private static void WaitForPictures(Navigator navigator)
+		{
+			for (int i = 1; i <= 12; i++)
+				if (Cell(navigator, "imageCell" + i).Visible)
+					WaitForPicture(Cell(navigator, "imageCell" + i));
+		}
+
+		[Fact]
+		public void MonthsPageTickAndReviewTheOrderWithItsQuantity()
+		{
+			InKiosk(nameof(MonthsJob));
+		}
+
+		internal static void MonthsJob()
+		{
+			Navigator navigator = Calendar("CalendarWall12Month", "202701", "202712",
+				View("menu", "FormViewMonthsXL", Attribute("viewMode", "PreviewSelectMulti"), "<navigate value=\"action\" view=\"review\"/>")
+				+ View("review", "FormViewMonthsXL", Attribute("viewMode", "Review") + Attribute("ShowQtyPanel", "true"), "<navigate value=\"action\" view=\"next\"/>"));
+			navigator.State["product-selection-list"] = Seasons("CalendarWall12Month");
+			navigator.Start();
+			// The cover and twelve months: twelve a page.
+			Assert.True(Cell(navigator, "imageCell12").Visible);
+			Touch(navigator, "arrowNext");
+			Assert.Equal(12, Cell(navigator, "imageCell1").CellIndex);
+			Assert.False(Cell(navigator, "imageCell2").Visible);
+			Assert.True(Find(navigator, "imageBoxSelectionBox1").Visible);
+			Touch(navigator, "arrowPrev");
+
+			WaitForPictures(navigator);
+			Assert.Equal("TN6ImageCell.SelectedIcon", ((ImageBox)Find(navigator, "imageBoxSelectionBox2")).DatabaseKey);
+			TouchCell(navigator, "imageCell2");
+			Assert.Equal("TN6ImageCell.UnSelectedIcon", ((ImageBox)Find(navigator, "imageBoxSelectionBox2")).DatabaseKey);
+			Touch(navigator, "actionButton");
+
+			Assert.Equal(new ArrayList { 0, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, navigator.State["creative-set-selection-list"]);
+			Assert.Equal("review", navigator.CurrentView);
+			IMultiPageProductInstance calendar = (IMultiPageProductInstance)navigator.State["productInstance-array"];
+			Assert.Equal(26, calendar.NumberofPagesInProduct);
+			Assert.Equal("1", Find(navigator, "calendarQty").Text);
+			Touch(navigator, "arrowUp");
+			Assert.Equal("2", Find(navigator, "calendarQty").Text);
+			Assert.Equal(2, calendar.Quantity);
+
+			WaitForPictures(navigator);
+			TouchCell(navigator, "imageCell4");
+			Assert.Equal(3, navigator.State["current-PI-index"]);
+			Assert.Equal(6, calendar.CurrentPageIndex);
+			Assert.Equal("menu", navigator.CurrentView);
+		}
+
+		[Fact]
+		public void DuplexDesktopMonthsPreviewThePeriodThenReviewTheOrder()
+		{
+			InKiosk(nameof(DuplexMonthsJob));
+		}
+
+		internal static void DuplexMonthsJob()
+		{
+			Navigator navigator = Calendar("DuplexCalendarDesktop5x7", "202703", "202802",
+				View("menu", "FormViewDuplexDesktopCalendarMonthsXL", "", "<navigate value=\"action\" view=\"review\"/>")
+				+ View("review", "FormViewDuplexDesktopCalendarMonthsXL", Attribute("viewMode", "Review") + Attribute("ShowQtyPanel", "true"), "<navigate value=\"action\" view=\"next\"/>"));
+			navigator.State["product-selection-list"] = Seasons("DuplexCalendarDesktop5x7");
+			navigator.Start();
+			Assert.False(Find(navigator, "previousButton").Visible);
+			WaitForPictures(navigator);
+			Touch(navigator, "arrowNext");
+			Assert.Equal(12, Cell(navigator, "imageCell1").CellIndex);
+			Assert.False(Cell(navigator, "imageCell2").Visible);
+			Touch(navigator, "actionButton");
+
+			Assert.Equal("review", navigator.CurrentView);
+			Assert.True(Find(navigator, "previousButton").Visible);
+			WaitForPicture(Cell(navigator, "imageCell1"));
+			Touch(navigator, "arrowUp");
+			Assert.Equal(2, ((IMultiPageProductInstance)navigator.State["productInstance-array"]).Quantity);
+			Touch(navigator, "actionButton");
+			Assert.Equal("next", navigator.CurrentView);
+		}
+	}
+}
