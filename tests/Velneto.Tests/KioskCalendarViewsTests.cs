@@ -6,10 +6,12 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Products;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.ProductSupport;
+using Velneto.RetailPlatform.ShoppingCart;
 using Xunit;
 using static Velneto.Tests.KioskMenuTests;
 
@@ -62,11 +64,11 @@ namespace Velneto.Tests
 			}
 		}
 
-		private const string Controller = "Velneto.PM.Views.Products.FormCreativeViewsDuplexDesktopCalendarController";
+		private const string ControllerType = "Velneto.PM.Views.Products.FormCreativeViewsDuplexDesktopCalendarController";
 
 		private static string View(string name, string form, string attributes, string navigates)
 		{
-			return "<view name=\"" + name + "\" form=\"Velneto.PM.Views.Products." + form + "\" controller=\"" + Controller + "\">"
+			return "<view name=\"" + name + "\" form=\"Velneto.PM.Views.Products." + form + "\" controller=\"" + ControllerType + "\">"
 				+ attributes + navigates + "</view>";
 		}
 
@@ -223,6 +225,96 @@ namespace Velneto.Tests
 			Assert.Equal(2, ((IMultiPageProductInstance)navigator.State["productInstance-array"]).Quantity);
 			Touch(navigator, "actionButton");
 			Assert.Equal("next", navigator.CurrentView);
+		}
+	
+
+		// The controller of a task that has gone from the first view to the next with the State given.
+		private static FormCreativeViewsDuplexDesktopCalendarController Controller(Navigator navigator, bool sets)
+		{
+			navigator.Start();
+			FormCreativeViewsDuplexDesktopCalendarController controller = new FormCreativeViewsDuplexDesktopCalendarController(navigator);
+			if (sets)
+				controller.HaveSets();
+			controller.EnteringForm();
+			controller.StopCaching();
+			return controller;
+		}
+
+		private static Navigator Task(string first, string last)
+		{
+			return Calendar("DuplexCalendarDesktop5x7", first, last, Menu("menu", "", "<navigate value=\"action\" view=\"next\"/>"));
+		}
+
+		[Fact]
+		public void BorderSetsNeedEveryMonthOfThePeriodAndEndWithTheBackPage()
+		{
+			InKiosk(nameof(BorderSetRules));
+		}
+
+		internal static void BorderSetRules()
+		{
+			FormCreativeViewsDuplexDesktopCalendarController controller = Controller(Task("202701", "202712"), true);
+			Assert.Equal(3, controller.NumberOfCreatives(-1));
+			Assert.Equal("Border.Landscapes2027", controller.GetCreativeID(2, 0));
+			Assert.Equal(14, controller.NumberOfCreatives(2));
+			Assert.Equal("CalendarBack.Default", controller.GetProductID(2, 13));
+			Assert.Null(controller.GetCreativeID(3, 0));
+			Assert.Null(controller.GetProductID(3, 0));
+
+			// A period into 2027 from December 2026 lacks a month of the dated set.
+			Assert.Equal(2, Controller(Task("202612", "202711"), true).NumberOfCreatives(-1));
+		}
+
+		[Fact]
+		public void TickedMonthsKeepTheCoverAndEachTickCountsFromTheFirstMonth()
+		{
+			InKiosk(nameof(TickedSetRules));
+		}
+
+		internal static void TickedSetRules()
+		{
+			Navigator navigator = Task("202701", "202712");
+			FormCreativeViewsDuplexDesktopCalendarController controller = Controller(navigator, true);
+			navigator.State["creative-set-selection-list"] = new ArrayList { 0, 2 };
+			controller.HandleAction(1, false);
+
+			ProductSelectionList set = (ProductSelectionList)navigator.State["product-selection-list"];
+			Assert.Equal(new[] { "CLA00", "CLA01", "CLA03" }, new[] { set.Item(0).ProductID, set.Item(1).ProductID, set.Item(2).ProductID });
+			Assert.Equal(3, set.Count);
+			Assert.Equal("yes", navigator.State["changed-creative-set"]);
+			Assert.Equal("next", navigator.CurrentView);
+		}
+
+		[Fact]
+		public void MonthsOfAPerpetualSetMakeOneCalendarInTheOrderAndATouchPicksThatMonth()
+		{
+			InKiosk(nameof(PerpetualMonthRules));
+		}
+
+		internal static void PerpetualMonthRules()
+		{
+			Navigator navigator = Task("202703", "202802");
+			navigator.State["product-selection-list"] = Seasons("DuplexCalendarDesktop5x7");
+			FormCreativeViewsDuplexDesktopCalendarController controller = Controller(navigator, false);
+			CalendarProduct first = (CalendarProduct)navigator.State["productInstance-array"];
+			// The last month shown is the last month picked.
+			controller.HandleAction(12, false);
+			Assert.Equal("SEA12", ((ProductSelectionItem)navigator.State["product-selection-item"]).ProductID);
+
+			// Back on the months, the calendar is made again in place of the first.
+			navigator.Previous();
+			controller.EnteringForm();
+			controller.StopCaching();
+			MIKE mike = (MIKE)SessionManager.Instance.GetTaskSession(navigator.State.TaskId).GetBusinessObject("mike");
+			CalendarProduct calendar = (CalendarProduct)navigator.State["productInstance-array"];
+			Assert.NotSame(first, calendar);
+			Assert.Equal(13, navigator.State["num-productInstance"]);
+			Assert.Equal("2027 - 2028", ((IProductInfo)calendar.RenderProduct()).GetCaption("en"));
+			calendar.CurrentPageIndex = 25;
+			Assert.NotNull(calendar.GetPage());
+			// Leaving takes the pages out of the order; the calendar stays.
+			controller.HandleAction(0, false);
+			Assert.Equal(new IProductInstance[] { calendar }, mike.Products);
 		}
 	}
 }
