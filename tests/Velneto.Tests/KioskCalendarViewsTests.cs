@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
+using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Products;
 using Velneto.RetailPlatform.Gui.WinForm;
@@ -190,6 +191,7 @@ namespace Velneto.Tests
 			Touch(navigator, "arrowUp");
 			Assert.Equal("2", Find(navigator, "calendarQty").Text);
 			Assert.Equal(2, calendar.Quantity);
+			Assert.Equal("$39.98", ((OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
 
 			WaitForPictures(navigator);
 			TouchCell(navigator, "imageCell4");
@@ -223,6 +225,7 @@ namespace Velneto.Tests
 			WaitForPicture(Cell(navigator, "imageCell1"));
 			Touch(navigator, "arrowUp");
 			Assert.Equal(2, ((IMultiPageProductInstance)navigator.State["productInstance-array"]).Quantity);
+			Assert.Equal("$29.98", ((OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
 			Touch(navigator, "actionButton");
 			Assert.Equal("next", navigator.CurrentView);
 		}
