@@ -19,13 +19,15 @@ using static Velneto.Tests.KioskMenuTests;
 namespace Velneto.Tests
 {
 	// The calendar style and month screens with FormCreativeViewsDuplexDesktopCalendarController. They
-	// read the kiosk's settings, data store, product support and pictures beside the program, so each
-	// test runs in an app domain based in the kiosk's own folder.
+	// read the kiosk's settings, data store, product support and pictures beside the program, while
+	// the tests' folder holds the payment service's settings and store; so each test runs in an app
+	// domain based in the kiosk's own folder.
 	[Collection("WinForms")]
 	public class KioskCalendarViewsTests
 	{
+		// The kiosk's output folder of the same configuration as the tests' (bin/<configuration>).
 		private static readonly string KioskFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-			"..", "..", "..", "..", "001_VelnetoPMViewsProducts", "bin", "Debug"));
+			"..", "..", "..", "..", "001_VelnetoPMViewsProducts", "bin", new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Name));
 
 		public class Runner : MarshalByRefObject
 		{
