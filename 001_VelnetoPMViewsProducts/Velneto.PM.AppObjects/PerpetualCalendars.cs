@@ -13,7 +13,7 @@ namespace Velneto.PM.AppObjects
 	/// <summary>
 	/// Makes the pages of a calendar from a perpetual border set (sort orders 9999MM: one border
 	/// per month of any year, 999900 the cover), each with one of the customer's pictures: those
-	/// in the folder the settings name (CustomerMedia\PictureFolder, beside the program unless
+	/// in the folder the settings name (Kiosk\PictureFolder, beside the program unless
 	/// rooted), in name order, page after page.
 	/// </summary>
 	public static class PerpetualCalendars
@@ -76,7 +76,7 @@ namespace Velneto.PM.AppObjects
 
 		private static string[] CustomerPictures()
 		{
-			string folder = PathAccessor.Qualify(Cfg.GetString(@"CustomerMedia", "PictureFolder", "Pictures"));
+			string folder = PathAccessor.Qualify(Cfg.GetString("Kiosk", "PictureFolder", "Pictures"));
 			List<string> pictures = new List<string>();
 			if (Directory.Exists(folder))
 			{

@@ -129,6 +129,9 @@ namespace Velneto.Tests
 			Assert.Equal("Seasons", Cell(navigator, "imageCell1").CreativeLabelText);
 			Assert.Equal("Classic", Cell(navigator, "imageCell2").CreativeLabelText);
 			Assert.False(Cell(navigator, "imageCell3").Visible);
+			// Done with no design touched warns (a WPF window, none under Mono) and stays.
+			Touch(navigator, "actionButton");
+			Assert.Equal("menu", navigator.CurrentView);
 			WaitForPicture(Cell(navigator, "imageCell2"));
 			// The customer's picture in the cover's picture hole, above the caption.
 			Bitmap cover = (Bitmap)Cell(navigator, "imageCell2").Picture;
