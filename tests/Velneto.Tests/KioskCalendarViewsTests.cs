@@ -324,5 +324,28 @@ namespace Velneto.Tests
 			controller.HandleAction(0, false);
 			Assert.Equal(new IProductInstance[] { calendar }, mike.Products);
 		}
+	
+
+		[Fact]
+		public void AOnePageReviewWithAPrintLimitOffersItsQuantities()
+		{
+			InKiosk(nameof(OnePageReview));
+		}
+
+		internal static void OnePageReview()
+		{
+			Navigator navigator = Calendar("DuplexCalendarDesktop5x7", "202701", "202712",
+				View("menu", "FormViewDuplexDesktopCalendarMonthsXL", Attribute("viewMode", "Review") + Attribute("ShowQtyPanel", "true"), ""));
+			CalendarPage cover = new CalendarPage(ProductInfo.GetDefinition("SEA00"), null, 2027, 0, "Border.Seasons");
+			navigator.State["productInstance-array"] = new CalendarProduct("DuplexCalendarDesktop5x7", new IProductInstance[] { cover }, 1);
+			navigator.State["num-productInstance"] = 1;
+			navigator.State["maximum-print-count"] = 3;
+			navigator.Start();
+			Assert.Equal("1", Find(navigator, "calendarQty").Text);
+			Touch(navigator, "arrowUp");
+			Touch(navigator, "arrowUp");
+			Assert.Equal("3", Find(navigator, "calendarQty").Text);
+			Assert.False(Find(navigator, "arrowUp").Enabled);
+		}
 	}
 }
