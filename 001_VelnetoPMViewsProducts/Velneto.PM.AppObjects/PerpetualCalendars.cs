@@ -20,9 +20,10 @@ namespace Velneto.PM.AppObjects
 	{
 		/// <summary>
 		/// Makes a page, and adds it to the order, for each month from first to last ("yyyyMM"
-		/// numbers; month 00 is the cover) that the set has a border for. Pages that include
-		/// months make up the task's calendar, kept in the State (productInstance-array, its
-		/// page count in num-productInstance) and in the order in place of the one made before.
+		/// numbers; month 00 is the cover) that the set has a border for. The pages made up to a
+		/// span of months (first before last) are the task's calendar, kept in the State
+		/// (productInstance-array, its page count in num-productInstance) and in the order in
+		/// place of the one made before.
 		/// </summary>
 		public static void CreatePerpetualBorderProductDefinitions(int first, int last, ProductSelectionList items, ref ProductSelectionList pdl, string productId, ref ProductDefinition[] pds, ref IProductInstance[] products, ref int numProducts, MIKE mike, State state)
 		{

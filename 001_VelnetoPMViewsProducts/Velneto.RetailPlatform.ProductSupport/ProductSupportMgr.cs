@@ -9,10 +9,10 @@ namespace Velneto.RetailPlatform.ProductSupport
 	/// <summary>
 	/// The products' creative support, read from ProductSupport.xml beside the program:
 	/// &lt;Category Name/&gt; the creative categories; &lt;BorderSet ProductIdentifier Category
-	/// UIName&gt; a set of borders for the products it names (a comma list), each &lt;Border ProductID SpecFileName SortOrder
-	/// [Enabled="false"]/&gt;; &lt;Destination ProductIdentifier Name [Backup="true"]/&gt; where a
-	/// product is made (Backup: the fallback ones); &lt;Product ProductID SpecFileName/&gt; a
-	/// product that is no border.
+	/// UIName&gt; a set of borders for the products it names (a comma list), each &lt;Border
+	/// ProductID SpecFileName SortOrder [Enabled="false"]/&gt;; &lt;Destination ProductIdentifier
+	/// Name [Backup="true"]/&gt; where a product is made (Backup: the fallback ones); &lt;Product
+	/// ProductID SpecFileName/&gt; a product that is no border.
 	/// </summary>
 	public class ProductSupportMgr
 	{
