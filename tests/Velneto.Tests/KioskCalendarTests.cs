@@ -139,7 +139,7 @@ namespace Velneto.Tests
 				Touch(navigator, "month12RadioBtn");
 				Assert.Equal((Year + 1) + "12", navigator.State["CALENDARLASTMONTH"]);
 				Touch(navigator, "actionButton");
-				Assert.Equal("productChosen", navigator.CurrentView);
+				Assert.Equal("calendarStyle", navigator.CurrentView);
 
 				// A year-only calendar offers the whole years; a year sets both months and the
 				// last-month view goes straight on.
@@ -153,7 +153,7 @@ namespace Velneto.Tests
 				Assert.True(Checked(navigator, "month2RadioBtn"));
 				Assert.False(Checked(navigator, "month1RadioBtn"));
 				Touch(navigator, "actionButton");
-				Assert.Equal("productChosen", navigator.CurrentView);
+				Assert.Equal("calendarStyle", navigator.CurrentView);
 				Assert.Equal((Year + 1) + "01", navigator.State["CALENDARFIRSTMONTH"]);
 				Assert.Equal((Year + 1) + "12", navigator.State["CALENDARLASTMONTH"]);
 			});
@@ -185,7 +185,7 @@ namespace Velneto.Tests
 				Assert.False(Checked(navigator, "period2RadioBtn"));
 
 				Touch(navigator, "actionButton");
-				Assert.Equal("productChosen", navigator.CurrentView);
+				Assert.Equal("ddcStyle", navigator.CurrentView);
 				Assert.Equal((Year + 1) + "02", navigator.State["CALENDARFIRSTMONTH"]);
 
 				// Going back from the period screen forgets the choice.
