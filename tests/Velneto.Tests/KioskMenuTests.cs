@@ -54,8 +54,9 @@ namespace Velneto.Tests
 			return "<view name=\"" + name + "\" form=\"Velneto.PM.Views.Products.Form12ButtonsXL\" controller=\"Velneto.PM.Views.Products.Form12ButtonsController\">" + items + navigates + "</view>";
 		}
 
-		[Fact]
-		public void ShippedMenuShowsTheTouchedItemsView()
+		// The shipped menu reads the kiosk's settings and product store beside the program: the job
+		// runs in a domain based in the kiosk's folder.
+		static void ShippedMenu()
 		{
 			Sta(() =>
 			{
@@ -78,6 +79,9 @@ namespace Velneto.Tests
 				Assert.False(menu.Visible);
 			});
 		}
+
+		[Fact]
+		public void ShippedMenuShowsTheTouchedItemsView() { KioskProductScreensTests.InKiosk(ShippedMenu); }
 
 		[Fact]
 		public void ThirteenItemsPageToASecondPageWhoseTouchSelectsItemThirteen()
