@@ -216,15 +216,15 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void BordersShowTheirTabsAndRenderedCellsAndATouchStoresTheChoice() { KioskProductScreensTests.InKiosk(Borders); }
+		public void BordersShowTheirTabsAndRenderedCellsAndATouchStoresTheChoice() { KioskMenuTests.InKiosk(Borders); }
 
 		[Fact]
-		public void OneTabShowsNoTabsAndItsMessageACreativeWithoutArtIsNotRenderedAndNoneShowTheNotice() { KioskProductScreensTests.InKiosk(OneOrNoTab); }
+		public void OneTabShowsNoTabsAndItsMessageACreativeWithoutArtIsNotRenderedAndNoneShowTheNotice() { KioskMenuTests.InKiosk(OneOrNoTab); }
 
 		[Fact]
-		public void GreetingCardsGoFromCategoryToThemeToDesignAndATouchStoresTheChoice() { KioskProductScreensTests.InKiosk(GreetingCards); }
+		public void GreetingCardsGoFromCategoryToThemeToDesignAndATouchStoresTheChoice() { KioskMenuTests.InKiosk(GreetingCards); }
 
 		[Fact]
-		public void GreetingTabsPickTheirThemesOrDesignsAndPreviousGoesFromTheDesignsBackToTheThemesThenLeaves() { KioskProductScreensTests.InKiosk(GreetingLevels); }
+		public void GreetingTabsPickTheirThemesOrDesignsAndPreviousGoesFromTheDesignsBackToTheThemesThenLeaves() { KioskMenuTests.InKiosk(GreetingLevels); }
 	}
 }

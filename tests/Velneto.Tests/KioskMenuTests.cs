@@ -31,6 +31,30 @@ namespace Velneto.Tests
 				throw new Exception(failure.Message, failure);
 		}
 
+		// Runs a static job in a domain whose base is the kiosk's own folder (the program with its
+		// settings, data store, graph and media), as the start command runs it.
+		public class Runner : MarshalByRefObject
+		{
+			public string Run(string type, string job)
+			{
+				try { Type.GetType(type).GetMethod(job, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); return null; }
+				catch (TargetInvocationException e) { return e.InnerException.ToString(); }
+			}
+		}
+
+		internal static void InKiosk(Action job)
+		{
+			string kiosk = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_VelnetoPMViewsProducts/bin/Debug"));
+			AppDomain domain = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = kiosk });
+			try
+			{
+				Runner runner = (Runner)domain.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
+				string failure = runner.Run(job.Method.DeclaringType.AssemblyQualifiedName, job.Method.Name);
+				Assert.True(failure == null, failure);
+			}
+			finally { AppDomain.Unload(domain); }
+		}
+
 		internal static Control Find(Navigator navigator, string name)
 		{
 			return navigator.CurrentForm.Controls.Find(name, true)[0];
@@ -81,7 +105,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void ShippedMenuShowsTheTouchedItemsView() { KioskProductScreensTests.InKiosk(ShippedMenu); }
+		public void ShippedMenuShowsTheTouchedItemsView() { InKiosk(ShippedMenu); }
 
 		[Fact]
 		public void ThirteenItemsPageToASecondPageWhoseTouchSelectsItemThirteen()

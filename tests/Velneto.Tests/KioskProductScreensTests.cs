@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
@@ -15,30 +14,6 @@ namespace Velneto.Tests
 	[Collection("WinForms")]
 	public class KioskProductScreensTests
 	{
-		// Runs a static job in a domain whose base is the kiosk's own folder (the program with its
-		// settings, data store, graph and media), as the start command runs it.
-		public class Runner : MarshalByRefObject
-		{
-			public string Run(string type, string job)
-			{
-				try { Type.GetType(type).GetMethod(job, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); return null; }
-				catch (TargetInvocationException e) { return e.InnerException.ToString(); }
-			}
-		}
-
-		internal static void InKiosk(Action job)
-		{
-			string kiosk = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_VelnetoPMViewsProducts/bin/Debug"));
-			AppDomain domain = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = kiosk });
-			try
-			{
-				Runner runner = (Runner)domain.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
-				string failure = runner.Run(job.Method.DeclaringType.AssemblyQualifiedName, job.Method.Name);
-				Assert.True(failure == null, failure);
-			}
-			finally { AppDomain.Unload(domain); }
-		}
-
 		// The shipped kiosk, started and led through the touches given (control names in turn).
 		static Navigator Kiosk(params string[] touches)
 		{
