@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Reflection;
 using System.Xml;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
@@ -18,49 +17,6 @@ namespace Velneto.Tests
 	public class KioskCalendarTests
 	{
 		private static readonly int Year = DateTime.Now.Year;
-
-		// Runs a job of this class in the kiosk's own folder (its settings, product store, graph and
-		// media), as the start command does: in a domain whose base is that folder.
-		public class Runner : MarshalByRefObject
-		{
-			public string Run(string job)
-			{
-				try { typeof(KioskCalendarTests).GetMethod(job, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); return null; }
-				catch (TargetInvocationException e) { return e.InnerException.ToString(); }
-			}
-		}
-
-		// With rows, the job runs on a copy of the kiosk's folder whose product store also has them.
-		private static void InKiosk(string job, string rows = null)
-		{
-			string kiosk = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_VelnetoPMViewsProducts/bin/Debug"));
-			if (rows != null)
-			{
-				string copy = Path.Combine(Path.GetTempPath(), "kiosk-" + Guid.NewGuid().ToString("N"));
-				foreach (string file in Directory.GetFiles(kiosk, "*", SearchOption.AllDirectories))
-				{
-					string to = copy + file.Substring(kiosk.Length);
-					Directory.CreateDirectory(Path.GetDirectoryName(to));
-					File.Copy(file, to);
-				}
-				kiosk = copy;
-				string store = Path.Combine(kiosk, "KioskProducts.xml");
-				File.WriteAllText(store, File.ReadAllText(store).Replace("</KioskProducts>", rows + "</KioskProducts>"));
-			}
-			AppDomain domain = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = kiosk });
-			try
-			{
-				Runner runner = (Runner)domain.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
-				string failure = runner.Run(job);
-				Assert.True(failure == null, failure);
-			}
-			finally
-			{
-				AppDomain.Unload(domain);
-				if (rows != null)
-					Directory.Delete(kiosk, true);
-			}
-		}
 
 		// The shipped graph from the menu's Calendars item to the calendar size screen.
 		private static Navigator CalendarSize()
@@ -110,7 +66,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void CalendarSizeStoresTheProductAndGoesToItsRoute() { InKiosk(nameof(SizeJob)); }
+		public void CalendarSizeStoresTheProductAndGoesToItsRoute() { InKiosk(SizeJob); }
 
 		private static void MonthJob()
 		{
@@ -160,7 +116,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void MonthsAndYearsArePagedAndTheChoiceIsKeptInTheState() { InKiosk(nameof(MonthJob)); }
+		public void MonthsAndYearsArePagedAndTheChoiceIsKeptInTheState() { InKiosk(MonthJob); }
 
 		private static void PeriodJob()
 		{
@@ -197,7 +153,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void PeriodsOfTheDeskCalendarSaveTheirFirstAndLastMonth() { InKiosk(nameof(PeriodJob)); }
+		public void PeriodsOfTheDeskCalendarSaveTheirFirstAndLastMonth() { InKiosk(PeriodJob); }
 
 		private static void ProductMonthsJob()
 		{
@@ -225,7 +181,7 @@ namespace Velneto.Tests
 			for (int m = 0; m < 14; m++)
 				rows += "<ProductProperty><ProductIdentifier>CalendarWallTest</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarMonth</PropertyName><PropertyValue>"
 					+ new DateTime(2030, 1, 1).AddMonths(m).ToString("yyyyMM") + "</PropertyValue></ProductProperty>";
-			InKiosk(nameof(ProductMonthsJob), rows);
+			InKiosk(ProductMonthsJob, rows: rows);
 		}
 
 		private class Product : IProductInstance
@@ -253,7 +209,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void TheOrderTotalPricesEachProductAtItsQuantityBand() { InKiosk(nameof(PricingJob)); }
+		public void TheOrderTotalPricesEachProductAtItsQuantityBand() { InKiosk(PricingJob); }
 
 		[Fact]
 		public void GeneratedMonthsRunTwoYearsFromTheStartMonthAndYearsNeedAllTwelve()

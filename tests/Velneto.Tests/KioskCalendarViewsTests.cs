@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
@@ -25,48 +24,6 @@ namespace Velneto.Tests
 	[Collection("WinForms")]
 	public class KioskCalendarViewsTests
 	{
-		// The kiosk's output folder of the same configuration as the tests' (bin/<configuration>).
-		private static readonly string KioskFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-			"..", "..", "..", "..", "001_VelnetoPMViewsProducts", "bin", new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Name));
-
-		public class Runner : MarshalByRefObject
-		{
-			public string Run(string method, string testFolder)
-			{
-				// The test's own libraries (xunit) are found beside the tests.
-				AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
-				{
-					string file = Path.Combine(testFolder, new AssemblyName(e.Name).Name + ".dll");
-					return File.Exists(file) ? Assembly.LoadFrom(file) : null;
-				};
-				try
-				{
-					Sta((Action)Delegate.CreateDelegate(typeof(Action), typeof(KioskCalendarViewsTests).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static)));
-					return null;
-				}
-				catch (Exception e)
-				{
-					return e.ToString();
-				}
-			}
-		}
-
-		private static void InKiosk(string method)
-		{
-			AppDomain kiosk = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = KioskFolder });
-			try
-			{
-				Runner runner = (Runner)kiosk.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
-				string failure = runner.Run(method, AppDomain.CurrentDomain.BaseDirectory);
-				if (failure != null)
-					throw new Exception(failure);
-			}
-			finally
-			{
-				AppDomain.Unload(kiosk);
-			}
-		}
-
 		private const string ControllerType = "Velneto.PM.Views.Products.FormCreativeViewsDuplexDesktopCalendarController";
 
 		private static string View(string name, string form, string attributes, string navigates)
@@ -117,7 +74,7 @@ namespace Velneto.Tests
 		[Fact]
 		public void StyleShowsTheSetsForThePeriodWithThePicturesAndDoneStoresTheTouchedOne()
 		{
-			InKiosk(nameof(StyleJob));
+			InKiosk(StyleJob, sta: true);
 		}
 
 		internal static void StyleJob()
@@ -164,7 +121,7 @@ namespace Velneto.Tests
 		[Fact]
 		public void MonthsPageTickAndReviewTheOrderWithItsQuantity()
 		{
-			InKiosk(nameof(MonthsJob));
+			InKiosk(MonthsJob, sta: true);
 		}
 
 		internal static void MonthsJob()
@@ -208,7 +165,7 @@ namespace Velneto.Tests
 		[Fact]
 		public void DuplexDesktopMonthsPreviewThePeriodThenReviewTheOrder()
 		{
-			InKiosk(nameof(DuplexMonthsJob));
+			InKiosk(DuplexMonthsJob, sta: true);
 		}
 
 		internal static void DuplexMonthsJob()
@@ -256,7 +213,7 @@ namespace Velneto.Tests
 		[Fact]
 		public void BorderSetsNeedEveryMonthOfThePeriodAndEndWithTheBackPage()
 		{
-			InKiosk(nameof(BorderSetRules));
+			InKiosk(BorderSetRules, sta: true);
 		}
 
 		internal static void BorderSetRules()
@@ -276,7 +233,7 @@ namespace Velneto.Tests
 		[Fact]
 		public void TickedMonthsKeepTheCoverAndEachTickCountsFromTheFirstMonth()
 		{
-			InKiosk(nameof(TickedSetRules));
+			InKiosk(TickedSetRules, sta: true);
 		}
 
 		internal static void TickedSetRules()
@@ -296,7 +253,7 @@ namespace Velneto.Tests
 		[Fact]
 		public void MonthsOfAPerpetualSetMakeOneCalendarInTheOrderAndATouchPicksThatMonth()
 		{
-			InKiosk(nameof(PerpetualMonthRules));
+			InKiosk(PerpetualMonthRules, sta: true);
 		}
 
 		internal static void PerpetualMonthRules()
@@ -329,7 +286,7 @@ namespace Velneto.Tests
 		[Fact]
 		public void AOnePageReviewWithAPrintLimitOffersItsQuantities()
 		{
-			InKiosk(nameof(OnePageReview));
+			InKiosk(OnePageReview, sta: true);
 		}
 
 		internal static void OnePageReview()

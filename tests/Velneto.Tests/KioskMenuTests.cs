@@ -31,28 +31,62 @@ namespace Velneto.Tests
 				throw new Exception(failure.Message, failure);
 		}
 
+		// The kiosk's output folder of the same configuration as the tests' (bin/<configuration>).
+		private static readonly string KioskFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+			"..", "..", "..", "..", "001_VelnetoPMViewsProducts", "bin", new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Name));
+
 		// Runs a static job in a domain whose base is the kiosk's own folder (the program with its
-		// settings, data store, graph and media), as the start command runs it.
+		// settings, data store, graph and media), as the start command runs it; with sta, through Sta.
 		public class Runner : MarshalByRefObject
 		{
-			public string Run(string type, string job)
+			public string Run(string type, string job, bool sta)
 			{
-				try { Type.GetType(type).GetMethod(job, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); return null; }
-				catch (TargetInvocationException e) { return e.InnerException.ToString(); }
+				try
+				{
+					Action action = (Action)Delegate.CreateDelegate(typeof(Action), Type.GetType(type).GetMethod(job, BindingFlags.NonPublic | BindingFlags.Static));
+					if (sta)
+						Sta(action);
+					else
+						action();
+					return null;
+				}
+				catch (Exception e)
+				{
+					return e.ToString();
+				}
 			}
 		}
 
-		internal static void InKiosk(Action job)
+		// With rows, the job runs on a copy of the kiosk's folder whose product store also has them.
+		internal static void InKiosk(Action job, bool sta = false, string rows = null)
 		{
-			string kiosk = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_VelnetoPMViewsProducts/bin/Debug"));
+			string kiosk = KioskFolder;
+			if (rows != null)
+			{
+				string copy = Path.Combine(Path.GetTempPath(), "kiosk-" + Guid.NewGuid().ToString("N"));
+				foreach (string file in Directory.GetFiles(kiosk, "*", SearchOption.AllDirectories))
+				{
+					string to = copy + file.Substring(kiosk.Length);
+					Directory.CreateDirectory(Path.GetDirectoryName(to));
+					File.Copy(file, to);
+				}
+				kiosk = copy;
+				string store = Path.Combine(kiosk, "KioskProducts.xml");
+				File.WriteAllText(store, File.ReadAllText(store).Replace("</KioskProducts>", rows + "</KioskProducts>"));
+			}
 			AppDomain domain = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = kiosk });
 			try
 			{
 				Runner runner = (Runner)domain.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName);
-				string failure = runner.Run(job.Method.DeclaringType.AssemblyQualifiedName, job.Method.Name);
+				string failure = runner.Run(job.Method.DeclaringType.AssemblyQualifiedName, job.Method.Name, sta);
 				Assert.True(failure == null, failure);
 			}
-			finally { AppDomain.Unload(domain); }
+			finally
+			{
+				AppDomain.Unload(domain);
+				if (rows != null)
+					Directory.Delete(kiosk, true);
+			}
 		}
 
 		internal static Control Find(Navigator navigator, string name)

@@ -15,37 +15,6 @@ namespace Velneto.Tests
 	[Collection("WinForms")]
 	public class KioskPhotoGiftTests
 	{
-		public class Runner : MarshalByRefObject
-		{
-			public string Run(string job)
-			{
-				try
-				{
-					Sta((Action)Delegate.CreateDelegate(typeof(Action), typeof(KioskPhotoGiftTests).GetMethod(job, BindingFlags.NonPublic | BindingFlags.Static)));
-					return null;
-				}
-				catch (Exception e)
-				{
-					return e.ToString();
-				}
-			}
-		}
-
-		private static void InKiosk(string job)
-		{
-			string kiosk = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_VelnetoPMViewsProducts/bin/Debug"));
-			AppDomain domain = AppDomain.CreateDomain("kiosk", null, new AppDomainSetup { ApplicationBase = kiosk });
-			try
-			{
-				string failure = ((Runner)domain.CreateInstanceFromAndUnwrap(typeof(Runner).Assembly.Location, typeof(Runner).FullName)).Run(job);
-				Assert.True(failure == null, failure);
-			}
-			finally
-			{
-				AppDomain.Unload(domain);
-			}
-		}
-
 		private static void TouchControl(Control control)
 		{
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
@@ -81,7 +50,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void GroupScreenPagesACategorysGroupsByTabAndATouchChoosesTheGroup() { InKiosk(nameof(GroupScreenPagesACategorysGroupsByTabAndATouchChoosesTheGroupJob)); }
+		public void GroupScreenPagesACategorysGroupsByTabAndATouchChoosesTheGroup() { InKiosk(GroupScreenPagesACategorysGroupsByTabAndATouchChoosesTheGroupJob, sta: true); }
 
 		private static void GroupScreenPagesACategorysGroupsByTabAndATouchChoosesTheGroupJob()
 		{
@@ -109,7 +78,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void ProductScreenPagesTheGroupsProductsAndDoneStoresTheChosenProduct() { InKiosk(nameof(ProductScreenPagesTheGroupsProductsAndDoneStoresTheChosenProductJob)); }
+		public void ProductScreenPagesTheGroupsProductsAndDoneStoresTheChosenProduct() { InKiosk(ProductScreenPagesTheGroupsProductsAndDoneStoresTheChosenProductJob, sta: true); }
 
 		private static void ProductScreenPagesTheGroupsProductsAndDoneStoresTheChosenProductJob()
 		{
@@ -133,7 +102,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void AttributeChoicesStackOnTheProductScreenAndPreviousUnstacksThemWithTheirChoice() { InKiosk(nameof(AttributeChoicesStackOnTheProductScreenAndPreviousUnstacksThemWithTheirChoiceJob)); }
+		public void AttributeChoicesStackOnTheProductScreenAndPreviousUnstacksThemWithTheirChoice() { InKiosk(AttributeChoicesStackOnTheProductScreenAndPreviousUnstacksThemWithTheirChoiceJob, sta: true); }
 
 		private static void AttributeChoicesStackOnTheProductScreenAndPreviousUnstacksThemWithTheirChoiceJob()
 		{
