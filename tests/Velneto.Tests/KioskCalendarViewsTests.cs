@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -62,13 +61,7 @@ namespace Velneto.Tests
 		// Lets the thumbnails rendered in the background reach the cells.
 		private static void WaitForPicture(CreativeThumbXL cell)
 		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (cell.Picture == null && watch.ElapsedMilliseconds < 20000)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(20);
-			}
-			Assert.NotNull(cell.Picture);
+			WaitFor(() => cell.Picture != null);
 		}
 
 		[Fact]

@@ -18,18 +18,6 @@ namespace Velneto.Tests
 	{
 		private static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml");
 
-		// Runs the UI thread's queued work (the controllers' events, the thumbnails) until the condition holds.
-		private static void Pump(Func<bool> until)
-		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!until())
-			{
-				Assert.True(DateTime.Now < end, "timed out");
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-		}
-
 		// The shipped menu's button of the item with the navigate value.
 		private static string MenuButton(string navigateValue)
 		{
@@ -94,7 +82,7 @@ namespace Velneto.Tests
 				Assert.Equal("creatives", navigator.CurrentView);
 				Assert.True(Tab(navigator, 3).Visible);
 				Assert.False(Tab(navigator, 4).Visible);
-				Pump(() => HasPicture(Cell(navigator, 1)) && HasPicture(Cell(navigator, 6)));
+				KioskMenuTests.WaitFor(() => HasPicture(Cell(navigator, 1)) && HasPicture(Cell(navigator, 6)));
 				Assert.Equal("Gold", Label(Cell(navigator, 1)));
 				Assert.True(KioskMenuTests.Find(navigator, "arrowNext").Visible);
 
@@ -126,7 +114,7 @@ namespace Velneto.Tests
 				Assert.Equal("FormCreatives.MessageNoTabs", form.MessageTextKey);
 				Assert.True(Cell(navigator, 2).Visible);
 				Assert.False(Cell(navigator, 3).Visible);
-				Pump(() => HasPicture(Cell(navigator, 1)));
+				KioskMenuTests.WaitFor(() => HasPicture(Cell(navigator, 1)));
 				for (int i = 0; i < 20; i++)
 				{
 					Application.DoEvents();
@@ -154,14 +142,14 @@ namespace Velneto.Tests
 				KioskMenuTests.Touch(navigator, MenuButton("greetings"));
 
 				Assert.Equal("greetings", navigator.CurrentView);
-				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
+				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
 				Assert.True(Tab(navigator, 3).Visible);
 				Assert.Equal("Balloons", Label(Cell(navigator, 1)));
 				Assert.Equal("Confetti", Label(Cell(navigator, 2)));
 				Assert.False(Cell(navigator, 3).Visible);
 
 				Touch(Cell(navigator, 1));
-				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 2)));
+				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 2)));
 				Assert.True(Tab(navigator, 2).Visible);
 				Assert.False(Tab(navigator, 3).Visible);
 				Assert.Equal("Balloons 2", Label(Cell(navigator, 2)));
@@ -183,33 +171,33 @@ namespace Velneto.Tests
 				Navigator navigator = new Navigator(Shipped);
 				navigator.Start();
 				KioskMenuTests.Touch(navigator, MenuButton("greetings"));
-				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 1)));
+				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 1)));
 
 				Touch(Tab(navigator, 3));
-				Pump(() => HasPicture(Cell(navigator, 2)) && Label(Cell(navigator, 1)) == "Snow");
+				KioskMenuTests.WaitFor(() => HasPicture(Cell(navigator, 2)) && Label(Cell(navigator, 1)) == "Snow");
 				Assert.Equal("Stars", Label(Cell(navigator, 2)));
 
 				// Snow has one detail tab: no tabs are shown.
 				Touch(Cell(navigator, 1));
-				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 3)));
+				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 3)));
 				Assert.False(Tab(navigator, 1).Visible);
 				Assert.Equal("Snow 3", Label(Cell(navigator, 3)));
 
 				navigator.CurrentForm.HandlePrevious();
-				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
+				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
 				Assert.Equal("greetings", navigator.CurrentView);
 				Assert.Equal("Stars", Label(Cell(navigator, 2)));
 
 				// Back on Birthday, Balloons' second detail tab holds its one flat design.
 				Touch(Tab(navigator, 1));
-				Pump(() => HasPicture(Cell(navigator, 1)) && Label(Cell(navigator, 1)) == "Balloons");
+				KioskMenuTests.WaitFor(() => HasPicture(Cell(navigator, 1)) && Label(Cell(navigator, 1)) == "Balloons");
 				Touch(Cell(navigator, 1));
-				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 1)));
+				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Detail && HasPicture(Cell(navigator, 1)));
 				Touch(Tab(navigator, 2));
-				Pump(() => HasPicture(Cell(navigator, 1)) && Label(Cell(navigator, 1)) == "Balloons 1" && !Cell(navigator, 2).Visible);
+				KioskMenuTests.WaitFor(() => HasPicture(Cell(navigator, 1)) && Label(Cell(navigator, 1)) == "Balloons 1" && !Cell(navigator, 2).Visible);
 
 				navigator.CurrentForm.HandlePrevious();
-				Pump(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme);
+				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme);
 				navigator.CurrentForm.HandlePrevious();
 				Assert.Equal("menu", navigator.CurrentView);
 			});

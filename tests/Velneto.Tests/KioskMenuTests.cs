@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -87,6 +88,19 @@ namespace Velneto.Tests
 				if (rows != null)
 					Directory.Delete(kiosk, true);
 			}
+		}
+
+		// Runs the UI thread's queued work (the controllers' events, the thumbnails rendered in the
+		// background) until the condition holds.
+		internal static void WaitFor(Func<bool> condition)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!condition() && watch.ElapsedMilliseconds < 20000)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Assert.True(condition(), "timed out");
 		}
 
 		internal static Control Find(Navigator navigator, string name)

@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
@@ -30,18 +28,6 @@ namespace Velneto.Tests
 		{
 			Control control = part == null ? Find(navigator, cell).Controls[0] : Find(navigator, cell).Controls.Find(part, true)[0];
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-		}
-
-		// Lets the thumbnails rendered in the background arrive until the condition holds.
-		private static void WaitFor(Func<bool> condition)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!condition() && watch.ElapsedMilliseconds < 10000)
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-			Assert.True(condition());
 		}
 
 		private static void ChooseBirthdayTheme(Navigator navigator)
