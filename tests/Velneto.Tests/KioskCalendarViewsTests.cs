@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using System.Reflection;
-using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponents;
@@ -51,13 +49,6 @@ namespace Velneto.Tests
 			return (CreativeThumbXL)Find(navigator, name);
 		}
 
-		// A touch on a cell: a tap on its picture.
-		private static void TouchCell(Navigator navigator, string name)
-		{
-			Control viewer = Cell(navigator, name).Controls.Find("creativeViewer", false)[0];
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { EventArgs.Empty });
-		}
-
 		// Lets the thumbnails rendered in the background reach the cells.
 		private static void WaitForPicture(CreativeThumbXL cell)
 		{
@@ -87,7 +78,7 @@ namespace Velneto.Tests
 			Bitmap cover = (Bitmap)Cell(navigator, "imageCell2").Picture;
 			Assert.NotEqual(Color.White.ToArgb(), cover.GetPixel(cover.Width / 2, cover.Height * 2 / 5).ToArgb());
 
-			TouchCell(navigator, "imageCell2");
+			TouchIn(navigator, "imageCell2", "creativeViewer");
 			Touch(navigator, "actionButton");
 
 			Assert.Equal("next", navigator.CurrentView);
@@ -134,7 +125,7 @@ namespace Velneto.Tests
 
 			WaitForPictures(navigator);
 			Assert.Equal("TN6ImageCell.SelectedIcon", ((ImageBox)Find(navigator, "imageBoxSelectionBox2")).DatabaseKey);
-			TouchCell(navigator, "imageCell2");
+			TouchIn(navigator, "imageCell2", "creativeViewer");
 			Assert.Equal("TN6ImageCell.UnSelectedIcon", ((ImageBox)Find(navigator, "imageBoxSelectionBox2")).DatabaseKey);
 			Touch(navigator, "actionButton");
 
@@ -149,7 +140,7 @@ namespace Velneto.Tests
 			Assert.Equal("$39.98", ((OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
 
 			WaitForPictures(navigator);
-			TouchCell(navigator, "imageCell4");
+			TouchIn(navigator, "imageCell4", "creativeViewer");
 			Assert.Equal(3, navigator.State["current-PI-index"]);
 			Assert.Equal(6, calendar.CurrentPageIndex);
 			Assert.Equal("menu", navigator.CurrentView);

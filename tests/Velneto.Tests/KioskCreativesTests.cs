@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -37,21 +36,16 @@ namespace Velneto.Tests
 			return (CreativeTabXL)KioskMenuTests.Find(navigator, "tab" + n);
 		}
 
-		private static void Touch(Control control)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-		}
-
 		// A touch on the tab's face.
 		private static void Touch(CreativeTabXL tab)
 		{
-			Touch(tab.Controls[0]);
+			KioskMenuTests.Touch(tab.Controls[0]);
 		}
 
 		// A touch on the cell's picture.
 		private static void Touch(CreativeThumbXL cell)
 		{
-			Touch(cell.Controls.Find("creativeViewer", true)[0]);
+			KioskMenuTests.Touch(cell.Controls.Find("creativeViewer", true)[0]);
 		}
 
 		private static string Label(CreativeThumbXL cell)

@@ -109,9 +109,20 @@ namespace Velneto.Tests
 		}
 
 		// A touch: the control raises its Click as it does for a tap on the screen.
+		internal static void Touch(Control control)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+		}
+
 		internal static void Touch(Navigator navigator, string name)
 		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find(navigator, name), new object[] { EventArgs.Empty });
+			Touch(Find(navigator, name));
+		}
+
+		// A touch on a part of a cell or tab (the first part when unnamed), as the parts take the touches.
+		internal static void TouchIn(Navigator navigator, string cell, string part)
+		{
+			Touch(part == null ? Find(navigator, cell).Controls[0] : Find(navigator, cell).Controls.Find(part, true)[0]);
 		}
 
 		internal static Navigator Graph(string views)

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Xunit;
@@ -15,17 +13,6 @@ namespace Velneto.Tests
 	[Collection("WinForms")]
 	public class KioskPhotoGiftTests
 	{
-		private static void TouchControl(Control control)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-		}
-
-		// A touch on the inner control (by name) of one of the screen's cells.
-		private static void TouchIn(Navigator navigator, string cell, string inner)
-		{
-			TouchControl(Find(navigator, cell).Controls.Find(inner, true)[0]);
-		}
-
 		private static PhotoGiftingProductXL Row(Navigator navigator, int number)
 		{
 			return (PhotoGiftingProductXL)Find(navigator, "photoGiftingProduct" + number);
@@ -66,7 +53,7 @@ namespace Velneto.Tests
 			Assert.False(Find(navigator, "productGroup2").Visible);
 			Assert.False(Find(navigator, "buttonPageNext").Enabled);
 
-			TouchControl(Find(navigator, "tab2").Controls[0]);
+			TouchIn(navigator, "tab2", null);
 			Assert.Equal("PhotoGift.Cases", ((ProductGroupXL)Find(navigator, "productGroup1")).GroupNameKey);
 			Assert.False(Find(navigator, "productGroup4").Visible);
 			Assert.False(Find(navigator, "buttonPageNext").Visible);

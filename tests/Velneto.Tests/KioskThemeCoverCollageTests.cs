@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Velneto.RetailPlatform.Gui.WinForm;
@@ -21,13 +19,6 @@ namespace Velneto.Tests
 			navigator.Start();
 			Touch(navigator, menuButton);
 			return navigator;
-		}
-
-		// A touch on a part of a cell or tab (the first part when unnamed), as the parts take the touches.
-		private static void TouchIn(Navigator navigator, string cell, string part)
-		{
-			Control control = part == null ? Find(navigator, cell).Controls[0] : Find(navigator, cell).Controls.Find(part, true)[0];
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
 		private static void ChooseBirthdayTheme(Navigator navigator)
