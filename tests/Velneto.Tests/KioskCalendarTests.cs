@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.IO;
-using System.Xml;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
@@ -21,13 +19,7 @@ namespace Velneto.Tests
 		// The shipped graph from the menu's Calendars item to the calendar size screen.
 		private static Navigator CalendarSize()
 		{
-			string graph = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml");
-			Navigator navigator = new Navigator(graph);
-			navigator.Start();
-			XmlDocument doc = new XmlDocument();
-			doc.Load(graph);
-			string items = doc.SelectSingleNode("//view[@name='menu']/attribute[@name='NavValues']/@value").Value;
-			Touch(navigator, "button" + (Array.IndexOf(items.Split(','), "calendars") + 1));
+			Navigator navigator = Shipped("calendars");
 			Assert.Equal("calendarSize", navigator.CurrentView);
 			return navigator;
 		}

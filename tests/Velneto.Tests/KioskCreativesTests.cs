@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Xunit;
@@ -15,17 +14,6 @@ namespace Velneto.Tests
 	[Collection("WinForms")]
 	public class KioskCreativesTests
 	{
-		private static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml");
-
-		// The shipped menu's button of the item with the navigate value.
-		private static string MenuButton(string navigateValue)
-		{
-			XmlDocument graph = new XmlDocument();
-			graph.Load(Shipped);
-			string items = graph.SelectSingleNode("//view[@name='menu']/attribute[@name='NavValues']/@value").Value;
-			return "button" + (Array.IndexOf(items.Split(','), navigateValue) + 1);
-		}
-
 		private static CreativeThumbXL Cell(Navigator navigator, int n)
 		{
 			return (CreativeThumbXL)KioskMenuTests.Find(navigator, "imageCell" + n);
@@ -69,9 +57,7 @@ namespace Velneto.Tests
 		{
 			KioskMenuTests.Sta(() =>
 			{
-				Navigator navigator = new Navigator(Shipped);
-				navigator.Start();
-				KioskMenuTests.Touch(navigator, MenuButton("creatives"));
+				Navigator navigator = KioskMenuTests.Shipped("creatives");
 
 				Assert.Equal("creatives", navigator.CurrentView);
 				Assert.True(Tab(navigator, 3).Visible);
@@ -131,9 +117,7 @@ namespace Velneto.Tests
 		{
 			KioskMenuTests.Sta(() =>
 			{
-				Navigator navigator = new Navigator(Shipped);
-				navigator.Start();
-				KioskMenuTests.Touch(navigator, MenuButton("greetings"));
+				Navigator navigator = KioskMenuTests.Shipped("greetings");
 
 				Assert.Equal("greetings", navigator.CurrentView);
 				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 2)));
@@ -162,9 +146,7 @@ namespace Velneto.Tests
 		{
 			KioskMenuTests.Sta(() =>
 			{
-				Navigator navigator = new Navigator(Shipped);
-				navigator.Start();
-				KioskMenuTests.Touch(navigator, MenuButton("greetings"));
+				Navigator navigator = KioskMenuTests.Shipped("greetings");
 				KioskMenuTests.WaitFor(() => Greetings(navigator) == FormCreativesGreetingsController.GreetingsState.Theme && HasPicture(Cell(navigator, 1)));
 
 				Touch(Tab(navigator, 3));

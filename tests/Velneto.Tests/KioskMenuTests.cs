@@ -125,6 +125,22 @@ namespace Velneto.Tests
 			Touch(part == null ? Find(navigator, cell).Controls[0] : Find(navigator, cell).Controls.Find(part, true)[0]);
 		}
 
+		// The shipped kiosk (the graph in the domain's folder), started on its menu.
+		internal static Navigator Shipped()
+		{
+			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
+			navigator.Start();
+			return navigator;
+		}
+
+		// The shipped kiosk led from its menu by a touch on the item with the navigate value.
+		internal static Navigator Shipped(string navigateValue)
+		{
+			Navigator navigator = Shipped();
+			Touch(navigator, "button" + (Array.IndexOf(navigator.GetAttribute("NavValues", "").Split(','), navigateValue) + 1));
+			return navigator;
+		}
+
 		internal static Navigator Graph(string views)
 		{
 			string file = Path.Combine(Path.GetTempPath(), "graph-" + Guid.NewGuid().ToString("N") + ".xml");
@@ -148,8 +164,7 @@ namespace Velneto.Tests
 				doc.Load(graph);
 				string first = doc.SelectSingleNode("//view[@name='menu']/attribute[@name='NavValues']/@value").Value.Split(',')[0];
 				string view = doc.SelectSingleNode("//view[@name='menu']/navigate[@value='" + first + "']/@view").Value;
-				Navigator navigator = new Navigator(graph);
-				navigator.Start();
+				Navigator navigator = Shipped();
 				Form menu = navigator.CurrentForm;
 				Assert.Equal("menu", navigator.CurrentView);
 				Assert.True(menu.Visible);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Xunit;
@@ -20,9 +19,7 @@ namespace Velneto.Tests
 
 		private static Navigator Groups()
 		{
-			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
-			navigator.Start();
-			Touch(navigator, "button" + (Array.IndexOf(navigator.GetAttribute("NavValues", "").Split(','), "photoGifts") + 1));
+			Navigator navigator = Shipped("photoGifts");
 			Assert.Equal("photoGiftGroups", navigator.CurrentView);
 			return navigator;
 		}

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
@@ -17,8 +16,7 @@ namespace Velneto.Tests
 		// The shipped kiosk, started and led through the touches given (control names in turn).
 		static Navigator Kiosk(params string[] touches)
 		{
-			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
-			navigator.Start();
+			Navigator navigator = Shipped();
 			foreach (string name in touches)
 				Touch(navigator, name);
 			return navigator;

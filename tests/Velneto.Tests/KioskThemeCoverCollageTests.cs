@@ -13,14 +13,6 @@ namespace Velneto.Tests
 	[Collection("WinForms")]
 	public class KioskThemeCoverCollageTests
 	{
-		private static Navigator Start(string menuButton)
-		{
-			Navigator navigator = new Navigator(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NavigationGraph.xml"));
-			navigator.Start();
-			Touch(navigator, menuButton);
-			return navigator;
-		}
-
 		private static void ChooseBirthdayTheme(Navigator navigator)
 		{
 			TouchIn(navigator, "tab2", null);
@@ -33,7 +25,7 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button9");
+				Navigator navigator = Shipped("photoBookTheme");
 				Assert.Equal("photoBookTheme", navigator.CurrentView);
 				Assert.Equal("Classic", ((CreativeTabXL)Find(navigator, "tab1")).IdentifierForControl);
 				Assert.Equal("FormSelectTheme.MyPictures", ((CreativeTabXL)Find(navigator, "tab4")).IdentifierForControl);
@@ -68,7 +60,7 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button9");
+				Navigator navigator = Shipped("photoBookTheme");
 				TouchIn(navigator, "tab4", null);
 				Assert.True(Find(navigator, "sepiaButton").Visible);
 				Assert.False(Find(navigator, "themeCell1").Visible);
@@ -86,7 +78,7 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button9");
+				Navigator navigator = Shipped("photoBookTheme");
 				ChooseBirthdayTheme(navigator);
 				Assert.Equal("photoBookThemeCover", navigator.CurrentView);
 
@@ -118,7 +110,7 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Start("button10");
+				Navigator navigator = Shipped("collage");
 				Assert.Equal("collageBackground", navigator.CurrentView);
 				CreativeThumbXL first = (CreativeThumbXL)Find(navigator, "imageCell1");
 				WaitFor(() => first.Picture != null);
