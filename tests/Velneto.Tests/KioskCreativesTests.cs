@@ -82,7 +82,7 @@ namespace Velneto.Tests
 			KioskMenuTests.Sta(() =>
 			{
 				Navigator navigator = KioskMenuTests.Graph(KioskMenuTests.Menu("menu",
-					"<attribute name=\"NavValues\" value=\"one,none\"/><attribute name=\"LabelKeys\" value=\"a,b\"/><attribute name=\"ButtonKeys\" value=\"a,b\"/>",
+					KioskMenuTests.Items("one,none", "a,b", "a,b"),
 					"<navigate value=\"one\" view=\"one\"/><navigate value=\"none\" view=\"none\"/>")
 					+ "<view name=\"one\" form=\"Velneto.PM.Views.Products.FormCreativesXL\" controller=\"Velneto.PM.Views.Products.FormCreativesController\"><attribute name=\"Creatives\" value=\"" + one + "\"/></view>"
 					+ "<view name=\"none\" form=\"Velneto.PM.Views.Products.FormCreativesXL\" controller=\"Velneto.PM.Views.Products.FormCreativesController\"><attribute name=\"Creatives\" value=\"" + none + "\"/></view>");

@@ -148,6 +148,12 @@ namespace Velneto.Tests
 			return new Navigator(file);
 		}
 
+		// A menu's items: their navigate values, label keys and button keys, each comma-separated.
+		internal static string Items(string navValues, string labelKeys, string buttonKeys)
+		{
+			return "<attribute name=\"NavValues\" value=\"" + navValues + "\"/><attribute name=\"LabelKeys\" value=\"" + labelKeys + "\"/><attribute name=\"ButtonKeys\" value=\"" + buttonKeys + "\"/>";
+		}
+
 		internal static string Menu(string name, string items, string navigates)
 		{
 			return "<view name=\"" + name + "\" form=\"Velneto.PM.Views.Products.Form12ButtonsXL\" controller=\"Velneto.PM.Views.Products.Form12ButtonsController\">" + items + navigates + "</view>";
@@ -193,7 +199,7 @@ namespace Velneto.Tests
 					labels.Append(i == 0 ? "" : ",").Append("L" + i);
 				}
 				Navigator navigator = Graph(Menu("menu",
-					"<attribute name=\"NavValues\" value=\"" + values + "\"/><attribute name=\"LabelKeys\" value=\"" + labels + "\"/><attribute name=\"ButtonKeys\" value=\"" + labels + "\"/>",
+					Items(values.ToString(), labels.ToString(), labels.ToString()),
 					"<navigate value=\"other\" view=\"other\"/><navigate value=\"last\" view=\"last\"/>")
 					+ Menu("other", "", "") + Menu("last", "", ""));
 				navigator.Start();

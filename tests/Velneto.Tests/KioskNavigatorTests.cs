@@ -9,16 +9,11 @@ namespace Velneto.Tests
 	[Collection("WinForms")]
 	public class KioskNavigatorTests
 	{
-		private static string Item(string navValue)
-		{
-			return "<attribute name=\"NavValues\" value=\"" + navValue + "\"/><attribute name=\"LabelKeys\" value=\"L\"/><attribute name=\"ButtonKeys\" value=\"B\"/>";
-		}
-
 		// menu -(navigate)-> b -(navigate)-> c -(redirect)-> d
 		private static Navigator Chain()
 		{
-			return Graph(Menu("menu", Item("go") + "<attribute name=\"Where\" value=\"menu\"/>", "<navigate value=\"go\" view=\"b\"/>")
-				+ Menu("b", Item("go"), "<navigate value=\"go\" view=\"c\"/>")
+			return Graph(Menu("menu", Items("go", "L", "B") + "<attribute name=\"Where\" value=\"menu\"/>", "<navigate value=\"go\" view=\"b\"/>")
+				+ Menu("b", Items("go", "L", "B"), "<navigate value=\"go\" view=\"c\"/>")
 				+ Menu("c", "", "<navigate value=\"skip\" view=\"d\"/>")
 				+ Menu("d", "", ""));
 		}
@@ -76,7 +71,7 @@ namespace Velneto.Tests
 		{
 			Sta(() =>
 			{
-				Navigator navigator = Graph(Menu("menu", Item("nowhere"), ""));
+				Navigator navigator = Graph(Menu("menu", Items("nowhere", "L", "B"), ""));
 				navigator.Start();
 				InvalidOperationException e = Assert.Throws<InvalidOperationException>(() => navigator.Navigate("nowhere"));
 				Assert.Contains("'menu'", e.Message);
