@@ -340,7 +340,7 @@ namespace RallaNex.WifiDriverInstaller
 		/// </summary>
 		static readonly string[] RTL8822CE_Win10driverVers = { v2024 };
 
-		static readonly string[] all_Win7driverVers =  { v1036, v1034, v1031, v1030, v1026 };
+		static readonly string[] all_Win7driverVers =  { v2024, v1036, v1034, v1031, v1030, v1026 };
 		/// <summary>
 		/// This list drives size-based detection, so every version with non-zero Win10 sizes must
 		/// appear here.

@@ -17,6 +17,7 @@ namespace Velneto.Tests
 		string Win => root + "/C:/Windows";
 		string Nat32 => root + "/C:/NAT32v2/";
 		string Logs => root + "/E:/Installer/Logs/";
+		string windowsVersion;
 
 		// Runs the start script and returns what this run added to the log.
 		string Run(string devices, params string[] args)
@@ -28,6 +29,7 @@ namespace Velneto.Tests
 			var psi = new ProcessStartInfo("bash", $"\"{Repo}/stubs/wintools/start-wifi.sh\" \"{root}\" \"{Devices}\" " + string.Join(" ", args))
 			{ UseShellExecute = false, RedirectStandardOutput = true };
 			psi.EnvironmentVariables["CONFIGURATION"] = Path.GetFileName(TestBin);
+			if (windowsVersion != null) psi.EnvironmentVariables["WINDOWS_VERSION"] = windowsVersion;
 			using (var p = Process.Start(psi)) { p.StandardOutput.ReadToEnd(); Assert.True(p.WaitForExit(120000)); }
 			if (!File.Exists(log)) log = Logs + "WifiDriverInstaller.txt";
 			return File.ReadAllText(log).Substring(before);
@@ -60,7 +62,7 @@ namespace Velneto.Tests
 			Assert.False(File.Exists(Logs + "WifiDongleInstanceId.txt"));
 		}
 
-		// F1: a failed WMI query is logged and the run goes on as if no adapter were plugged in.
+		// A failed WMI query is logged and the run goes on as if no adapter were plugged in.
 		[Fact]
 		public void WmiFailureIsLoggedAndTheRunGoesOn()
 		{
@@ -125,7 +127,7 @@ namespace Velneto.Tests
 			Assert.Contains("<value name=\"NetCfgInstanceId\"\ntype=\"string\">" + File.ReadAllText(Logs + "WifiDongleInstanceId.txt") + "</value>", Registry("0001"));
 		}
 
-		// F3: the install record carries setup's exit code, not the stop-services script's.
+		// The install record carries setup's exit code, not the stop-services script's.
 		[Fact]
 		public void FailedSetupIsRecordedWithItsExitCode()
 		{
@@ -176,14 +178,19 @@ namespace Velneto.Tests
 			Assert.Contains("disabled " + bt + "\n", File.ReadAllText(Devices));
 		}
 
-		// F2: the PCI card is found by its device id (no interface suffix) and gets its driver.
+		// On Windows 7, the PCI card is found by its device id (no interface suffix) and gets its
+		// driver, which the next start finds by its .sys size and keeps.
 		[Fact]
 		public void PciCardIsFoundAndGetsItsDriver()
 		{
+			windowsVersion = "6.1.7601";
 			string log = Run("driver none\nnet PCI\\VEN_10EC&DEV_C822&SUBSYS_C82210EC&REV_00\\4&2F0B5E1&0&00E4 Realtek 8822CE Wireless LAN 802.11ac PCI-E NIC\n");
 			Assert.Contains("FindAdapter: found adapter SparkLAN WNFT-237ACN", log);
 			Assert.Contains("Wifi driver version 2024.0.9.103 installed for SparkLAN WNFT-237ACN, ExitCode: 0", log);
 			Assert.Equal(11541800, new FileInfo(Win + "/System32/drivers/rtwlane.sys").Length);
+			log = Run(null);
+			Assert.Contains("Current driver 2024.0.9.103 is best-fit", log);
+			Assert.DoesNotContain("installed for", log);
 		}
 	}
 }
