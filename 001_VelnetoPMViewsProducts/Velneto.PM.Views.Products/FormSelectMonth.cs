@@ -192,6 +192,13 @@ namespace Velneto.PM.Views.Products
 			CurrentPage = index < 0 ? 0 : index / 12;
 		}
 
+		/// <summary>Done goes on once a month (or year) is chosen; without one the screen stays.</summary>
+		public override void HandleAction()
+		{
+			if (State.Contains(FirstMonth || WholeYear ? "CALENDARFIRSTMONTH" : "CALENDARLASTMONTH"))
+				base.HandleAction();
+		}
+
 		public bool ShowOrderTotal
 		{
 			get { return PricingHelper.PricingEnabled; }

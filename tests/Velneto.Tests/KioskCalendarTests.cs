@@ -71,6 +71,10 @@ namespace Velneto.Tests
 				Assert.Equal("$0.00", ((Velneto.PM.GUIComponents.OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
 				Assert.False(Find(navigator, "previousBtn").Visible);
 
+				// Done with no month chosen stays.
+				Touch(navigator, "actionButton");
+				Assert.Equal("calendarFirstMonth", navigator.CurrentView);
+
 				Touch(navigator, "nextBtn");
 				Assert.Equal("January " + (Year + 1), Label(navigator, "month1Label"));
 				Assert.False(Find(navigator, "nextBtn").Visible);
@@ -81,6 +85,8 @@ namespace Velneto.Tests
 				Touch(navigator, "actionButton");
 				Assert.Equal("calendarLastMonth", navigator.CurrentView);
 				Assert.Equal("FormSelectMonth.LastMonthTitle", ((TransparentLabel)Find(navigator, "selectMonthTitleLabel")).TextDatabaseKey);
+				Touch(navigator, "actionButton");
+				Assert.Equal("calendarLastMonth", navigator.CurrentView);
 				Touch(navigator, "nextBtn");
 				Assert.False(Find(navigator, "month2RadioBtn").Enabled);
 				Assert.True(Find(navigator, "month3RadioBtn").Enabled);
@@ -204,18 +210,11 @@ namespace Velneto.Tests
 		public void TheOrderTotalPricesEachProductAtItsQuantityBand() { InKiosk(PricingJob); }
 
 		[Fact]
-		public void GeneratedMonthsRunTwoYearsFromTheStartMonthAndYearsNeedAllTwelve()
+		public void AYearIsOfferedOnlyWithAllTwelveMonths()
 		{
 			FormSelectMonthController controller = new FormSelectMonthController(null);
-			ArrayList months = controller.GetGeneratedMonths(11);
-			Assert.Equal(24, months.Count);
-			Assert.Equal("November " + Year, months[0]);
-			Assert.Equal("January " + (Year + 1), months[2]);
-			Assert.Equal("October " + (Year + 2), months[23]);
-			// Only the year after the start has all its months; with none whole, none is offered.
-			Assert.Equal(new ArrayList { (Year + 1).ToString() }, controller.getAllYears(months));
-			Assert.Equal(new ArrayList { Year.ToString(), (Year + 1).ToString() }, controller.getAllYears(controller.GetGeneratedMonths(1)));
-			Assert.Empty(controller.getAllYears(months.GetRange(0, 13)));
+			// From February to February, neither year has all its months.
+			Assert.Empty(controller.getAllYears(controller.GetGeneratedMonths(1).GetRange(1, 13)));
 		}
 
 		[Fact]

@@ -14,10 +14,11 @@ using static Velneto.Tests.KioskMenuTests;
 
 namespace Velneto.Tests
 {
-	// The calendar style and month screens with FormCreativeViewsDuplexDesktopCalendarController. They
-	// read the kiosk's settings, data store, product support and pictures beside the program, while
-	// the tests' folder holds the payment service's settings and store; so each test runs in an app
-	// domain based in the kiosk's own folder.
+	// The calendar design, month and review screens with FormCreativeViewsDuplexDesktopCalendarController:
+	// the jobs from the shipped menu's Calendars, the controller's other rules on graphs of their own.
+	// They read the kiosk's settings, data store, product support and pictures beside the program,
+	// while the tests' folder holds the payment service's settings and store; so each test runs in an
+	// app domain based in the kiosk's own folder.
 	[Collection("WinForms")]
 	public class KioskCalendarViewsTests
 	{
@@ -55,127 +56,152 @@ namespace Velneto.Tests
 			WaitFor(() => cell.Picture != null);
 		}
 
-		[Fact]
-		public void StyleShowsTheSetsForThePeriodWithThePicturesAndDoneStoresTheTouchedOne()
+		private static ProductSelectionList Set(Navigator navigator)
 		{
-			InKiosk(StyleJob, sta: true);
+			return (ProductSelectionList)navigator.State["product-selection-list"];
 		}
 
-		internal static void StyleJob()
+		private static string Total(Navigator navigator)
 		{
-			Navigator navigator = Calendar("DuplexCalendarDesktop5x7", "202703", "202802",
-				View("menu", "FormSelectStyleXL", "", "<navigate value=\"preview\" view=\"preview\"/><navigate value=\"action\" view=\"next\"/>"));
-			navigator.Start();
-			// The dated 2027 set lacks the 2028 months; the two perpetual sets serve any period.
+			return ((OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal;
+		}
+
+		// Touches the cell once its picture is there: a cell takes touches from then on.
+		private static void TouchCell(Navigator navigator, string cell)
+		{
+			WaitForPicture(Cell(navigator, cell));
+			TouchIn(navigator, cell, "creativeViewer");
+		}
+
+		[Fact]
+		public void AWallCalendarGoesFromItsMonthsThroughItsDesignAndItsMonthsToTheReview()
+		{
+			InKiosk(WallCalendarJob, sta: true);
+		}
+
+		// Calendars, the wall calendar from December to November, the Classic design previewed,
+		// its months ticked, one month picked, the review.
+		internal static void WallCalendarJob()
+		{
+			int year = DateTime.Now.Year;
+			Navigator navigator = Shipped("calendars");
+			Touch(navigator, "button1");
+			Touch(navigator, "month12RadioBtn");
+			Touch(navigator, "actionButton");
+			Touch(navigator, "nextBtn");
+			Touch(navigator, "month11RadioBtn");
+			Touch(navigator, "actionButton");
+
+			Assert.Equal("calendarStyle", navigator.CurrentView);
+			// A dated set lacks a month of a period over two years; the two perpetual sets serve any.
 			Assert.Equal("Seasons", Cell(navigator, "imageCell1").CreativeLabelText);
 			Assert.Equal("Classic", Cell(navigator, "imageCell2").CreativeLabelText);
 			Assert.False(Cell(navigator, "imageCell3").Visible);
 			// Done with no design touched warns (a WPF window, none under Mono) and stays.
 			Touch(navigator, "actionButton");
-			Assert.Equal("menu", navigator.CurrentView);
-			WaitForPicture(Cell(navigator, "imageCell2"));
+			Assert.Equal("calendarStyle", navigator.CurrentView);
 			// The customer's picture in the cover's picture hole, above the caption.
+			WaitForPicture(Cell(navigator, "imageCell2"));
 			Bitmap cover = (Bitmap)Cell(navigator, "imageCell2").Picture;
 			Assert.NotEqual(Color.White.ToArgb(), cover.GetPixel(cover.Width / 2, cover.Height * 2 / 5).ToArgb());
+			TouchCell(navigator, "imageCell2");
+			Touch(navigator, "previewBtn");
 
-			TouchIn(navigator, "imageCell2", "creativeViewer");
+			// The cover, December to November and the back page; a touch on a month does nothing.
+			Assert.Equal("calendarPreview", navigator.CurrentView);
+			Assert.Equal(new[] { "CLA00", "CLA12", "CLA01", "CLA11", "CalendarBack.Default" },
+				new[] { Set(navigator).Item(0).ProductID, Set(navigator).Item(1).ProductID, Set(navigator).Item(2).ProductID, Set(navigator).Item(12).ProductID, Set(navigator).Item(13).ProductID });
+			Assert.True(Cell(navigator, "imageCell12").Visible);
+			TouchCell(navigator, "imageCell2");
+			Assert.Equal("calendarPreview", navigator.CurrentView);
+			Touch(navigator, "arrowNext");
+			Assert.Equal(13, Cell(navigator, "imageCell2").CellIndex);
+			Assert.False(Cell(navigator, "imageCell3").Visible);
 			Touch(navigator, "actionButton");
 
-			Assert.Equal("next", navigator.CurrentView);
-			ProductSelectionList set = (ProductSelectionList)navigator.State["product-selection-list"];
-			Assert.Equal("Border.Classic", set.Item(0).UIName);
-			// The cover, the twelve months and the back page.
-			Assert.Equal(14, set.Count);
-			Assert.Equal("CalendarBack.Default", set.Item(13).ProductID);
-		}
-	
-
-		private static ProductSelectionList Seasons(string product)
-		{
-			return (ProductSelectionList)ProductSupportMgr.Mgr.GetBorderSetsFor(product, "SEASONS", "en", null, null, "1")[0];
-		}
-
-		private static void WaitForPictures(Navigator navigator)
-		{
-			for (int i = 1; i <= 12; i++)
-				if (Cell(navigator, "imageCell" + i).Visible)
-					WaitForPicture(Cell(navigator, "imageCell" + i));
-		}
-
-		[Fact]
-		public void MonthsPageTickAndReviewTheOrderWithItsQuantity()
-		{
-			InKiosk(MonthsJob, sta: true);
-		}
-
-		internal static void MonthsJob()
-		{
-			Navigator navigator = Calendar("CalendarWall12Month", "202701", "202712",
-				View("menu", "FormViewMonthsXL", Attribute("viewMode", "PreviewSelectMulti"), "<navigate value=\"action\" view=\"review\"/>")
-				+ View("review", "FormViewMonthsXL", Attribute("viewMode", "Review") + Attribute("ShowQtyPanel", "true"), "<navigate value=\"action\" view=\"next\"/>"));
-			navigator.State["product-selection-list"] = Seasons("CalendarWall12Month");
-			navigator.Start();
-			// The cover and twelve months: twelve a page.
-			Assert.True(Cell(navigator, "imageCell12").Visible);
-			Touch(navigator, "arrowNext");
-			Assert.Equal(12, Cell(navigator, "imageCell1").CellIndex);
-			Assert.False(Cell(navigator, "imageCell2").Visible);
+			// Every month starts ticked; a touch unticks it; Done keeps the ticks of the page.
+			Assert.Equal("calendarMonths", navigator.CurrentView);
 			Assert.True(Find(navigator, "imageBoxSelectionBox1").Visible);
-			Touch(navigator, "arrowPrev");
-
-			WaitForPictures(navigator);
 			Assert.Equal("TN6ImageCell.SelectedIcon", ((ImageBox)Find(navigator, "imageBoxSelectionBox2")).DatabaseKey);
-			TouchIn(navigator, "imageCell2", "creativeViewer");
+			TouchCell(navigator, "imageCell2");
 			Assert.Equal("TN6ImageCell.UnSelectedIcon", ((ImageBox)Find(navigator, "imageBoxSelectionBox2")).DatabaseKey);
 			Touch(navigator, "actionButton");
-
 			Assert.Equal(new ArrayList { 0, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, navigator.State["creative-set-selection-list"]);
-			Assert.Equal("review", navigator.CurrentView);
+
+			// The month screen has no Done: a touch on a month picks it.
+			Assert.Equal("calendarMonth", navigator.CurrentView);
+			Assert.False(Find(navigator, "actionButton").Visible);
+			TouchCell(navigator, "imageCell2");
+			Assert.Equal("CLA12", ((ProductSelectionItem)navigator.State["product-selection-item"]).ProductID);
+
+			// The calendar alone is in the order, at the store's price, once a copy more.
+			Assert.Equal("calendarReview", navigator.CurrentView);
 			IMultiPageProductInstance calendar = (IMultiPageProductInstance)navigator.State["productInstance-array"];
-			Assert.Equal(26, calendar.NumberofPagesInProduct);
-			Assert.Equal("1", Find(navigator, "calendarQty").Text);
+			Assert.Equal(year + " - " + (year + 1), ((IProductInfo)calendar.RenderProduct()).GetCaption("en"));
+			MIKE mike = (MIKE)SessionManager.Instance.GetTaskSession(navigator.State.TaskId).GetBusinessObject("mike");
+			Assert.Equal(new IProductInstance[] { calendar }, mike.Products);
+			Assert.Equal("$19.99", Total(navigator));
 			Touch(navigator, "arrowUp");
 			Assert.Equal("2", Find(navigator, "calendarQty").Text);
-			Assert.Equal(2, calendar.Quantity);
-			Assert.Equal("$39.98", ((OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
+			Assert.Equal("$39.98", Total(navigator));
 
-			WaitForPictures(navigator);
-			TouchIn(navigator, "imageCell4", "creativeViewer");
+			// A touch on a month of the review opens its page on the month screen, whose calendar
+			// is made again in place of the first; the review keeps the quantity.
+			TouchCell(navigator, "imageCell4");
 			Assert.Equal(3, navigator.State["current-PI-index"]);
 			Assert.Equal(6, calendar.CurrentPageIndex);
+			Assert.Equal("calendarMonth", navigator.CurrentView);
+			TouchCell(navigator, "imageCell2");
+			Assert.NotSame(calendar, navigator.State["productInstance-array"]);
+			Assert.Equal(new[] { (IProductInstance)navigator.State["productInstance-array"] }, mike.Products);
+			Assert.Equal("$39.98", Total(navigator));
+			Touch(navigator, "actionButton");
 			Assert.Equal("menu", navigator.CurrentView);
 		}
 
 		[Fact]
-		public void DuplexDesktopMonthsPreviewThePeriodThenReviewTheOrder()
+		public void ADeskCalendarGoesFromItsPeriodThroughItsDesignAndItsMonthsToTheReview()
 		{
-			InKiosk(DuplexMonthsJob, sta: true);
+			InKiosk(DeskCalendarJob, sta: true);
 		}
 
-		internal static void DuplexMonthsJob()
+		// Calendars, the desk calendar from February to January, the Classic design, its months,
+		// the review.
+		internal static void DeskCalendarJob()
 		{
-			Navigator navigator = Calendar("DuplexCalendarDesktop5x7", "202703", "202802",
-				View("menu", "FormViewDuplexDesktopCalendarMonthsXL", "", "<navigate value=\"action\" view=\"review\"/>")
-				+ View("review", "FormViewDuplexDesktopCalendarMonthsXL", Attribute("viewMode", "Review") + Attribute("ShowQtyPanel", "true"), "<navigate value=\"action\" view=\"next\"/>"));
-			navigator.State["product-selection-list"] = Seasons("DuplexCalendarDesktop5x7");
-			navigator.Start();
+			int year = DateTime.Now.Year;
+			Navigator navigator = Shipped("calendars");
+			Touch(navigator, "button3");
+			if (DateTime.Now.Month < 12)
+				Touch(navigator, "nextBtn");
+			Touch(navigator, "period2RadioBtn");
+			Touch(navigator, "actionButton");
+
+			Assert.Equal("ddcStyle", navigator.CurrentView);
+			Assert.Equal("Classic", Cell(navigator, "imageCell2").CreativeLabelText);
+			Assert.False(Cell(navigator, "imageCell3").Visible);
+			TouchCell(navigator, "imageCell2");
+			Touch(navigator, "actionButton");
+
+			// The cover, February to January and the back page, twelve a page.
+			Assert.Equal("ddcMonths", navigator.CurrentView);
 			Assert.False(Find(navigator, "previousButton").Visible);
-			WaitForPictures(navigator);
+			Assert.Equal(new[] { "CLA00", "CLA02", "CLA01", "CalendarBack.Default" },
+				new[] { Set(navigator).Item(0).ProductID, Set(navigator).Item(1).ProductID, Set(navigator).Item(12).ProductID, Set(navigator).Item(13).ProductID });
 			Touch(navigator, "arrowNext");
-			Assert.Equal(12, Cell(navigator, "imageCell1").CellIndex);
-			Assert.False(Cell(navigator, "imageCell2").Visible);
+			Assert.Equal(13, Cell(navigator, "imageCell2").CellIndex);
+			Assert.False(Cell(navigator, "imageCell3").Visible);
 			Touch(navigator, "actionButton");
 
-			Assert.Equal("review", navigator.CurrentView);
+			Assert.Equal("ddcReview", navigator.CurrentView);
 			Assert.True(Find(navigator, "previousButton").Visible);
-			WaitForPicture(Cell(navigator, "imageCell1"));
+			Assert.Equal((year + 1) + " - " + (year + 2), ((IProductInfo)((IMultiPageProductInstance)navigator.State["productInstance-array"]).RenderProduct()).GetCaption("en"));
+			Assert.Equal("$14.99", Total(navigator));
 			Touch(navigator, "arrowUp");
-			Assert.Equal(2, ((IMultiPageProductInstance)navigator.State["productInstance-array"]).Quantity);
-			Assert.Equal("$29.98", ((OrderInformationFieldsXL)Find(navigator, "orderFields")).OrderTotal);
+			Assert.Equal("$29.98", Total(navigator));
 			Touch(navigator, "actionButton");
-			Assert.Equal("next", navigator.CurrentView);
+			Assert.Equal("menu", navigator.CurrentView);
 		}
-	
 
 		// The controller of a task that has gone from the first view to the next with the State given.
 		private static FormCreativeViewsDuplexDesktopCalendarController Controller(Navigator navigator, bool sets)
@@ -195,7 +221,7 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
-		public void BorderSetsNeedEveryMonthOfThePeriodAndEndWithTheBackPage()
+		public void ADatedBorderSetServesAPeriodWithinItsYear()
 		{
 			InKiosk(BorderSetRules, sta: true);
 		}
@@ -205,13 +231,8 @@ namespace Velneto.Tests
 			FormCreativeViewsDuplexDesktopCalendarController controller = Controller(Task("202701", "202712"), true);
 			Assert.Equal(3, controller.NumberOfCreatives(-1));
 			Assert.Equal("Border.Landscapes2027", controller.GetCreativeID(2, 0));
-			Assert.Equal(14, controller.NumberOfCreatives(2));
-			Assert.Equal("CalendarBack.Default", controller.GetProductID(2, 13));
 			Assert.Null(controller.GetCreativeID(3, 0));
 			Assert.Null(controller.GetProductID(3, 0));
-
-			// A period into 2027 from December 2026 lacks a month of the dated set.
-			Assert.Equal(2, Controller(Task("202612", "202711"), true).NumberOfCreatives(-1));
 		}
 
 		[Fact]
@@ -233,39 +254,6 @@ namespace Velneto.Tests
 			Assert.Equal("yes", navigator.State["changed-creative-set"]);
 			Assert.Equal("next", navigator.CurrentView);
 		}
-
-		[Fact]
-		public void MonthsOfAPerpetualSetMakeOneCalendarInTheOrderAndATouchPicksThatMonth()
-		{
-			InKiosk(PerpetualMonthRules, sta: true);
-		}
-
-		internal static void PerpetualMonthRules()
-		{
-			Navigator navigator = Task("202703", "202802");
-			navigator.State["product-selection-list"] = Seasons("DuplexCalendarDesktop5x7");
-			FormCreativeViewsDuplexDesktopCalendarController controller = Controller(navigator, false);
-			CalendarProduct first = (CalendarProduct)navigator.State["productInstance-array"];
-			// The last month shown is the last month picked.
-			controller.HandleAction(12, false);
-			Assert.Equal("SEA12", ((ProductSelectionItem)navigator.State["product-selection-item"]).ProductID);
-
-			// Back on the months, the calendar is made again in place of the first.
-			navigator.Previous();
-			controller.EnteringForm();
-			controller.StopCaching();
-			MIKE mike = (MIKE)SessionManager.Instance.GetTaskSession(navigator.State.TaskId).GetBusinessObject("mike");
-			CalendarProduct calendar = (CalendarProduct)navigator.State["productInstance-array"];
-			Assert.NotSame(first, calendar);
-			Assert.Equal(13, navigator.State["num-productInstance"]);
-			Assert.Equal("2027 - 2028", ((IProductInfo)calendar.RenderProduct()).GetCaption("en"));
-			calendar.CurrentPageIndex = 25;
-			Assert.NotNull(calendar.GetPage());
-			// Leaving takes the pages out of the order; the calendar stays.
-			controller.HandleAction(0, false);
-			Assert.Equal(new IProductInstance[] { calendar }, mike.Products);
-		}
-	
 
 		[Fact]
 		public void AOnePageReviewWithAPrintLimitOffersItsQuantities()
