@@ -786,6 +786,9 @@ namespace Velneto.PM.Views.Products {
           cell.Update();
         }
         this.Update();
+      } else {
+        this.HideControls();
+        this.errorLabel.Visible = true;
       }
     }
 

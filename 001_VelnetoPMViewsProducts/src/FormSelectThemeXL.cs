@@ -1014,6 +1014,8 @@ namespace Velneto.PM.Views.Products
                     MyController.PageChanged(_page);
                     this.Update();
                 }
+                else
+                    HideControls();
             }
         }
         /// <summary>
