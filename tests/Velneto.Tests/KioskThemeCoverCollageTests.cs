@@ -106,6 +106,23 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
+		public void CoverTabWithNoCoversAfterOneWithCoversHidesTheirCellsAndDoneStays()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = Shipped("photoBookTheme");
+				ChooseBirthdayTheme(navigator);
+				TouchIn(navigator, "tab2", null);
+				TouchIn(navigator, "tab1", null);
+
+				Assert.False(Find(navigator, "themeCell1").Visible);
+				Assert.True(Find(navigator, "errorLabel").Visible);
+				Touch(navigator, "actionButton");
+				Assert.Equal("photoBookThemeCover", navigator.CurrentView);
+			});
+		}
+
+		[Fact]
 		public void CollageBackgroundsArriveRenderedPageByPageAndATouchStoresOne()
 		{
 			Sta(() =>
