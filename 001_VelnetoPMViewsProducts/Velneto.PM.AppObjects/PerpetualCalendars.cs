@@ -75,7 +75,8 @@ namespace Velneto.PM.AppObjects
 				: (firstMonth / 100) + " - " + (lastMonth / 100);
 		}
 
-		private static string[] CustomerPictures()
+		/// <summary>The customer's pictures: the picture files of the folder the settings name, in name order.</summary>
+		public static string[] CustomerPictures()
 		{
 			string folder = PathAccessor.Qualify(Cfg.GetString("Kiosk", "PictureFolder", "Pictures"));
 			List<string> pictures = new List<string>();

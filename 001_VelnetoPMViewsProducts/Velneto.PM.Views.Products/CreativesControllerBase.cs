@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Media;
@@ -21,7 +22,6 @@ namespace Velneto.PM.Views.Products
 	{
 		private const int ThumbsPerPage = 6;
 		private const uint ThumbSize = 320;
-		private static readonly string[] PictureTypes = { ".jpg", ".jpeg", ".png", ".bmp" };
 
 		private ThumbnailCache _cache;
 		private string _picture;
@@ -33,7 +33,8 @@ namespace Velneto.PM.Views.Products
 		/// <summary>The rows of the view's creatives file.</summary>
 		protected List<string[]> ReadCreatives()
 		{
-			_picture = CustomerPicture();
+			string[] pictures = PerpetualCalendars.CustomerPictures();
+			_picture = pictures.Length == 0 ? null : pictures[0];
 			List<string[]> rows = new List<string[]>();
 			foreach (string line in File.ReadAllLines(PathAccessor.Qualify(Navigator.GetAttribute("Creatives", ""))))
 			{
@@ -53,21 +54,6 @@ namespace Velneto.PM.Views.Products
 					names.Add(row[column]);
 			}
 			return names;
-		}
-
-		private static string CustomerPicture()
-		{
-			string folder = PathAccessor.Qualify(Cfg.GetString(@"Kiosk", "PictureFolder", "Pictures"));
-			if (!Directory.Exists(folder))
-				return null;
-			string[] files = Directory.GetFiles(folder);
-			Array.Sort(files, StringComparer.Ordinal);
-			foreach (string file in files)
-			{
-				if (Array.IndexOf(PictureTypes, Path.GetExtension(file).ToLowerInvariant()) >= 0)
-					return file;
-			}
-			return null;
 		}
 
 		/// <summary>

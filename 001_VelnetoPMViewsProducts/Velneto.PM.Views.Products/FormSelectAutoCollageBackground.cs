@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Media;
@@ -42,7 +43,6 @@ namespace Velneto.PM.Views.Products
 		public const string FolderName = "Backgrounds";
 		private const int ThumbsPerPage = 6;
 		private const uint ThumbnailSize = 263;
-		private static readonly string[] PictureTypes = { ".jpg", ".jpeg", ".png", ".bmp" };
 
 		private string[] _backgrounds = new string[0];
 		private ThumbnailCache _cache;
@@ -67,9 +67,7 @@ namespace Velneto.PM.Views.Products
 			if (_cache != null)
 				_cache.Dispose();
 			_backgrounds = Files(PathAccessor.Qualify(FolderName), "*.png");
-			string[] pictures = Array.FindAll(Files(PathAccessor.Qualify(Cfg.GetString("Kiosk", "PictureFolder", "Pictures")), "*"),
-				file => Array.IndexOf(PictureTypes, Path.GetExtension(file).ToLowerInvariant()) >= 0);
-			_cache = new ThumbnailCache(new Collages(_backgrounds, pictures), ThumbnailSize, ThumbsPerPage, 1, 1, 0, 1);
+			_cache = new ThumbnailCache(new Collages(_backgrounds, PerpetualCalendars.CustomerPictures()), ThumbnailSize, ThumbsPerPage, 1, 1, 0, 1);
 			_cache.OnImageReady += Cache_OnImageReady;
 		}
 
