@@ -129,7 +129,9 @@ namespace Velneto.PM.GUIComponents
 
 		protected override void OnVisibleChanged(EventArgs e)
 		{
-			// The frame buttons follow the view each time it is shown.
+			// The frame buttons follow the view each time it is shown, over the view's own controls.
+			foreach (Control button in new Control[] { _previousButton, _startOverButton, _actionButton })
+				button.BringToFront();
 			IKioskActionSettings action = this as IKioskActionSettings;
 			_actionButton.Visible = action != null && action.ActionVisible;
 			if (_actionButton.Visible)

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Xunit;
@@ -59,6 +60,16 @@ namespace Velneto.Tests
 			Assert.Equal("photoGiftProducts", navigator.CurrentView);
 			Assert.Equal("PhotoGift.Totes", navigator.State["photo-gift-group"]);
 			Assert.Equal("PhotoGift.Totes.Tote", Row(navigator, 1).ProductNameKey);
+		}
+
+		[Fact]
+		public void PreviousAndStartOverLieOverTheGroupScreensBackground() { InKiosk(PreviousAndStartOverLieOverTheGroupScreensBackgroundJob, sta: true); }
+
+		private static void PreviousAndStartOverLieOverTheGroupScreensBackgroundJob()
+		{
+			Navigator navigator = Groups();
+			Assert.Same(Find(navigator, "previousButton"), navigator.CurrentForm.GetChildAtPoint(new Point(120, 1048)));
+			Assert.Same(Find(navigator, "startOverButton"), navigator.CurrentForm.GetChildAtPoint(new Point(340, 1048)));
 		}
 
 		[Fact]
