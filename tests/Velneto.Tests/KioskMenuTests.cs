@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -112,6 +113,24 @@ namespace Velneto.Tests
 		internal static void Touch(Control control)
 		{
 			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+		}
+
+		// What the control paints in one step of its painting (OnPaintBackground, OnPaint), in a bitmap of its size.
+		internal static Bitmap Painted(Control control, string step)
+		{
+			Bitmap image = new Bitmap(control.Width, control.Height);
+			using (Graphics g = Graphics.FromImage(image))
+				typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new PaintEventArgs(g, control.ClientRectangle) });
+			return image;
+		}
+
+		internal static bool Shows(Bitmap image, Color color)
+		{
+			for (int x = 0; x < image.Width; x++)
+				for (int y = 0; y < image.Height; y++)
+					if (image.GetPixel(x, y).ToArgb() == color.ToArgb())
+						return true;
+			return false;
 		}
 
 		internal static void Touch(Navigator navigator, string name)

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
 using Xunit;
@@ -70,6 +71,16 @@ namespace Velneto.Tests
 			Navigator navigator = Groups();
 			Assert.Same(Find(navigator, "previousButton"), navigator.CurrentForm.GetChildAtPoint(new Point(120, 1048)));
 			Assert.Same(Find(navigator, "startOverButton"), navigator.CurrentForm.GetChildAtPoint(new Point(340, 1048)));
+		}
+
+		[Fact]
+		public void GroupNamesShowTheCellsPictureUnderTheirTextNotTheCellsWhite() { InKiosk(GroupNamesShowTheCellsPictureUnderTheirTextNotTheCellsWhiteJob, sta: true); }
+
+		private static void GroupNamesShowTheCellsPictureUnderTheirTextNotTheCellsWhiteJob()
+		{
+			Control cell = Find(Groups(), "productGroup1");
+			Assert.Equal(Color.White, cell.BackColor);
+			Assert.False(Shows(Painted(cell.Controls.Find("groupNameLabel", false)[0], "OnPaintBackground"), Color.White));
 		}
 
 		[Fact]

@@ -152,6 +152,21 @@ namespace Velneto.Tests
 		[Fact]
 		public void ThreeUpShowsTheMixedLayoutAndATileGoesToItsItem() { InKiosk(ThreeUp); }
 
+		static void MarketingDetail()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = Kiosk("button4");
+				// The marketing text's label lies over the detail: the detail's text shows through it.
+				Control detail = Find(navigator, "MarketingTextDetail");
+				Assert.Equal("Folded cards with envelopes", ((TransparentLabel)detail).DisplayText);
+				Assert.True(Shows(Painted(Find(navigator, "MarketingText"), "OnPaintBackground"), detail.ForeColor));
+			});
+		}
+
+		[Fact]
+		public void ThreeUpDoubleTileShowsTheMarketingDetail() { InKiosk(MarketingDetail); }
+
 		static void FourUp()
 		{
 			Sta(() =>
