@@ -37,7 +37,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 		protected override bool Framed
 		{
-			get { return base.Framed || _checked; }
+			get { return _checked; }
 		}
 
 		protected override Rectangle ImageBounds

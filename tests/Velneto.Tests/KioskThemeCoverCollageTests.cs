@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Products;
@@ -70,6 +71,20 @@ namespace Velneto.Tests
 				Assert.Equal("photoBookThemeCover", navigator.CurrentView);
 				Assert.Equal(MyPicturesThemeChoice.Sepia, navigator.State["mypictures-theme"]);
 				Assert.False(navigator.State.Contains("photobook-theme"));
+			});
+		}
+
+		[Fact]
+		public void OnlyTheCheckedColourStyleIsFramed()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = Shipped("photoBookTheme");
+				TouchIn(navigator, "tab4", null);
+				Touch(navigator, "sepiaButton");
+
+				Assert.True(Shows(Painted(Find(navigator, "sepiaButton"), "OnPaint"), Color.Gold));
+				Assert.False(Shows(Painted(Find(navigator, "softColorButton"), "OnPaint"), Color.Gold));
 			});
 		}
 
