@@ -17,7 +17,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 		protected override bool Framed
 		{
-			get { return base.Framed || _checked; }
+			get { return _checked; }
 		}
 
 		protected override void OnClick(EventArgs e)

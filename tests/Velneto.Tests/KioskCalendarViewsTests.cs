@@ -191,6 +191,10 @@ namespace Velneto.Tests
 			Touch(navigator, "arrowNext");
 			Assert.Equal(13, Cell(navigator, "imageCell2").CellIndex);
 			Assert.False(Cell(navigator, "imageCell3").Visible);
+			// Only the view chosen is framed.
+			Touch(navigator, "view1Btn");
+			Assert.True(Shows(Painted(Find(navigator, "view1Btn"), "OnPaint"), Color.Gold));
+			Assert.False(Shows(Painted(Find(navigator, "view12Btn"), "OnPaint"), Color.Gold));
 			Touch(navigator, "actionButton");
 
 			Assert.Equal("ddcReview", navigator.CurrentView);
