@@ -131,7 +131,7 @@ namespace Velneto.RetailPlatform.Media
 					Bitmap blank = new Bitmap(64, 64);
 					using (Graphics g = Graphics.FromImage(blank))
 					{
-						g.Clear(Color.Gainsboro);
+						g.Clear(Color.Gray);
 						g.DrawRectangle(Pens.DarkGray, 0, 0, 63, 63);
 					}
 					_placeholder = blank;

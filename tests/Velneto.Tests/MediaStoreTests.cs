@@ -51,6 +51,8 @@ namespace Velneto.Tests
 			Image placeholder = media.GetImage("Missing.Art");
 			Assert.NotNull(placeholder);
 			Assert.Same(placeholder, media.GetImage("Other.Missing.Art"));
+			// A mid grey, on which both the white and the black texts read.
+			Assert.Equal(Color.Gray.ToArgb(), ((Bitmap)placeholder).GetPixel(32, 32).ToArgb());
 			Assert.Null(media.GetImage(null));
 			Assert.Null(media.GetImage(""));
 		}
