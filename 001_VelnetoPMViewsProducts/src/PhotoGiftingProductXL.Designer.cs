@@ -364,7 +364,7 @@ namespace Velneto.PM.Views.Products
 		{
 			_logger.LogInfo("Product clicked");
 			this.productRadioButton.Checked = true;
-			this.ProductClicked(this, null);
+			this.ProductClicked?.Invoke(this, null);
 		}
 		
 		#endregion Event Handlers

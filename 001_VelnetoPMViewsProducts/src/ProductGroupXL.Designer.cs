@@ -263,7 +263,7 @@ namespace Velneto.PM.Views.Products
 		private void ProductGroup_Click(object sender, System.EventArgs e)
 		{
 			_logger.LogInfo("ProductGroup clicked");
-			this.ProductGroupClicked(this, null);
+			this.ProductGroupClicked?.Invoke(this, null);
 		}
 		#endregion Control event handlers
 	}
