@@ -198,7 +198,8 @@ namespace Velneto.Tests
 			}
 		}
 
-		// The whole body is read: a bare "000;" keeps its ";" and releases the last order.
+		// The whole body is read: a bare "000;" keeps its ";" and releases the last order;
+		// a long receipt, which arrives in several reads, keeps its last line.
 		[Fact]
 		public void PaymentDetailsBareSuccessCodeReleasesLastOrder()
 		{
@@ -206,6 +207,10 @@ namespace Velneto.Tests
 			{
 				Assert.Equal("<paymentdetails>\n <Response Status='True' />\n</paymentdetails>\n", s.Post("000;"));
 				Assert.Equal(".\\private$\\orderapprovalwq 1006 OrderApproved 1\n", s.Read("Queues/orderapprovalwq.txt"));
+				var receipt = new StringBuilder("000;AUTH123;TVA 12345\n");
+				for (int i = 0; i < 5000; i++) receipt.Append("ITEM " + i + " 0.39\n");
+				s.Post(receipt + "TOTAL 7.39\n");
+				Assert.EndsWith("\nITEM 4999 0.39 \nTOTAL 7.39 \n\n####\n", s.Read("PaymentAPI/rp_out.txt"));
 			}
 		}
 
