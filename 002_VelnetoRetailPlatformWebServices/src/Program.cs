@@ -348,6 +348,7 @@ namespace Velneto.RetailPlatform.WebServices
 
             StringBuilder retVal = new StringBuilder();
             retVal.Append("<orderstatus>\n");
+            IRowCollection orderCollection = null;
             try
             {
                 // Get rows
@@ -363,7 +364,6 @@ namespace Velneto.RetailPlatform.WebServices
                 }
 
                 IRow[] orders = null;
-                IRowCollection orderCollection = null;
                 if (orderid != null && 0 < orderid.Length)
                 {
                     int id;
@@ -513,15 +513,17 @@ namespace Velneto.RetailPlatform.WebServices
                 {
                     retVal.Append(paymentDetails);
                 }
-
-                if (orderCollection != null)
-                {
-                    ((IBusinessObj)orderCollection).Dispose();
-                }
             }
             catch (Exception e2)
             {
                 Logger.LogErr("SendStatus: {0}", e2.ToString());
+            }
+            finally
+            {
+                if (orderCollection != null)
+                {
+                    ((IBusinessObj)orderCollection).Dispose();
+                }
             }
 
             retVal.Append("</orderstatus>\n");
