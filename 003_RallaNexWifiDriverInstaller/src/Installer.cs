@@ -2168,6 +2168,7 @@ namespace RallaNex.WifiDriverInstaller
 										{
 											WifiManager.logIt("found RtlWlanu but failed to get " + idValueName + " for " + adapterKeyPath + ", skipping");
 											WifiManager.Indent -= 3;
+											ndiKey.Close();
 											continue;
 										}
 
@@ -2176,6 +2177,7 @@ namespace RallaNex.WifiDriverInstaller
 										{
 											WifiManager.logIt("found RtlWlanu but failed to get string value for " + adapterKeyPath + "\\" + idValueName + ", skipping");
 											WifiManager.Indent -= 3;
+											ndiKey.Close();
 											continue;
 										}
 
@@ -2185,6 +2187,7 @@ namespace RallaNex.WifiDriverInstaller
 										{
 											WifiManager.logIt("skipping Ndi with Service RtlWlanu, wrong " + idValueName + " " + id);
 											WifiManager.Indent -= 3;
+											ndiKey.Close();
 											continue;
 										}
 
