@@ -1014,8 +1014,8 @@ namespace Velneto.PM.Views.Products
 			_initialImage = _page * ImageCellCount;
 
 			// With exactly six creatives the arrows are visible (see ForceShowPage) but disabled,
-			// since there is only page 0.
-			bool hasActiveButtons = LastPage != 0;
+			// since there is only page 0; an empty tab (LastPage -1) has no paging either.
+			bool hasActiveButtons = LastPage > 0;
             arrowPrev.Enabled = hasActiveButtons;
 			arrowNext.Enabled = hasActiveButtons;
 			if (hasActiveButtons)

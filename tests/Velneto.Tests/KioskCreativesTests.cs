@@ -110,6 +110,9 @@ namespace Velneto.Tests
 				Assert.Equal("none", navigator.CurrentView);
 				Assert.True(KioskMenuTests.Find(navigator, "errorLabel").Visible);
 				Assert.False(Cell(navigator, 1).Visible);
+				// No creatives, no pages: the slider and arrows are off.
+				Assert.False(KioskMenuTests.Find(navigator, "trackBar").Enabled);
+				Assert.False(KioskMenuTests.Find(navigator, "arrowNext").Enabled);
 			});
 		}
 
