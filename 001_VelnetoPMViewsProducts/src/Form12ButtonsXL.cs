@@ -545,6 +545,12 @@ namespace Velneto.PM.Views.Products
 		{
 			MyController.EnteringForm();
 			buttonCount = MyController.ButtonCount;
+			// A page kept from an earlier entry that the items no longer reach starts again on the
+			// first page.
+			if (indexOfFirstButton >= buttonCount)
+			{
+				indexOfFirstButton = 0;
+			}
 			// Paging is needed only when the items outnumber the twelve slots; 12 items fit on one
 			// page, 13 need two.
 			if (numberOfButtons >= buttonCount)
