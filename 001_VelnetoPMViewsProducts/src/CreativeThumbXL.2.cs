@@ -22,6 +22,7 @@ namespace Velneto.PM.Views.Products
 				// The flag is cleared first and only set again on the true path, so it never stays
 				// true after a false assignment.
 				_extraCreativePresent = false;
+				System.Drawing.Font oldFont = creativeLabel.Font, newFont;
                 if (value == true)
 				{
 					// The override inspects the current label text, so the creative's name must
@@ -30,16 +31,19 @@ namespace Velneto.PM.Views.Products
 					this.additionalInfo.Visible = true;
 					// These font and location values mirror the designer defaults restored in the
 					// else branch; change both together.
-					creativeLabel.Font = new System.Drawing.Font("Arial", 14.4f);
+					creativeLabel.Font = newFont = new System.Drawing.Font("Arial", 14.4f);
 					creativeLabel.Location = new Point(45, 0);
 					_extraCreativePresent = true;
 				}
 				else
 				{
 					this.additionalInfo.Visible = false;
-					creativeLabel.Font = new System.Drawing.Font("Arial", 10F);
+					creativeLabel.Font = newFont = new System.Drawing.Font("Arial", 10F);
 					creativeLabel.Location = new Point(18, 6);
 				}
+				// The label keeps the font it has when the new one equals it; the one it does not
+				// hold is released.
+				(creativeLabel.Font == newFont ? oldFont : newFont).Dispose();
 					
 			} 
 		}
