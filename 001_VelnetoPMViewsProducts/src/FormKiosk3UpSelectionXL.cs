@@ -429,6 +429,11 @@ namespace Velneto.PM.Views.Products
         {
             if (disposing)
             {
+                if (_image != null)
+                {
+                    _image.Dispose();
+                    _image = null;
+                }
                 if (ProductGraphic != null)
                 {
                     ProductGraphic.Dispose();
