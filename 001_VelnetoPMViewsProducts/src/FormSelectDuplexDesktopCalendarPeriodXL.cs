@@ -288,12 +288,13 @@ namespace Velneto.PM.Views.Products
             // it from the controller after every page change.
             _oldPos = newPos;
 
-            // This processes pending window messages, including the repaint of the unchecked
-            // button, before the controller runs. Other queued clicks can also run here.
-            Application.DoEvents();
-
             // Set the month to the month
             MyController.doRadioClick(newPos);
+
+            // This processes pending window messages, including the repaint of the unchecked
+            // button, after the controller has this choice. A click queued behind this one runs
+            // here in full, so the later click is the one kept.
+            Application.DoEvents();
 
             if (MyController.ShowOrderTotal)
             {

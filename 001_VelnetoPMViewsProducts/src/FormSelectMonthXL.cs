@@ -124,12 +124,12 @@ namespace Velneto.PM.Views.Products
 			// behave as one radio group.
 			_oldPos = buttonPos;
 
+			// The controller is told of the click before pending messages run, so a click queued
+			// behind this one is told after it and is the one kept; the total is read afterwards.
+			MyController.doRadioClick(buttonPos);
+
 			// workaround for the update problem of the radio buttons 
 			Application.DoEvents();
-
-			// The controller is told of the click only after the visual state is settled, and the
-			// total is read afterwards so it reflects the new choice.
-			MyController.doRadioClick(buttonPos);
 			if(MyController.ShowOrderTotal)
 			{
 				orderFields.OrderTotal = MyController.FormattedOrderTotal;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
@@ -33,6 +34,15 @@ namespace Velneto.Tests
 		private static bool Checked(Navigator navigator, string name)
 		{
 			return ((ImageToggleButton)Find(navigator, name)).Checked;
+		}
+
+		// Two quick taps: the second is queued and comes in while the first is handled.
+		private static void TapWhileTapping(Navigator navigator, string second, string first)
+		{
+			Control queued = Find(navigator, second);
+			navigator.CurrentForm.BeginInvoke(new Action(() => Touch(queued)));
+			Touch(navigator, first);
+			Application.DoEvents();
 		}
 
 		private static void SizeJob()
@@ -78,6 +88,11 @@ namespace Velneto.Tests
 				Touch(navigator, "nextBtn");
 				Assert.Equal("January " + (Year + 1), Label(navigator, "month1Label"));
 				Assert.False(Find(navigator, "nextBtn").Visible);
+				// A tap that comes in while the one before is handled is the choice, on the screen and in the state.
+				TapWhileTapping(navigator, "month5RadioBtn", "month4RadioBtn");
+				Assert.True(Checked(navigator, "month5RadioBtn"));
+				Assert.False(Checked(navigator, "month4RadioBtn"));
+				Assert.Equal((Year + 1) + "05", navigator.State["CALENDARFIRSTMONTH"]);
 				Touch(navigator, "month3RadioBtn");
 				Assert.Equal((Year + 1) + "03", navigator.State["CALENDARFIRSTMONTH"]);
 
@@ -131,6 +146,10 @@ namespace Velneto.Tests
 				if (start < 12)
 					Touch(navigator, "nextBtn");
 
+				TapWhileTapping(navigator, "period5RadioBtn", "period4RadioBtn");
+				Assert.True(Checked(navigator, "period5RadioBtn"));
+				Assert.False(Checked(navigator, "period4RadioBtn"));
+				Assert.Equal((Year + 1) + "05", navigator.State["CALENDARFIRSTMONTH"]);
 				Touch(navigator, "period2RadioBtn");
 				Assert.Equal((Year + 1) + "02", navigator.State["CALENDARFIRSTMONTH"]);
 				Assert.Equal((Year + 2) + "01", navigator.State["CALENDARLASTMONTH"]);
