@@ -188,6 +188,15 @@ namespace Velneto.Tests
 				Assert.Null(Label(navigator, "month3Label"));
 				Assert.False(Find(navigator, "month12RadioBtn").Visible);
 				Assert.False(Checked(navigator, "month12RadioBtn"));
+
+				// So do the whole years: the 13th year is alone on the second page.
+				navigator = CalendarSize();
+				Touch(navigator, "button4");
+				Assert.Equal("2041", Label(navigator, "month12Label"));
+				Touch(navigator, "nextBtn");
+				Assert.Equal("2042", Label(navigator, "month1Label"));
+				Assert.Null(Label(navigator, "month2Label"));
+				Assert.False(Find(navigator, "month12RadioBtn").Visible);
 			});
 		}
 
@@ -197,6 +206,11 @@ namespace Velneto.Tests
 			string rows = "<ProductInfo><ProductIdentifier>CalendarWallTest</ProductIdentifier><Category>Calendars</Category><UIName>Test</UIName><ImageHoleCount>1</ImageHoleCount></ProductInfo>";
 			for (int m = 0; m < 14; m++)
 				rows += "<ProductProperty><ProductIdentifier>CalendarWallTest</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarMonth</PropertyName><PropertyValue>"
+					+ new DateTime(2030, 1, 1).AddMonths(m).ToString("yyyyMM") + "</PropertyValue></ProductProperty>";
+			rows += "<ProductInfo><ProductIdentifier>CalendarWallYears</ProductIdentifier><Category>Calendars</Category><UIName>Years</UIName><ImageHoleCount>1</ImageHoleCount></ProductInfo>"
+				+ "<ProductProperty><ProductIdentifier>CalendarWallYears</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarType</PropertyName><PropertyValue>WholeYear</PropertyValue></ProductProperty>";
+			for (int m = 0; m < 13 * 12; m++)
+				rows += "<ProductProperty><ProductIdentifier>CalendarWallYears</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarMonth</PropertyName><PropertyValue>"
 					+ new DateTime(2030, 1, 1).AddMonths(m).ToString("yyyyMM") + "</PropertyValue></ProductProperty>";
 			InKiosk(ProductMonthsJob, rows: rows);
 		}
