@@ -161,7 +161,7 @@ namespace Velneto.PM.Views.Products
 
         private void initialize()
         {
-            // Runs only once per controller, and only when a product is in the session.
+            // Runs once per product chosen, and only when a product is in the session.
             if (!this._isInitialized && base.State.Contains("CURRENTPRODUCTID"))
             {
                 string productID = (string) base.State["CURRENTPRODUCTID"];
@@ -197,8 +197,9 @@ namespace Velneto.PM.Views.Products
         public override void HandlePrevious()
         {
             // Going back forgets the choice, so returning to this form starts from the default
-            // month again.
+            // month again, and the bundle size, which is read again for the product chosen next.
             this.ClearDates();
+            this._isInitialized = false;
             base.HandlePrevious();
         }
 

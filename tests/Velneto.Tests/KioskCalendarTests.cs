@@ -172,6 +172,29 @@ namespace Velneto.Tests
 		[Fact]
 		public void PeriodsOfTheDeskCalendarSaveTheirFirstAndLastMonth() { InKiosk(PeriodJob); }
 
+		private static void OtherDeskJob()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = CalendarSize();
+				Touch(navigator, "button3");
+				Assert.Matches("^January (\\d+) - December \\1$", Label(navigator, "period1Label"));
+				// Back on the size screen, a desk calendar of 14 pages has periods of six months.
+				navigator.CurrentForm.HandlePrevious();
+				Touch(navigator, "button4");
+				Assert.Matches("^January (\\d+) - June \\1$", Label(navigator, "period1Label"));
+				Touch(navigator, "period1RadioBtn");
+				Assert.Equal(((string)navigator.State["CALENDARFIRSTMONTH"]).Substring(0, 4) + "06", navigator.State["CALENDARLASTMONTH"]);
+			});
+		}
+
+		[Fact]
+		public void EachDeskCalendarHasPeriodsOfItsOwnLength()
+		{
+			InKiosk(OtherDeskJob, rows: "<ProductInfo><ProductIdentifier>DuplexCalendarDesktopMini</ProductIdentifier><Category>Calendars</Category><UIName>Mini</UIName><ImageHoleCount>1</ImageHoleCount></ProductInfo>"
+				+ "<ProductProperty><ProductIdentifier>DuplexCalendarDesktopMini</ProductIdentifier><Destination>InStore</Destination><PropertyName>PagesPerDuplexProduct</PropertyName><PropertyValue>14</PropertyValue></ProductProperty>");
+		}
+
 		private static void ProductMonthsJob()
 		{
 			Sta(() =>
