@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
@@ -33,6 +34,15 @@ namespace Velneto.Tests
 		private static bool Checked(Navigator navigator, string name)
 		{
 			return ((ImageToggleButton)Find(navigator, name)).Checked;
+		}
+
+		// Two quick taps: the second is queued and comes in while the first is handled.
+		private static void TapWhileTapping(Navigator navigator, string second, string first)
+		{
+			Control queued = Find(navigator, second);
+			navigator.CurrentForm.BeginInvoke(new Action(() => Touch(queued)));
+			Touch(navigator, first);
+			Application.DoEvents();
 		}
 
 		private static void SizeJob()
@@ -78,6 +88,11 @@ namespace Velneto.Tests
 				Touch(navigator, "nextBtn");
 				Assert.Equal("January " + (Year + 1), Label(navigator, "month1Label"));
 				Assert.False(Find(navigator, "nextBtn").Visible);
+				// A tap that comes in while the one before is handled is the choice, on the screen and in the state.
+				TapWhileTapping(navigator, "month5RadioBtn", "month4RadioBtn");
+				Assert.True(Checked(navigator, "month5RadioBtn"));
+				Assert.False(Checked(navigator, "month4RadioBtn"));
+				Assert.Equal((Year + 1) + "05", navigator.State["CALENDARFIRSTMONTH"]);
 				Touch(navigator, "month3RadioBtn");
 				Assert.Equal((Year + 1) + "03", navigator.State["CALENDARFIRSTMONTH"]);
 
@@ -131,6 +146,10 @@ namespace Velneto.Tests
 				if (start < 12)
 					Touch(navigator, "nextBtn");
 
+				TapWhileTapping(navigator, "period5RadioBtn", "period4RadioBtn");
+				Assert.True(Checked(navigator, "period5RadioBtn"));
+				Assert.False(Checked(navigator, "period4RadioBtn"));
+				Assert.Equal((Year + 1) + "05", navigator.State["CALENDARFIRSTMONTH"]);
 				Touch(navigator, "period2RadioBtn");
 				Assert.Equal((Year + 1) + "02", navigator.State["CALENDARFIRSTMONTH"]);
 				Assert.Equal((Year + 2) + "01", navigator.State["CALENDARLASTMONTH"]);
@@ -153,6 +172,29 @@ namespace Velneto.Tests
 		[Fact]
 		public void PeriodsOfTheDeskCalendarSaveTheirFirstAndLastMonth() { InKiosk(PeriodJob); }
 
+		private static void OtherDeskJob()
+		{
+			Sta(() =>
+			{
+				Navigator navigator = CalendarSize();
+				Touch(navigator, "button3");
+				Assert.Matches("^January (\\d+) - December \\1$", Label(navigator, "period1Label"));
+				// Back on the size screen, a desk calendar of 14 pages has periods of six months.
+				navigator.CurrentForm.HandlePrevious();
+				Touch(navigator, "button4");
+				Assert.Matches("^January (\\d+) - June \\1$", Label(navigator, "period1Label"));
+				Touch(navigator, "period1RadioBtn");
+				Assert.Equal(((string)navigator.State["CALENDARFIRSTMONTH"]).Substring(0, 4) + "06", navigator.State["CALENDARLASTMONTH"]);
+			});
+		}
+
+		[Fact]
+		public void EachDeskCalendarHasPeriodsOfItsOwnLength()
+		{
+			InKiosk(OtherDeskJob, rows: "<ProductInfo><ProductIdentifier>DuplexCalendarDesktopMini</ProductIdentifier><Category>Calendars</Category><UIName>Mini</UIName><ImageHoleCount>1</ImageHoleCount></ProductInfo>"
+				+ "<ProductProperty><ProductIdentifier>DuplexCalendarDesktopMini</ProductIdentifier><Destination>InStore</Destination><PropertyName>PagesPerDuplexProduct</PropertyName><PropertyValue>14</PropertyValue></ProductProperty>");
+		}
+
 		private static void ProductMonthsJob()
 		{
 			Sta(() =>
@@ -169,6 +211,15 @@ namespace Velneto.Tests
 				Assert.Null(Label(navigator, "month3Label"));
 				Assert.False(Find(navigator, "month12RadioBtn").Visible);
 				Assert.False(Checked(navigator, "month12RadioBtn"));
+
+				// So do the whole years: the 13th year is alone on the second page.
+				navigator = CalendarSize();
+				Touch(navigator, "button4");
+				Assert.Equal("2041", Label(navigator, "month12Label"));
+				Touch(navigator, "nextBtn");
+				Assert.Equal("2042", Label(navigator, "month1Label"));
+				Assert.Null(Label(navigator, "month2Label"));
+				Assert.False(Find(navigator, "month12RadioBtn").Visible);
 			});
 		}
 
@@ -178,6 +229,11 @@ namespace Velneto.Tests
 			string rows = "<ProductInfo><ProductIdentifier>CalendarWallTest</ProductIdentifier><Category>Calendars</Category><UIName>Test</UIName><ImageHoleCount>1</ImageHoleCount></ProductInfo>";
 			for (int m = 0; m < 14; m++)
 				rows += "<ProductProperty><ProductIdentifier>CalendarWallTest</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarMonth</PropertyName><PropertyValue>"
+					+ new DateTime(2030, 1, 1).AddMonths(m).ToString("yyyyMM") + "</PropertyValue></ProductProperty>";
+			rows += "<ProductInfo><ProductIdentifier>CalendarWallYears</ProductIdentifier><Category>Calendars</Category><UIName>Years</UIName><ImageHoleCount>1</ImageHoleCount></ProductInfo>"
+				+ "<ProductProperty><ProductIdentifier>CalendarWallYears</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarType</PropertyName><PropertyValue>WholeYear</PropertyValue></ProductProperty>";
+			for (int m = 0; m < 13 * 12; m++)
+				rows += "<ProductProperty><ProductIdentifier>CalendarWallYears</ProductIdentifier><Destination>InStore</Destination><PropertyName>CalendarMonth</PropertyName><PropertyValue>"
 					+ new DateTime(2030, 1, 1).AddMonths(m).ToString("yyyyMM") + "</PropertyValue></ProductProperty>";
 			InKiosk(ProductMonthsJob, rows: rows);
 		}
