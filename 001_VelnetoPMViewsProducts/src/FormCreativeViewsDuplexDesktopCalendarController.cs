@@ -961,8 +961,8 @@ namespace Velneto.PM.Views.Products
                     }
 
                     // A disabled placeholder cover is put in front of the first monthly page. Its
-                    // sort order is rounded down to a thousand, for example 202403 becomes 202000,
-                    // so it sorts first.
+                    // sort order is rounded down to a hundred, for example 202403 becomes 202400,
+                    // so it sorts first and keeps its year (999903 gives the perpetual 999900).
                     if (aSet.Count == 0)
                     {
                         // Start out with an always-disabled interior cover to hold the place
@@ -971,7 +971,7 @@ namespace Velneto.PM.Views.Products
                         cover.UIName = sorted[j].UIName;
                         cover.Enabled = false;
                         // stash it to sort first
-                        cover.SortOrder = (((sorted[j].SortOrder) / 1000) * 1000);
+                        cover.SortOrder = (((sorted[j].SortOrder) / 100) * 100);
                         cover.ProductID = sorted[j].ProductID;
                         aSet.Add(cover);
                     }

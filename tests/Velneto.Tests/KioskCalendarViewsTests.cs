@@ -237,6 +237,33 @@ namespace Velneto.Tests
 			Assert.Equal("Border.Landscapes2027", controller.GetCreativeID(2, 0));
 			Assert.Null(controller.GetCreativeID(3, 0));
 			Assert.Null(controller.GetProductID(3, 0));
+
+			// Sets without an intro get a placeholder cover from their first month; the perpetual
+			// sets still serve the period, each with its cover, twelve months and back page.
+			Navigator navigator = Task("202701", "202712");
+			navigator.Start();
+			controller = new WithoutIntros(navigator);
+			controller.HaveSets();
+			controller.EnteringForm();
+			controller.StopCaching();
+			Assert.Equal(3, controller.NumberOfCreatives(-1));
+			Assert.Equal("SEA01", controller.GetProductID(0, 0));
+			Assert.Equal(14, controller.NumberOfCreatives(0));
+		}
+
+		// The controller on sets shipped without their intro: the first border of each shipped set.
+		private class WithoutIntros : FormCreativeViewsDuplexDesktopCalendarController
+		{
+			public WithoutIntros(Navigator navigator) : base(navigator)
+			{
+			}
+
+			protected override void PareDisabledBorders()
+			{
+				foreach (ProductSelectionList set in _currentProductList)
+					set.RemoveAt(0);
+				base.PareDisabledBorders();
+			}
 		}
 
 		[Fact]
