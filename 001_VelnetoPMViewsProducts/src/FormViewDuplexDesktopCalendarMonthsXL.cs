@@ -1453,8 +1453,8 @@ namespace Velneto.PM.Views.Products
 			arrowNext.Enabled = (_page < LastPage);
 			arrowPrev.Enabled = (_page > 0);
 
-			// Disable the track bar when there is only one page
-			if (LastPage != 0)
+			// Disable the track bar when there is only one page, or none
+			if (LastPage > 0)
 			{
 				trackBar.Enabled = true;
 				trackBar.Minimum = 0;
@@ -1720,8 +1720,8 @@ namespace Velneto.PM.Views.Products
 			int value = trackBar.Value;
 			if (_positionText == null)
 				_positionText = MediaSupport.Instance.GetTextString("FormBatchSelectTN.ScrollPosition");
-			// The format string takes the current page and the last page, both zero-based.
-			return string.Format(_positionText, value, LastPage);
+			// The format string takes the current page and the last page, counted from 1.
+			return string.Format(_positionText, value + 1, LastPage + 1);
 		}
 		#endregion
     }

@@ -1583,8 +1583,9 @@ namespace Velneto.PM.Views.Products
 
          arrowNext.Enabled = _page < LastPage;
          arrowPrev.Enabled = _page > 0;
-         // A single page leaves the slider disabled, because its range would be 0 to 0.
-         if (LastPage != 0)
+         // A single page, or none, leaves the slider disabled, because its range would be 0 to 0
+         // or 0 to -1.
+         if (LastPage > 0)
          {
             trackBar.Enabled = true;
             trackBar.Minimum = 0;
@@ -1658,7 +1659,8 @@ namespace Velneto.PM.Views.Products
             errorLabel.Visible = false;
          }
 
-         // restart the multi-up pattern rendering to blank
+         // restart the multi-up pattern rendering to blank, disposing the pads still half done
+         CleanUpCellRenderPadInfo();
          _cellRenderPads = new Dictionary<int, Bitmap>();
          _piecesRendered = new Dictionary<int, int>();
          
@@ -1988,15 +1990,16 @@ namespace Velneto.PM.Views.Products
          {
             _positionText = _mm.GetTextString("FormBatchSelectTN.ScrollPosition");
          }
-         // Both the page number and LastPage are zero-based.
-         return string.Format(_positionText, page, LastPage);
+         // Both the page number and LastPage are zero-based; the text counts pages from 1.
+         return string.Format(_positionText, page + 1, LastPage + 1);
       }
       #endregion
 
       #region stuff for rendering of duplex images while selecting
 
       /// <summary>
-      /// The pads are disposed on a view switch, because cell sizes and indices change.
+      /// The pads are disposed on a view switch, because cell sizes and indices change, and on a
+      /// page change.
       /// </summary>
       private void CleanUpCellRenderPadInfo()
       {
