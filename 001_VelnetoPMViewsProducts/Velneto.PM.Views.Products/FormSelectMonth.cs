@@ -163,6 +163,10 @@ namespace Velneto.PM.Views.Products
 			else
 			{
 				State[FirstMonth ? "CALENDARFIRSTMONTH" : "CALENDARLASTMONTH"] = _monthCodes[index];
+				// A last month chosen before that now comes before the first is forgotten.
+				string last = State["CALENDARLASTMONTH"] as string;
+				if (FirstMonth && last != null && string.CompareOrdinal(last, (string)_monthCodes[index]) < 0)
+					State.Remove("CALENDARLASTMONTH");
 			}
 		}
 

@@ -105,6 +105,15 @@ namespace Velneto.Tests
 				Touch(navigator, "nextBtn");
 				Assert.False(Find(navigator, "month2RadioBtn").Enabled);
 				Assert.True(Find(navigator, "month3RadioBtn").Enabled);
+				// A later first month, chosen back on the first-month view, forgets a last month before it.
+				Touch(navigator, "month4RadioBtn");
+				navigator.CurrentForm.HandlePrevious();
+				Touch(navigator, "month5RadioBtn");
+				Touch(navigator, "actionButton");
+				Assert.False(navigator.State.Contains("CALENDARLASTMONTH"));
+				Touch(navigator, "actionButton");
+				Assert.Equal("calendarLastMonth", navigator.CurrentView);
+				Touch(navigator, "nextBtn");
 				Touch(navigator, "month12RadioBtn");
 				Assert.Equal((Year + 1) + "12", navigator.State["CALENDARLASTMONTH"]);
 				Touch(navigator, "actionButton");
