@@ -796,6 +796,7 @@ namespace Velneto.PM.Views.Products
                 if (MyController.MyPicturesTheme != MyPicturesThemeChoice.Unknown)
                 {
                     _tabs[i].SelectedMode = true;
+                    MyController.CurrentCategoryIndex = i;
                     ShowMyPicturesControls(true);
                 }
                 else
@@ -1015,7 +1016,10 @@ namespace Velneto.PM.Views.Products
                     this.Update();
                 }
                 else
+                {
                     HideControls();
+                    this.errorLabel.Visible = true;
+                }
             }
         }
         /// <summary>
