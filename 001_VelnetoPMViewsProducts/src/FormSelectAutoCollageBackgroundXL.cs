@@ -672,6 +672,9 @@ namespace Velneto.PM.Views.Products
 				{
 					cell.PictureVisible = false;
 
+					// The previous page's picture must not pass for this creative's render.
+					cell.Picture = null;
+
 					cell.CreativeLabelText = "";
 
 					cell.IdentifierForControl = "";

@@ -138,6 +138,21 @@ namespace Velneto.Tests
 		}
 
 		[Fact]
+		public void ThemeTabWithNoThemesAfterOneWithThemesHidesTheirCellsAndShowsTheMessage() { InKiosk(EmptyThemeCategoryJob, sta: true, rows: ""); }
+
+		// On a copy of the kiosk's folder with a fourth category, Zoo, that has no themes.
+		private static void EmptyThemeCategoryJob()
+		{
+			Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Themes", "Zoo"));
+			Navigator navigator = Shipped("photoBookTheme");
+			TouchIn(navigator, "tab2", null);
+			TouchIn(navigator, "tab4", null);
+
+			Assert.False(Find(navigator, "themeCell1").Visible);
+			Assert.True(Find(navigator, "errorLabel").Visible);
+		}
+
+		[Fact]
 		public void CollageBackgroundsArriveRenderedPageByPageAndATouchStoresOne()
 		{
 			Sta(() =>
@@ -154,6 +169,10 @@ namespace Velneto.Tests
 				Touch(navigator, "arrowNext");
 				Assert.Equal(6, first.CellIndex);
 				Assert.False(Find(navigator, "imageCell3").Visible);
+				// A touch before the new page's picture has arrived chooses nothing.
+				TouchIn(navigator, "imageCell2", "creativeViewer");
+				Assert.Equal("collageBackground", navigator.CurrentView);
+				WaitFor(() => second.Picture != null);
 				WaitFor(() => second.Picture != onFirstPage);
 				TouchIn(navigator, "imageCell2", "creativeViewer");
 
