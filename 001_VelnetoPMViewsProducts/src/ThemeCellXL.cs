@@ -123,11 +123,13 @@ namespace Velneto.PM.Views.Products
         {
             set 
             {
-                // A null or empty value is ignored and the current key is kept.
+                // A null or empty value is ignored and the current key is kept. A selected cell
+                // keeps its selected background.
                 if (!string.IsNullOrEmpty(value))
                 {
                     _backGroundDatabaseKeyUnSelected = value;
-                    background.DatabaseKey = _backGroundDatabaseKeyUnSelected;
+                    if (!_selected)
+                        background.DatabaseKey = _backGroundDatabaseKeyUnSelected;
                 } 
             }
         }
