@@ -875,12 +875,12 @@ namespace Velneto.PM.Views.Products {
 		/// </remarks>
 		string trackBar_PositionTextNeeded(object sender, int position)
 		{			
-			// The displayed number comes from trackBar.Value rather than the position argument,
-			// and is zero-based like LastPage.
+			// The displayed number comes from trackBar.Value rather than the position argument;
+			// it and LastPage are zero-based, so the page and page count are both shown plus one.
 			int posToUseIndex = trackBar.Value;
 			if (_positionText == null)
 				_positionText = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString("FormBatchSelectTN.ScrollPosition");
-			return String.Format(_positionText, posToUseIndex, LastPage);
+			return String.Format(_positionText, posToUseIndex + 1, LastPage + 1);
 		}
 		#endregion
 
