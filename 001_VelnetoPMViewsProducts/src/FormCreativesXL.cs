@@ -1043,8 +1043,9 @@ namespace Velneto.PM.Views.Products
 				if (thumb.Visible)
 				{
 					// The picture stays hidden until MyController_ThumbnailReady delivers the
-					// image for this index.
+					// image for this index; the previous page's picture must not pass for its render.
 					thumb.PictureVisible = false;
+					thumb.Picture = null;
 					thumb.CreativeLabelText = _mediaSupport.GetTextString(MyController.GetCreativeID(_tabIndex, thumb.CellIndex));
 					thumb.IdentifierForControl = MyController.GetCreativeID(_tabIndex, thumb.CellIndex) + "," + thumb.CreativeLabelText + "," + MyController.GetProductID(_tabIndex, thumb.CellIndex);
 					thumb.AdditionalInfoVisible = false;

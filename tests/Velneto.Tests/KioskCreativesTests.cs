@@ -65,6 +65,12 @@ namespace Velneto.Tests
 				KioskMenuTests.WaitFor(() => HasPicture(Cell(navigator, 1)) && HasPicture(Cell(navigator, 6)));
 				Assert.Equal("Gold", Label(Cell(navigator, 1)));
 				Assert.True(KioskMenuTests.Find(navigator, "arrowNext").Visible);
+				// A touch on the next page before its pictures arrive chooses nothing.
+				KioskMenuTests.Touch(navigator, "arrowNext");
+				Touch(Cell(navigator, 1));
+				Assert.Equal("creatives", navigator.CurrentView);
+				KioskMenuTests.Touch(navigator, "arrowPrev");
+				KioskMenuTests.WaitFor(() => HasPicture(Cell(navigator, 2)));
 
 				Touch(Cell(navigator, 2));
 
