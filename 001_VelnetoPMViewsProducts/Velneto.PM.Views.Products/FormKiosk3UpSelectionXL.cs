@@ -837,7 +837,7 @@ namespace Velneto.PM.Views.Products
         private void Flash_Click() {
 			System.Windows.Forms.MouseEventArgs e = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 177, 126, 0);
 
-			Control_Click((object)this.ProductGraphic, (System.EventArgs)e);
+			Control_Click(this.ProductGraphic, e);
 		}
 
         private void panel1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
