@@ -348,7 +348,7 @@ namespace Velneto.PM.Views.Products
            // Product i always goes to _cardbuttons[i], so the order in each array sets which slot
            // gets which product. In the mixed layout, product 0 fills the top double tile and
            // products 1 and 2 fill QuadControl3 and QuadControl4.
-           for (int i = 0, loopTo = MyController.ProductCount(); i < loopTo; i++)
+           for (int i = 0, productCount = MyController.ProductCount(); i < productCount; i++)
                SetupAppButton(i);
 
             foreach (ImageBox separater in _showSeparaters)
@@ -370,10 +370,10 @@ namespace Velneto.PM.Views.Products
             
             // Tag holds the product's button database key, set by ShowQuadrant. A tile that was
             // never shown has no string Tag here.
-            object index = ((Control)sender).Tag;
+            object buttonDatabaseKey = ((Control)sender).Tag;
 
             // The choice is recorded before GoNavigate, so the next view can read it.
-            MyController.SetMenuItem((string)index);
+            MyController.SetMenuItem((string)buttonDatabaseKey);
       
             // The tiles are hidden before navigating, so they do not stay clickable or visible
             // during the transition.
