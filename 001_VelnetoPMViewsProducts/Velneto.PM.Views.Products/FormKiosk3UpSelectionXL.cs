@@ -42,7 +42,7 @@ namespace Velneto.PM.Views.Products
             get { return Controller as FormKiosk3UpSelection.IController; }
         }
 
-        string inString;
+        string messageTextKeyAttribute;
         private ImageBox separater1;
         private ViewSettings mViewSettings;
         #region Constructors
@@ -57,10 +57,10 @@ namespace Velneto.PM.Views.Products
             
              // A non-empty MessageTextKey attribute from the navigator replaces the default key
              // set in InitializeComponent. A null or empty value keeps the default.
-             inString = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
-                    if (inString != null &&
-                        inString.Length > 0)
-                        this.MessageTextKey = inString;
+             messageTextKeyAttribute = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
+                    if (messageTextKeyAttribute != null &&
+                        messageTextKeyAttribute.Length > 0)
+                        this.MessageTextKey = messageTextKeyAttribute;
              // These arrays copy the field references, so they must be built after
              // InitializeComponent; before it they would hold nulls. separater1 is in neither
              // array, so HideAllControls and DisplayMenu never change its visibility.

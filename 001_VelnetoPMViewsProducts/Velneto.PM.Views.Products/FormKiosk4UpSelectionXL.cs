@@ -39,7 +39,7 @@ namespace Velneto.PM.Views.Products
 		private readonly TransparentLabel[] _labels;
 		private readonly ImageBox[] _separaters;
 
-		private string inString;
+		private string messageTextKeyAttribute;
 		private readonly ViewSettings _viewSettings;
 
 		public override ViewChange InitializeKioskFormView()		
@@ -85,12 +85,12 @@ namespace Velneto.PM.Views.Products
 
 			_logger = new LoggingHelper("FormKiosk4UpSelection");
 
-			inString = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
+			messageTextKeyAttribute = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
 
 			// An empty or missing attribute keeps the designer default message key.
-			if ( inString != null && inString.Length > 0 )
+			if ( messageTextKeyAttribute != null && messageTextKeyAttribute.Length > 0 )
 			{
-				base.MessageTextKey = inString;
+				base.MessageTextKey = messageTextKeyAttribute;
 			}
 
 			//

@@ -63,9 +63,9 @@ namespace Velneto.PM.Views.Products
 			try
 			{
 				_Instructions = "FormPBCover.Instructions";
-				String s = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
-				if (s != null && s.Length > 0)
-					_Instructions = s;
+				String messageTextKeyAttribute = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
+				if (messageTextKeyAttribute != null && messageTextKeyAttribute.Length > 0)
+					_Instructions = messageTextKeyAttribute;
 			}
 			catch
 			{

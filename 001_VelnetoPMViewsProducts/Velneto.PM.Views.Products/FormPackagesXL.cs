@@ -95,11 +95,11 @@ namespace Velneto.PM.Views.Products
 				// check if instructions are different
 				_Instructions = "FormPackages.Instructions";
 
-				string tempString = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
+				string messageTextKeyAttribute = viewSettings.Navigator.GetAttribute("MessageTextKey", "");
 				// if empty using default
-				if( tempString != null && tempString.Length > 0 )
+				if( messageTextKeyAttribute != null && messageTextKeyAttribute.Length > 0 )
 				{
-					_Instructions = tempString;
+					_Instructions = messageTextKeyAttribute;
 				}
 
 			}
