@@ -43,14 +43,10 @@ namespace Velneto.PM.Views.Products
 			InitializeComponent();
 			_logger = new LoggingHelper("FormPrintScanOptions");
 
-			String tempCategoriesString = viewSettings.Navigator.GetAttribute("Categories", "");
-			_categories = tempCategoriesString.Split(new char[]{','});
-			String tempNavValuesString = viewSettings.Navigator.GetAttribute("NavValues", "");
-			_navValues = tempNavValuesString.Split(new char[]{','});
-			String tempFlowTypesString = viewSettings.Navigator.GetAttribute("FlowTypes", "");
-			_flowTypes = tempFlowTypesString.Split(new char[]{','});
-			String tempDestString = viewSettings.Navigator.GetAttribute("Destinations", "");
-			_destinations = tempDestString.Split(new char[]{','});
+			_categories = viewSettings.Navigator.GetAttribute("Categories", "").Split(new char[]{','});
+			_navValues = viewSettings.Navigator.GetAttribute("NavValues", "").Split(new char[]{','});
+			_flowTypes = viewSettings.Navigator.GetAttribute("FlowTypes", "").Split(new char[]{','});
+			_destinations = viewSettings.Navigator.GetAttribute("Destinations", "").Split(new char[]{','});
 			_family = viewSettings.Navigator.GetAttribute("ProductFamily", "");
 			_usage = viewSettings.Navigator.GetAttribute("ProductUsage", "");
 			_MediaState = viewSettings.Navigator.GetAttribute("MediaState", "");

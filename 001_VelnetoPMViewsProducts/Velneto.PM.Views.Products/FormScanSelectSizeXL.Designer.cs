@@ -36,13 +36,9 @@ namespace Velneto.PM.Views.Products
 			InitializeComponent();
 			_logger = new LoggingHelper("FormScanSelectSize");
 
-			String tempCategoriesString = viewSettings.Navigator.GetAttribute("Categories", "");
-			String tempSizeChoicesString = viewSettings.Navigator.GetAttribute("SizeChoices", "");
-			String tempSizeChoicesAPSString = viewSettings.Navigator.GetAttribute("SizeChoicesAPS", "");
-
-			_categories = tempCategoriesString.Split(new char[]{','});
-			_sizeChoices = tempSizeChoicesString.Split(new char[]{','});
-			_sizeChoicesAPS = tempSizeChoicesAPSString.Split(new char[]{','});
+			_categories = viewSettings.Navigator.GetAttribute("Categories", "").Split(new char[]{','});
+			_sizeChoices = viewSettings.Navigator.GetAttribute("SizeChoices", "").Split(new char[]{','});
+			_sizeChoicesAPS = viewSettings.Navigator.GetAttribute("SizeChoicesAPS", "").Split(new char[]{','});
 		}	
 
 		#endregion Constructor(s)
