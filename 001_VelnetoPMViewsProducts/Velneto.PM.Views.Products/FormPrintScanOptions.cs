@@ -7,7 +7,7 @@ namespace Velneto.PM.Views.Products
 	public class FormPrintScanOptions
 	{
 		/// <summary>What the print-or-scan screen asks of its controller besides the 12-button grid.</summary>
-		public interface IPrintScanOptoinsController
+		public interface IPrintScanOptionsController
 		{
 			string[] Categories { set; }
 			string[] Destinations { set; }
@@ -35,7 +35,7 @@ namespace Velneto.PM.Views.Products
 	/// NavValues[i]. Show all is offered while an option is hidden and goes on with "showAll";
 	/// Scan first is offered when an option's flow type is "scan" and goes on with "scanNow".
 	/// </summary>
-	public class FormPrintScanOptionsController : KioskFormController, Form12Buttons.IController, FormPrintScanOptions.IPrintScanOptoinsController
+	public class FormPrintScanOptionsController : KioskFormController, Form12Buttons.IController, FormPrintScanOptions.IPrintScanOptionsController
 	{
 		public const string ScanFlow = "scan";
 

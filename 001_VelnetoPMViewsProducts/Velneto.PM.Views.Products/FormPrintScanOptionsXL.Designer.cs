@@ -195,7 +195,7 @@ namespace Velneto.PM.Views.Products
 		
 		#endregion
 
-		private FormPrintScanOptions.IPrintScanOptoinsController MyController
+		private FormPrintScanOptions.IPrintScanOptionsController MyController
 		{
 			get
 			{
@@ -206,16 +206,16 @@ namespace Velneto.PM.Views.Products
 					return _dummy;
 				}
 
-				return Controller as FormPrintScanOptions.IPrintScanOptoinsController;
+				return Controller as FormPrintScanOptions.IPrintScanOptionsController;
 			}
 		}
 
 		private MyDummyController _dummy;
-		public class MyDummyController : KioskFormController, Velneto.PM.Views.Products.FormPrintScanOptions.IPrintScanOptoinsController
+		public class MyDummyController : KioskFormController, Velneto.PM.Views.Products.FormPrintScanOptions.IPrintScanOptionsController
 		{
 			public MyDummyController(Microsoft.ApplicationBlocks.UIProcess.Navigator navigator):base(navigator)
 			{}
-			#region IPrintScanOptoinsController Members
+			#region IPrintScanOptionsController Members
 
 			public void EnteringForm()
 			{}
@@ -272,7 +272,7 @@ namespace Velneto.PM.Views.Products
 			public Boolean ButtonVisible(int index)
 			{return true; }
 			#endregion
-			#region IPrintScanOptoinsController Members
+			#region IPrintScanOptionsController Members
 
 
 
