@@ -14,7 +14,7 @@ using Velneto.PM.GUIComponents;
 namespace Velneto.PM.Views.Products
 {
 	/// <summary>
-	/// Summary description for FormKiosk4UpSelection.
+	/// Summary description for FormKiosk4UpSelectionXL.
 	/// </summary>
 	public class FormKiosk4UpSelectionXL : KioskFormBaseXL, IKioskViewTransition
 	{

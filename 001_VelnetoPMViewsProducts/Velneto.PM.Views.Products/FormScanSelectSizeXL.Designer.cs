@@ -11,7 +11,7 @@ namespace Velneto.PM.Views.Products
 	using Microsoft.ApplicationBlocks.UIProcess;
 
 	/// <summary>
-	/// Large screen version of the FormScanSelectSizeXL window.
+	/// Large screen version of the FormScanSelectSize window.
 	/// </summary>
 	public class FormScanSelectSizeXL : Form12ButtonsXL, IKioskViewTransition
 	{
