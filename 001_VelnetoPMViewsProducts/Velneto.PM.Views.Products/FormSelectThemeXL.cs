@@ -11,10 +11,7 @@ using Velneto.RetailPlatform.Logging;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.Views.Products
 {
