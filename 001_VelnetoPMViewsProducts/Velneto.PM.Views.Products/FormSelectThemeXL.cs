@@ -911,12 +911,12 @@ namespace Velneto.PM.Views.Products
         {
             get
             {
-                int _numberOfThemes = MyController.GetNumberOfThemesInCategory(_currentCategory);
+                int numberOfThemes = MyController.GetNumberOfThemesInCategory(_currentCategory);
                 // Ceiling division of themes by cells, returned zero-based. 9 themes on 4 cells
                 // gives 9/4 = 2, bumped to 3 because 9 > 8, so the last page is 2. An empty
                 // category gives -1.
-                int lastPage = _numberOfThemes / _themeCells.Length;
-                if (_numberOfThemes > (lastPage * _themeCells.Length))
+                int lastPage = numberOfThemes / _themeCells.Length;
+                if (numberOfThemes > (lastPage * _themeCells.Length))
                     lastPage++;
                 return lastPage - 1;
             }
