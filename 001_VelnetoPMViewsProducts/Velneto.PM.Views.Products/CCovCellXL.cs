@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.GUIComponentsXL;
 
 
 namespace Velneto.PM.Views.Products
