@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 namespace Velneto.PM.Views.Products
 {
     /// <summary>
-    /// This is the cell used for the flyout snap pager in the ProductDispatchView.
+    /// This is the cell used for one cover on the photo-book cover screen, FormSelectCCovXL.
     /// </summary>
     public partial class CCovCellXL 
         : KioskUserControlBase,IAutomatedTestingSupport
@@ -104,7 +104,7 @@ namespace Velneto.PM.Views.Products
         }
 
         /// <summary>
-        /// gets set to the theme name in the ProductDispatchTreeView.
+        /// gets set to the theme name by FormSelectCCovXL.
         /// </summary>
         public string ThemeName 
         {
