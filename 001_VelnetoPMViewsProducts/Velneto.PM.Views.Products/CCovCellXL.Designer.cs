@@ -11,7 +11,7 @@ namespace Velneto.PM.Views.Products
 
 		private Velneto.RetailPlatform.Gui.WinForm.BorderPanel background;
 		private Velneto.RetailPlatform.Gui.WinForm.TransparentLabel coverNameLbl;
-		private Velneto.RetailPlatform.Gui.WinForm.ImageBox imageBox1;
+		private Velneto.RetailPlatform.Gui.WinForm.ImageBox coverImage;
 
 		/// <summary> 
 		/// Clean up any resources being used.
@@ -36,7 +36,7 @@ namespace Velneto.PM.Views.Products
 		{
 			this.background = new Velneto.RetailPlatform.Gui.WinForm.BorderPanel();
 			this.coverNameLbl = new Velneto.RetailPlatform.Gui.WinForm.TransparentLabel();
-			this.imageBox1 = new Velneto.RetailPlatform.Gui.WinForm.ImageBox();
+			this.coverImage = new Velneto.RetailPlatform.Gui.WinForm.ImageBox();
 			this.SuspendLayout();
 			// 
 			// background
@@ -73,20 +73,20 @@ namespace Velneto.PM.Views.Products
 			this.coverNameLbl.Trimming = System.Drawing.StringTrimming.Word;
 			this.coverNameLbl.Click += new System.EventHandler(this.themeCell_Click);
 			// 
-			// imageBox1
+			// coverImage
 			// 
-			this.imageBox1.DatabaseKey = null;
-			this.imageBox1.IdentifierForControl = null;
-			this.imageBox1.Location = new System.Drawing.Point(14, 12);
-			this.imageBox1.Name = "imageBox1";
-			this.imageBox1.Size = new System.Drawing.Size(630, 340);
-			this.imageBox1.StaticContentControl = false;
-			this.imageBox1.TabIndex = 9;
-			this.imageBox1.Click += new System.EventHandler(this.themeCell_Click);
+			this.coverImage.DatabaseKey = null;
+			this.coverImage.IdentifierForControl = null;
+			this.coverImage.Location = new System.Drawing.Point(14, 12);
+			this.coverImage.Name = "coverImage";
+			this.coverImage.Size = new System.Drawing.Size(630, 340);
+			this.coverImage.StaticContentControl = false;
+			this.coverImage.TabIndex = 9;
+			this.coverImage.Click += new System.EventHandler(this.themeCell_Click);
 			// 
 			// CCovCellXL
 			// 
-			this.Controls.Add(this.imageBox1);
+			this.Controls.Add(this.coverImage);
 			this.Controls.Add(this.coverNameLbl);
 			this.Controls.Add(this.background);
 			this.Name = "CCovCellXL";

@@ -36,7 +36,7 @@ namespace Velneto.PM.Views.Products
 
 
             // Load Viewers Array
-            _viewers = new ImageBox[] {this.imageBox1};
+            _viewers = new ImageBox[] {this.coverImage};
 
             // Hide Viewers;
             foreach (ImageBox viewer in _viewers)

@@ -107,7 +107,7 @@ namespace Velneto.Tests
 				TouchIn(navigator, "tab2", null);
 				Assert.False(Find(navigator, "errorLabel").Visible);
 				Assert.True(Find(navigator, "themeCell4").Visible);
-				Assert.True(Find(navigator, "themeCell2").Controls.Find("imageBox1", true)[0].Visible);
+				Assert.True(Find(navigator, "themeCell2").Controls.Find("coverImage", true)[0].Visible);
 				Touch(navigator, "nextThemesBtn");
 				Assert.False(Find(navigator, "themeCell2").Visible);
 				Touch(navigator, "nextThemesBtn");
