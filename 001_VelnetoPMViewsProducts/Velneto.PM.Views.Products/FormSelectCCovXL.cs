@@ -793,27 +793,27 @@ namespace Velneto.PM.Views.Products {
     }
 
     private void prevThemesBtn_Click(object sender, System.EventArgs e) {
-      int nuPage;
+      int page;
       // The arrows wrap around: previous on the first page goes to the last page, and next on the
       // last page goes to the first.
       if (this._page == 0) {
-        nuPage = this.LastPage;
+        page = this.LastPage;
       } else {
-        nuPage = this._page - 1;
+        page = this._page - 1;
       }
 
-      this.ShowPage(nuPage);
+      this.ShowPage(page);
     }
 
     private void nextThemesBtn_Click(object sender, System.EventArgs e) {
-      int nuPage;
+      int page;
       if (this._page == this.LastPage) {
-        nuPage = 0;
+        page = 0;
       } else {
-        nuPage = this._page + 1;
+        page = this._page + 1;
       }
 
-      this.ShowPage(nuPage);
+      this.ShowPage(page);
     }
 
     private void trackBar_ValueModified(object sender, System.EventArgs e) {
