@@ -18,11 +18,11 @@ using Velneto.RetailPlatform.Media;
 namespace Velneto.PM.Views.Products
 {
 	/// <summary>
-	/// Summary description for FormSelectAutoCollageBackground.
+	/// Summary description for FormSelectAutoCollageBackgroundXL.
 	/// </summary>
 	public class FormSelectAutoCollageBackgroundXL : KioskFormBaseXL, Microsoft.ApplicationBlocks.UIProcess.IKioskViewTransition, Microsoft.ApplicationBlocks.UIProcess.IKioskActionSettings
 	{
-		#region FormSelectAutoCollageController - Dummy version
+		#region FormSelectAutoCollageBackgroundController - Dummy version
 
 		public class DummyController : Microsoft.ApplicationBlocks.UIProcess.KioskFormController, FormSelectAutoCollageBackground.IController
 		{
