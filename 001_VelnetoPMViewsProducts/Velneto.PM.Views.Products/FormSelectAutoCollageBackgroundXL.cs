@@ -490,22 +490,22 @@ namespace Velneto.PM.Views.Products
 
 		private void imageCell_ImageCellTouched(object sender, System.EventArgs e)
 		{
-			CreativeThumbXL c = sender as CreativeThumbXL;
+			CreativeThumbXL thumb = sender as CreativeThumbXL;
 
-			if (c == null) return;
+			if (thumb == null) return;
 
 			// Someone got too fast with their click.
 			if (_cellClicked) return;
 
 			// A cell without a rendered picture cannot be chosen; the user is shown a dialog
 			// instead.
-			if (c.Picture != null)
+			if (thumb.Picture != null)
 			{
 				_cellClicked = true;
 
 				Unhook();
 
-				MyController.HandleAction (c.CellIndex);
+				MyController.HandleAction (thumb.CellIndex);
 			}
 			else // Did not pass a flurry of tests to prove the preview would be valid.
 			{
