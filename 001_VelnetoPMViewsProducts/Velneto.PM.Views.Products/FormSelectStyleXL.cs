@@ -661,44 +661,44 @@ namespace Velneto.PM.Views.Products {
 
 			for (int i = 0; i < ImageCellCount; i++) 
 			{
-				CreativeThumbXL _cell = _imageCells[i];
-				_cell.PleaseWaitVisible = false;
+				CreativeThumbXL cell = _imageCells[i];
+				cell.PleaseWaitVisible = false;
 				
 				// CellIndex is assigned before the label text because its setter overwrites the
 				// label.
-				_cell.CellIndex = (_page*ImageCellCount)+i;
+				cell.CellIndex = (_page*ImageCellCount)+i;
 				// Cells past the last creative are hidden; on a final page holding 13 creatives,
 				// only slot 0 is shown.
-				_cell.Visible = (_cell.CellIndex < creativeCount);
-				if(_cell.Visible)
+				cell.Visible = (cell.CellIndex < creativeCount);
+				if(cell.Visible)
 				{
-					_cell.PictureVisible = false;
-					_cell.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID((int)(_cell.CellIndex), 0));
-					 _cell.IdentifierForControl = MyController.GetCreativeID((int)(_cell.CellIndex), 0) + "," + _cell.CreativeLabelText + "," + MyController.GetProductID((int)(_cell.CellIndex), 0);
+					cell.PictureVisible = false;
+					cell.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID((int)(cell.CellIndex), 0));
+					 cell.IdentifierForControl = MyController.GetCreativeID((int)(cell.CellIndex), 0) + "," + cell.CreativeLabelText + "," + MyController.GetProductID((int)(cell.CellIndex), 0);
 					if (this.MyController.AdditionalSetInfo == null || this.MyController.AdditionalSetInfo.Length == 0)
 					{
-						_cell.AdditionalInfoVisible = false;
+						cell.AdditionalInfoVisible = false;
 					} 
 					else 
 					{
-						int countAsSelected = MyController.NumberOfSelectedCreatives(_cell.CellIndex);
+						int countAsSelected = MyController.NumberOfSelectedCreatives(cell.CellIndex);
 						if (countAsSelected == 1)
 						{
-							_cell.AdditionalInfoText = this._mm.GetTextString(this.OneStyleMessage);
+							cell.AdditionalInfoText = this._mm.GetTextString(this.OneStyleMessage);
 						}
 						else
 						{
-							_cell.AdditionalInfoText = this._mm.GetTextStringSubst(this.MultipleStyleMessage, new string[] { countAsSelected.ToString() });
+							cell.AdditionalInfoText = this._mm.GetTextStringSubst(this.MultipleStyleMessage, new string[] { countAsSelected.ToString() });
 						}
-						_cell.AdditionalInfoVisible = true;
+						cell.AdditionalInfoVisible = true;
 					}
 				}
-				_cell.Update();
+				cell.Update();
 
 				}
 
 			MyController.PageChanged (page);
-			// Outside the loop, _cell is the field again, the absolute selection, so the highlight
+			// _cell holds the absolute selection, so the highlight
 			// follows the selection only when it lies on this page.
 			UpdateSelectedImage(_cell);
 			this.Update();
