@@ -673,8 +673,8 @@ namespace Velneto.PM.Views.Products {
 				if(cell.Visible)
 				{
 					cell.PictureVisible = false;
-					cell.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID((int)(cell.CellIndex), 0));
-					 cell.IdentifierForControl = MyController.GetCreativeID((int)(cell.CellIndex), 0) + "," + cell.CreativeLabelText + "," + MyController.GetProductID((int)(cell.CellIndex), 0);
+					cell.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID(cell.CellIndex, 0));
+					 cell.IdentifierForControl = MyController.GetCreativeID(cell.CellIndex, 0) + "," + cell.CreativeLabelText + "," + MyController.GetProductID(cell.CellIndex, 0);
 					if (this.MyController.AdditionalSetInfo == null || this.MyController.AdditionalSetInfo.Length == 0)
 					{
 						cell.AdditionalInfoVisible = false;
