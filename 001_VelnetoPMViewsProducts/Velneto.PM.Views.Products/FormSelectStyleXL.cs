@@ -589,12 +589,12 @@ namespace Velneto.PM.Views.Products {
 			get {
 				// Pages are the ceiling of count/6 minus one: 13 creatives give 2, 6 give 0, and 0
 				// give -1. The controller is queried on every read.
-				int arrayLength = this.MyController.NumberOfCreatives(-1);
-				int divResult = arrayLength/this.ImageCellCount;
-				if (arrayLength > divResult * ImageCellCount) {
-					divResult++;
+				int creativeCount = this.MyController.NumberOfCreatives(-1);
+				int pages = creativeCount/this.ImageCellCount;
+				if (creativeCount > pages * ImageCellCount) {
+					pages++;
 				}
-				return divResult - 1;
+				return pages - 1;
 			}
 		}
 
