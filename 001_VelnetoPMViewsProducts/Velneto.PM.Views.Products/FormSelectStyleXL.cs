@@ -909,15 +909,15 @@ namespace Velneto.PM.Views.Products {
 
 				Unhook();
 
-                // hasHappened is false on the first action and true only when a different creative
+                // selectionChanged is false on the first action and true only when a different creative
                 // is chosen than at the previous action.
                 int modelIndex = this._relCell+(this._page*ImageCellCount);
-				bool hasHappened = false;
+				bool selectionChanged = false;
 				if (_savedCell != -1) {
-					hasHappened = (!(modelIndex == _savedCell));
+					selectionChanged = (!(modelIndex == _savedCell));
 				}
 				_savedCell = modelIndex;
-				MyController.HandleAction(modelIndex, hasHappened);
+				MyController.HandleAction(modelIndex, selectionChanged);
 			}
 		}
 
