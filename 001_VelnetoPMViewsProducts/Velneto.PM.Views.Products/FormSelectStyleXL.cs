@@ -947,8 +947,7 @@ namespace Velneto.PM.Views.Products {
 		{
 			_formActive = false;
 			Unhook();
-			bool result = base.HandleStartOver();
-			return result;
+			return base.HandleStartOver();
 		}
 
 		public override void TimeoutDialogTimedOut()
