@@ -877,10 +877,10 @@ namespace Velneto.PM.Views.Products {
 		{			
 			// The displayed number comes from trackBar.Value rather than the position argument;
 			// it and LastPage are zero-based, so the page and page count are both shown plus one.
-			int posToUseIndex = trackBar.Value;
+			int pageNumber = trackBar.Value;
 			if (_positionText == null)
 				_positionText = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString("FormBatchSelectTN.ScrollPosition");
-			return String.Format(_positionText, posToUseIndex + 1, LastPage + 1);
+			return String.Format(_positionText, pageNumber + 1, LastPage + 1);
 		}
 		#endregion
 
