@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.GUIComponentsXL;
 
 
 namespace Velneto.PM.Views.Products
 {
     /// <summary>
-    /// This is the cell used for the flyout snap pager in the ProductDispatchView.
+    /// This is the cell used for one cover on the photo-book cover screen, FormSelectCCovXL.
     /// </summary>
     public partial class CCovCellXL 
         : KioskUserControlBase,IAutomatedTestingSupport
@@ -37,7 +36,7 @@ namespace Velneto.PM.Views.Products
 
 
             // Load Viewers Array
-            _viewers = new ImageBox[] {this.imageBox1};
+            _viewers = new ImageBox[] {this.coverImage};
 
             // Hide Viewers;
             foreach (ImageBox viewer in _viewers)
@@ -105,7 +104,7 @@ namespace Velneto.PM.Views.Products
         }
 
         /// <summary>
-        /// gets set to the theme name in the ProductDispatchTreeView.
+        /// gets set to the theme name by FormSelectCCovXL.
         /// </summary>
         public string ThemeName 
         {

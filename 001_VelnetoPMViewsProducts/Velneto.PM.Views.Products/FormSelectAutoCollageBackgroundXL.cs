@@ -18,11 +18,11 @@ using Velneto.RetailPlatform.Media;
 namespace Velneto.PM.Views.Products
 {
 	/// <summary>
-	/// Summary description for FormSelectAutoCollageBackground.
+	/// Summary description for FormSelectAutoCollageBackgroundXL.
 	/// </summary>
 	public class FormSelectAutoCollageBackgroundXL : KioskFormBaseXL, Microsoft.ApplicationBlocks.UIProcess.IKioskViewTransition, Microsoft.ApplicationBlocks.UIProcess.IKioskActionSettings
 	{
-		#region FormSelectAutoCollageController - Dummy version
+		#region FormSelectAutoCollageBackgroundController - Dummy version
 
 		public class DummyController : Microsoft.ApplicationBlocks.UIProcess.KioskFormController, FormSelectAutoCollageBackground.IController
 		{
@@ -490,22 +490,22 @@ namespace Velneto.PM.Views.Products
 
 		private void imageCell_ImageCellTouched(object sender, System.EventArgs e)
 		{
-			CreativeThumbXL c = sender as CreativeThumbXL;
+			CreativeThumbXL thumb = sender as CreativeThumbXL;
 
-			if (c == null) return;
+			if (thumb == null) return;
 
 			// Someone got too fast with their click.
 			if (_cellClicked) return;
 
 			// A cell without a rendered picture cannot be chosen; the user is shown a dialog
 			// instead.
-			if (c.Picture != null)
+			if (thumb.Picture != null)
 			{
 				_cellClicked = true;
 
 				Unhook();
 
-				MyController.HandleAction (c.CellIndex);
+				MyController.HandleAction (thumb.CellIndex);
 			}
 			else // Did not pass a flurry of tests to prove the preview would be valid.
 			{

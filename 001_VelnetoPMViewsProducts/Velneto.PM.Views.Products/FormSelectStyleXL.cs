@@ -589,12 +589,12 @@ namespace Velneto.PM.Views.Products {
 			get {
 				// Pages are the ceiling of count/6 minus one: 13 creatives give 2, 6 give 0, and 0
 				// give -1. The controller is queried on every read.
-				int arrayLength = this.MyController.NumberOfCreatives(-1);
-				int divResult = arrayLength/this.ImageCellCount;
-				if (arrayLength > divResult * ImageCellCount) {
-					divResult++;
+				int creativeCount = this.MyController.NumberOfCreatives(-1);
+				int pages = creativeCount/this.ImageCellCount;
+				if (creativeCount > pages * ImageCellCount) {
+					pages++;
 				}
-				return divResult - 1;
+				return pages - 1;
 			}
 		}
 
@@ -661,44 +661,44 @@ namespace Velneto.PM.Views.Products {
 
 			for (int i = 0; i < ImageCellCount; i++) 
 			{
-				CreativeThumbXL _cell = _imageCells[i];
-				_cell.PleaseWaitVisible = false;
+				CreativeThumbXL cell = _imageCells[i];
+				cell.PleaseWaitVisible = false;
 				
 				// CellIndex is assigned before the label text because its setter overwrites the
 				// label.
-				_cell.CellIndex = (_page*ImageCellCount)+i;
+				cell.CellIndex = (_page*ImageCellCount)+i;
 				// Cells past the last creative are hidden; on a final page holding 13 creatives,
 				// only slot 0 is shown.
-				_cell.Visible = (_cell.CellIndex < creativeCount);
-				if(_cell.Visible)
+				cell.Visible = (cell.CellIndex < creativeCount);
+				if(cell.Visible)
 				{
-					_cell.PictureVisible = false;
-					_cell.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID((int)(_cell.CellIndex), 0));
-					 _cell.IdentifierForControl = MyController.GetCreativeID((int)(_cell.CellIndex), 0) + "," + _cell.CreativeLabelText + "," + MyController.GetProductID((int)(_cell.CellIndex), 0);
+					cell.PictureVisible = false;
+					cell.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID(cell.CellIndex, 0));
+					 cell.IdentifierForControl = MyController.GetCreativeID(cell.CellIndex, 0) + "," + cell.CreativeLabelText + "," + MyController.GetProductID(cell.CellIndex, 0);
 					if (this.MyController.AdditionalSetInfo == null || this.MyController.AdditionalSetInfo.Length == 0)
 					{
-						_cell.AdditionalInfoVisible = false;
+						cell.AdditionalInfoVisible = false;
 					} 
 					else 
 					{
-						int countAsSelected = MyController.NumberOfSelectedCreatives(_cell.CellIndex);
+						int countAsSelected = MyController.NumberOfSelectedCreatives(cell.CellIndex);
 						if (countAsSelected == 1)
 						{
-							_cell.AdditionalInfoText = this._mm.GetTextString(this.OneStyleMessage);
+							cell.AdditionalInfoText = this._mm.GetTextString(this.OneStyleMessage);
 						}
 						else
 						{
-							_cell.AdditionalInfoText = this._mm.GetTextStringSubst(this.MultipleStyleMessage, new string[] { countAsSelected.ToString() });
+							cell.AdditionalInfoText = this._mm.GetTextStringSubst(this.MultipleStyleMessage, new string[] { countAsSelected.ToString() });
 						}
-						_cell.AdditionalInfoVisible = true;
+						cell.AdditionalInfoVisible = true;
 					}
 				}
-				_cell.Update();
+				cell.Update();
 
 				}
 
 			MyController.PageChanged (page);
-			// Outside the loop, _cell is the field again, the absolute selection, so the highlight
+			// _cell holds the absolute selection, so the highlight
 			// follows the selection only when it lies on this page.
 			UpdateSelectedImage(_cell);
 			this.Update();
@@ -877,10 +877,10 @@ namespace Velneto.PM.Views.Products {
 		{			
 			// The displayed number comes from trackBar.Value rather than the position argument;
 			// it and LastPage are zero-based, so the page and page count are both shown plus one.
-			int posToUseIndex = trackBar.Value;
+			int pageNumber = trackBar.Value;
 			if (_positionText == null)
 				_positionText = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString("FormBatchSelectTN.ScrollPosition");
-			return String.Format(_positionText, posToUseIndex + 1, LastPage + 1);
+			return String.Format(_positionText, pageNumber + 1, LastPage + 1);
 		}
 		#endregion
 
@@ -909,15 +909,15 @@ namespace Velneto.PM.Views.Products {
 
 				Unhook();
 
-                // hasHappened is false on the first action and true only when a different creative
+                // selectionChanged is false on the first action and true only when a different creative
                 // is chosen than at the previous action.
                 int modelIndex = this._relCell+(this._page*ImageCellCount);
-				bool hasHappened = false;
+				bool selectionChanged = false;
 				if (_savedCell != -1) {
-					hasHappened = (!(modelIndex == _savedCell));
+					selectionChanged = (!(modelIndex == _savedCell));
 				}
 				_savedCell = modelIndex;
-				MyController.HandleAction(modelIndex, hasHappened);
+				MyController.HandleAction(modelIndex, selectionChanged);
 			}
 		}
 
@@ -947,8 +947,7 @@ namespace Velneto.PM.Views.Products {
 		{
 			_formActive = false;
 			Unhook();
-			bool result = base.HandleStartOver();
-			return result;
+			return base.HandleStartOver();
 		}
 
 		public override void TimeoutDialogTimedOut()
