@@ -21,7 +21,7 @@ namespace Velneto.PM.Views.Products
 	{
 		
 		private System.ComponentModel.Container components;
-		private Velneto.RetailPlatform.Media.IMediaSupport _mm = Velneto.RetailPlatform.Media.MediaSupport.Instance;		
+		private Velneto.RetailPlatform.Media.IMediaSupport _mediaSupport = Velneto.RetailPlatform.Media.MediaSupport.Instance;		
 		private Velneto.RetailPlatform.Logging.LoggingHelper _logger;
 		private Velneto.RetailPlatform.Gui.WinForm.ImageBox backPlatform;
 		private Velneto.RetailPlatform.Gui.WinForm.ImageButton arrowPrev;
@@ -820,7 +820,7 @@ namespace Velneto.PM.Views.Products
 				// The range format string is fetched once and kept for later calls.
 				if(_positionText == null)
 				{
-					_positionText = _mm.GetTextString("FormBatchSelectTN.ScrollPosition");
+					_positionText = _mediaSupport.GetTextString("FormBatchSelectTN.ScrollPosition");
 				}
 				
 				return string.Format(_positionText, startIndex, endIndex);
@@ -1001,7 +1001,7 @@ namespace Velneto.PM.Views.Products
 						this._tabs[x].TabIndex = tabIndex;
 						this._tabs[x].Visible = true;
 
-						this._tabs[x].TabLabelText = _mm.GetTextString(MyController.NameOfTabs(tabIndex));
+						this._tabs[x].TabLabelText = _mediaSupport.GetTextString(MyController.NameOfTabs(tabIndex));
 						this._tabs[x].IdentifierForControl = MyController.NameOfTabs(tabIndex);
 						this._tabs[x].Tag = MyController.NameOfTabs(tabIndex);
 					}
@@ -1151,7 +1151,7 @@ namespace Velneto.PM.Views.Products
 				if(tn.Visible)
 				{						
 					tn.PictureVisible = false;
-					tn.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
+					tn.CreativeLabelText = _mediaSupport.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
 					tn.IdentifierForControl = MyController.GetCreativeID(_tabIndex, tn.CellIndex) + "," + tn.CreativeLabelText + "," + MyController.GetProductID(_tabIndex, tn.CellIndex);
 					tn.AdditionalInfoVisible = false;
 					tn.Selectable = false;
@@ -1244,7 +1244,7 @@ namespace Velneto.PM.Views.Products
 				tn.Picture = img;
 				tn.PictureVisible = true;
 				tn.PleaseWaitVisible = false;
-				tn.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
+				tn.CreativeLabelText = _mediaSupport.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
 				tn.IdentifierForControl = MyController.GetCreativeID(_tabIndex, tn.CellIndex) + "," + tn.CreativeLabelText + "," + MyController.GetProductID(_tabIndex, tn.CellIndex);
 				tn.AdditionalInfoVisible = false;	
 				tn.Selectable = true;
