@@ -1077,7 +1077,7 @@ namespace Velneto.PM.Views.Products
 		{
 			for (int ii=0;ii<this.ImageCellCount;ii++)
 			{
-				CreativeThumbXL tn = (CreativeThumbXL)this._imageCells[ii];
+				CreativeThumbXL tn = this._imageCells[ii];
 				if(tn.Visible)
 				{
 					tn.PictureVisible = false;
@@ -1140,7 +1140,7 @@ namespace Velneto.PM.Views.Products
 			
 			for (int ii=0;ii<this.ImageCellCount;ii++)
 			{
-				CreativeThumbXL tn = (CreativeThumbXL)this._imageCells[ii];				
+				CreativeThumbXL tn = this._imageCells[ii];				
 				if(ii==0){tn.PleaseWaitVisible = true;}
 				
 				tn.CellIndex = (this._page * this.ImageCellCount + ii);				
@@ -1225,7 +1225,7 @@ namespace Velneto.PM.Views.Products
 			int newIndex = index - (_page * ImageCellCount);
 			if ( newIndex < 0 || newIndex >= ImageCellCount )
 				return;
-			CreativeThumbXL tn = (CreativeThumbXL)_imageCells[newIndex];							
+			CreativeThumbXL tn = _imageCells[newIndex];							
 			
 			// On the theme screen the next cell, wrapping from 5 back to 0, shows its wait
 			// indicator once the current one is filled.
