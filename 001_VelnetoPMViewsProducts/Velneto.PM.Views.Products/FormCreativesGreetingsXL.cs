@@ -793,16 +793,16 @@ namespace Velneto.PM.Views.Products
 
 		private string trackBar_PositionTextNeeded(object sender, int position)
 		{
-			int topImageIndex = trackBar.Value;
-			string startIndex = ((topImageIndex * ImageCellCount)+ 1).ToString();
+			int page = trackBar.Value;
+			string startIndex = ((page * ImageCellCount)+ 1).ToString();
 			
 			string endIndex;
 			
 			// Pages before the last are always full; the last page ends at the tab's creative
 			// count.
-			if(topImageIndex < this.LastPage)
+			if(page < this.LastPage)
 			{
-				endIndex = (topImageIndex * ImageCellCount + ImageCellCount).ToString();
+				endIndex = (page * ImageCellCount + ImageCellCount).ToString();
 			}
 			else
 			{
@@ -838,7 +838,7 @@ namespace Velneto.PM.Views.Products
 			errorLabel.DatabaseKey = "Dialog.PleaseWait";
 			errorLabel.Visible = true;
 			
-			object temp = ((Control)sender).Tag;
+			object tag = ((Control)sender).Tag;
 
 			if (MyController.IsDetailScreen())
 				MyController.CurrentDetailPage = 0;
@@ -847,7 +847,7 @@ namespace Velneto.PM.Views.Products
 
 			// The "more" tab is found by its Tag, which SetUpTabs sets to this marker string
 			// instead of a tab name.
-			if(temp.ToString() == this._moreproductsstring)
+			if(tag.ToString() == this._moreproductsstring)
 			{
 				int newTabPage = 0;
 				
@@ -1222,16 +1222,16 @@ namespace Velneto.PM.Views.Products
 			// Thumbnail indexes are absolute positions in the tab; subtracting the first index of
 			// the shown page gives the cell. Example: page 2, index 14 gives cell 14 - 12 = 2.
 			// Results for other pages fall outside 0..5 and are dropped.
-			int newIndex = index - (_page * ImageCellCount);
-			if ( newIndex < 0 || newIndex >= ImageCellCount )
+			int cellIndex = index - (_page * ImageCellCount);
+			if ( cellIndex < 0 || cellIndex >= ImageCellCount )
 				return;
-			CreativeThumbXL tn = _imageCells[newIndex];							
+			CreativeThumbXL tn = _imageCells[cellIndex];							
 			
 			// On the theme screen the next cell, wrapping from 5 back to 0, shows its wait
 			// indicator once the current one is filled.
 			if(!MyController.IsDetailScreen())
 			{
-				int nextIndex  = newIndex + 1;
+				int nextIndex  = cellIndex + 1;
 				if(nextIndex >= _imageCells.Length)
 				{nextIndex = 0;}
 				
