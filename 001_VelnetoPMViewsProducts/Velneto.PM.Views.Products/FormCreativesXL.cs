@@ -964,12 +964,12 @@ namespace Velneto.PM.Views.Products
 			{
 				// Ceiling of count / 6, minus one. 8 creatives give pages 0..1, so this returns 1.
 				// 12 give 1, 6 give 0. An empty tab gives -1.
-				int maxIndex = MyController.NumberOfCreativesInTab(_tabIndex);
-				int numEvenRows = (maxIndex/ImageCellCount);
-				if (maxIndex > (numEvenRows*ImageCellCount))
-					numEvenRows++;
+				int creativeCount = MyController.NumberOfCreativesInTab(_tabIndex);
+				int pageCount = (creativeCount/ImageCellCount);
+				if (creativeCount > (pageCount*ImageCellCount))
+					pageCount++;
 
-				return numEvenRows - 1;
+				return pageCount - 1;
 			}
 		}
 
@@ -1030,7 +1030,7 @@ namespace Velneto.PM.Views.Products
 			else
 				trackBar.Enabled = false;
 
-			int maxIndex = MyController.NumberOfCreativesInTab(_tabIndex);
+			int creativeCount = MyController.NumberOfCreativesInTab(_tabIndex);
 
 			for (int i = 0; i < ImageCellCount; i++)
 			{
@@ -1039,7 +1039,7 @@ namespace Velneto.PM.Views.Products
 				// The cell index is tab-wide. Cells past the last creative are hidden, so a final
 				// page of 8 creatives shows only two cells.
 				thumb.CellIndex = _page * ImageCellCount + i;
-                thumb.Visible = thumb.CellIndex < maxIndex;
+                thumb.Visible = thumb.CellIndex < creativeCount;
 				if (thumb.Visible)
 				{
 					// The picture stays hidden until MyController_ThumbnailReady delivers the
@@ -1052,7 +1052,7 @@ namespace Velneto.PM.Views.Products
 				}
 			}
 			//Make it a little neater.
-			if (maxIndex == 0)
+			if (creativeCount == 0)
 				errorLabel.Visible = true;
 			else
 				errorLabel.Visible = false;
