@@ -205,8 +205,8 @@ namespace Velneto.PM.Views.Products
     {
       _activeTabIndex = tabIndex;
 
-      foreach (CreativeTabXL loop in _tabs)
-        loop.SelectedMode = false;
+      foreach (CreativeTabXL tab in _tabs)
+        tab.SelectedMode = false;
 
       _tabs[_activeTabIndex].SelectedMode = true;
 
