@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 namespace Velneto.PM.Views.Products
 {
 	/// <summary>
-	/// Summary description for CreativeThumb.
+	/// Summary description for CreativeThumbXL.
 	/// </summary>
 	public partial class CreativeThumbXL : KioskUserControlBase
 	{

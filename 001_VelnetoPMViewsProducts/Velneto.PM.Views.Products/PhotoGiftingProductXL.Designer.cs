@@ -6,7 +6,7 @@ namespace Velneto.PM.Views.Products
     
     
 	/// <summary>
-	/// Summary description for PhotoGiftingProduct.
+	/// Summary description for PhotoGiftingProductXL.
 	/// </summary>
 	public class PhotoGiftingProductXL : KioskUserControlBase, IAutomatedTestingSupport
 	{

@@ -10,7 +10,7 @@ namespace Velneto.PM.Views.Products
 	using Velneto.RetailPlatform.Media;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
 	/// <summary>
-	/// Summary description for ProductGroup.
+	/// Summary description for ProductGroupXL.
 	/// </summary>
 	public class ProductGroupXL : KioskUserControlBase, IAutomatedTestingSupport
 	{
@@ -28,7 +28,7 @@ namespace Velneto.PM.Views.Products
 		
 		#region Constructor
 		/// <summary>
-		/// Summary description for ProductGroup.
+		/// Summary description for ProductGroupXL.
 		/// </summary>
 		public ProductGroupXL()
 		{
