@@ -21,7 +21,7 @@ namespace Velneto.PM.Views.Products
 	{
 		
 		private System.ComponentModel.Container components;
-		private Velneto.RetailPlatform.Media.IMediaSupport _mm = Velneto.RetailPlatform.Media.MediaSupport.Instance;		
+		private Velneto.RetailPlatform.Media.IMediaSupport _mediaSupport = Velneto.RetailPlatform.Media.MediaSupport.Instance;		
 		private Velneto.RetailPlatform.Logging.LoggingHelper _logger;
 		private Velneto.RetailPlatform.Gui.WinForm.ImageBox backPlatform;
 		private Velneto.RetailPlatform.Gui.WinForm.ImageButton arrowPrev;
@@ -793,16 +793,16 @@ namespace Velneto.PM.Views.Products
 
 		private string trackBar_PositionTextNeeded(object sender, int position)
 		{
-			int topImageIndex = trackBar.Value;
-			string startIndex = ((topImageIndex * ImageCellCount)+ 1).ToString();
+			int page = trackBar.Value;
+			string startIndex = ((page * ImageCellCount)+ 1).ToString();
 			
 			string endIndex;
 			
 			// Pages before the last are always full; the last page ends at the tab's creative
 			// count.
-			if(topImageIndex < this.LastPage)
+			if(page < this.LastPage)
 			{
-				endIndex = (topImageIndex * ImageCellCount + ImageCellCount).ToString();
+				endIndex = (page * ImageCellCount + ImageCellCount).ToString();
 			}
 			else
 			{
@@ -820,7 +820,7 @@ namespace Velneto.PM.Views.Products
 				// The range format string is fetched once and kept for later calls.
 				if(_positionText == null)
 				{
-					_positionText = _mm.GetTextString("FormBatchSelectTN.ScrollPosition");
+					_positionText = _mediaSupport.GetTextString("FormBatchSelectTN.ScrollPosition");
 				}
 				
 				return string.Format(_positionText, startIndex, endIndex);
@@ -838,7 +838,7 @@ namespace Velneto.PM.Views.Products
 			errorLabel.DatabaseKey = "Dialog.PleaseWait";
 			errorLabel.Visible = true;
 			
-			object temp = ((Control)sender).Tag;
+			object tag = ((Control)sender).Tag;
 
 			if (MyController.IsDetailScreen())
 				MyController.CurrentDetailPage = 0;
@@ -847,7 +847,7 @@ namespace Velneto.PM.Views.Products
 
 			// The "more" tab is found by its Tag, which SetUpTabs sets to this marker string
 			// instead of a tab name.
-			if(temp.ToString() == this._moreproductsstring)
+			if(tag.ToString() == this._moreproductsstring)
 			{
 				int newTabPage = 0;
 				
@@ -1001,7 +1001,7 @@ namespace Velneto.PM.Views.Products
 						this._tabs[x].TabIndex = tabIndex;
 						this._tabs[x].Visible = true;
 
-						this._tabs[x].TabLabelText = _mm.GetTextString(MyController.NameOfTabs(tabIndex));
+						this._tabs[x].TabLabelText = _mediaSupport.GetTextString(MyController.NameOfTabs(tabIndex));
 						this._tabs[x].IdentifierForControl = MyController.NameOfTabs(tabIndex);
 						this._tabs[x].Tag = MyController.NameOfTabs(tabIndex);
 					}
@@ -1077,7 +1077,7 @@ namespace Velneto.PM.Views.Products
 		{
 			for (int ii=0;ii<this.ImageCellCount;ii++)
 			{
-				CreativeThumbXL tn = (CreativeThumbXL)this._imageCells[ii];
+				CreativeThumbXL tn = this._imageCells[ii];
 				if(tn.Visible)
 				{
 					tn.PictureVisible = false;
@@ -1140,7 +1140,7 @@ namespace Velneto.PM.Views.Products
 			
 			for (int ii=0;ii<this.ImageCellCount;ii++)
 			{
-				CreativeThumbXL tn = (CreativeThumbXL)this._imageCells[ii];				
+				CreativeThumbXL tn = this._imageCells[ii];				
 				if(ii==0){tn.PleaseWaitVisible = true;}
 				
 				tn.CellIndex = (this._page * this.ImageCellCount + ii);				
@@ -1151,7 +1151,7 @@ namespace Velneto.PM.Views.Products
 				if(tn.Visible)
 				{						
 					tn.PictureVisible = false;
-					tn.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
+					tn.CreativeLabelText = _mediaSupport.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
 					tn.IdentifierForControl = MyController.GetCreativeID(_tabIndex, tn.CellIndex) + "," + tn.CreativeLabelText + "," + MyController.GetProductID(_tabIndex, tn.CellIndex);
 					tn.AdditionalInfoVisible = false;
 					tn.Selectable = false;
@@ -1222,16 +1222,16 @@ namespace Velneto.PM.Views.Products
 			// Thumbnail indexes are absolute positions in the tab; subtracting the first index of
 			// the shown page gives the cell. Example: page 2, index 14 gives cell 14 - 12 = 2.
 			// Results for other pages fall outside 0..5 and are dropped.
-			int newIndex = index - (_page * ImageCellCount);
-			if ( newIndex < 0 || newIndex >= ImageCellCount )
+			int cellIndex = index - (_page * ImageCellCount);
+			if ( cellIndex < 0 || cellIndex >= ImageCellCount )
 				return;
-			CreativeThumbXL tn = (CreativeThumbXL)_imageCells[newIndex];							
+			CreativeThumbXL tn = _imageCells[cellIndex];							
 			
 			// On the theme screen the next cell, wrapping from 5 back to 0, shows its wait
 			// indicator once the current one is filled.
 			if(!MyController.IsDetailScreen())
 			{
-				int nextIndex  = newIndex + 1;
+				int nextIndex  = cellIndex + 1;
 				if(nextIndex >= _imageCells.Length)
 				{nextIndex = 0;}
 				
@@ -1244,7 +1244,7 @@ namespace Velneto.PM.Views.Products
 				tn.Picture = img;
 				tn.PictureVisible = true;
 				tn.PleaseWaitVisible = false;
-				tn.CreativeLabelText = _mm.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
+				tn.CreativeLabelText = _mediaSupport.GetTextString(MyController.GetCreativeID(_tabIndex, tn.CellIndex));
 				tn.IdentifierForControl = MyController.GetCreativeID(_tabIndex, tn.CellIndex) + "," + tn.CreativeLabelText + "," + MyController.GetProductID(_tabIndex, tn.CellIndex);
 				tn.AdditionalInfoVisible = false;	
 				tn.Selectable = true;
