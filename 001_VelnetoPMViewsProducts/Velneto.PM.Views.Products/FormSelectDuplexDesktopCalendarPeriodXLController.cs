@@ -29,11 +29,11 @@ namespace Velneto.PM.Views.Products
         {
             // This value is replaced below by the current year, so every index is relative to the
             // year the kiosk is running in.
-            this._baseYear = 0x7d0;
-            this._numMonths = 0x18;
+            this._baseYear = 2000;
+            this._numMonths = 24;
             this._bundleSizeInMonths = -1;
             this._bundleSizeInPages = -1;
-            this._lastRealMonth = 0x17;
+            this._lastRealMonth = 23;
             this._baseYear = DateTime.Now.Year;
         }
 
@@ -100,7 +100,7 @@ namespace Velneto.PM.Views.Products
 
         public ArrayList GetGeneratedPeriods(int startMonth)
         {
-            int monthsToGenerate = 0x18;
+            int monthsToGenerate = 24;
             ArrayList list = new ArrayList();
             // This must have found CURRENTPRODUCTID first; otherwise the bundle size is still -1
             // and PeriodGeneration throws for monthsRange.
@@ -184,7 +184,7 @@ namespace Velneto.PM.Views.Products
             base.State.Remove("CALENDARLASTMONTH");
             // Restores the month count that GetGeneratedPeriods sets to zero when nothing is
             // generated.
-            this._numMonths = 0x18;
+            this._numMonths = 24;
         }
 
         public override void HandleAction()
@@ -293,7 +293,7 @@ namespace Velneto.PM.Views.Products
                 {
                     throw new ArgumentOutOfRangeException("monthStart", monthStart, "monthStart needs to be between 1 and 12");
                 }
-                if (yearStart <= 0x7d0)
+                if (yearStart <= 2000)
                 {
                     throw new ArgumentOutOfRangeException("yearStart", yearStart, "yearStart needs to be greater than 1999");
                 }
