@@ -113,9 +113,9 @@ namespace Velneto.PM.Views.Products
                 return list;
             }
             // The labels are built lazily here, one per start month, in order.
-            foreach (string str in generation)
+            foreach (string label in generation)
             {
-                list.Add(str);
+                list.Add(label);
             }
             return list;
         }
@@ -137,26 +137,26 @@ namespace Velneto.PM.Views.Products
 
         protected int getMonthInd(string which)
         {
-            int num = -1;
-            string str = base.State[which] as string;
+            int monthInd = -1;
+            string stored = base.State[which] as string;
             // The session stores months as "yyyyMM"; other lengths or non-numeric text give -1.
-            if ((str != null) && (str.Length == 6))
+            if ((stored != null) && (stored.Length == 6))
             {
                 try
                 {
-                    int num2 = int.Parse(str.Substring(0, 4));
-                    int num3 = int.Parse(str.Substring(4));
+                    int year = int.Parse(stored.Substring(0, 4));
+                    int month = int.Parse(stored.Substring(4));
                     // For "202503" with base year 2025 this is (0 * 12) + 3 - 1 = 2; earlier years
                     // give negative values.
-                    num = ((num2 - this._baseYear) * 12) + num3 - 1;
-                    return num;
+                    monthInd = ((year - this._baseYear) * 12) + month - 1;
+                    return monthInd;
                 }
                 catch (Exception)
                 {
-                    return num;
+                    return monthInd;
                 }
             }
-            return num;
+            return monthInd;
         }
 
         private void initialize()
@@ -212,26 +212,26 @@ namespace Velneto.PM.Views.Products
         {
             // Index 14 with base year 2025 is stored as "202603"; the month is zero-padded to keep
             // six characters for getMonthInd.
-            int num = this._monthIndFirst;
-            int num2 = this._baseYear + (num / 12);
-            int num3 = (num % 12) + 1;
-            string str = num3.ToString();
-            if (str.Length == 1)
+            int monthInd = this._monthIndFirst;
+            int year = this._baseYear + (monthInd / 12);
+            int month = (monthInd % 12) + 1;
+            string monthCode = month.ToString();
+            if (monthCode.Length == 1)
             {
-                str = "0" + str;
+                monthCode = "0" + monthCode;
             }
-            string str2 = num2.ToString() + str;
-            base.State["CALENDARFIRSTMONTH"] = str2;
-            num = this._monthIndLast;
-            num2 = this._baseYear + (num / 12);
-            num3 = (num % 12) + 1;
-            str = num3.ToString();
-            if (str.Length == 1)
+            string stored = year.ToString() + monthCode;
+            base.State["CALENDARFIRSTMONTH"] = stored;
+            monthInd = this._monthIndLast;
+            year = this._baseYear + (monthInd / 12);
+            month = (monthInd % 12) + 1;
+            monthCode = month.ToString();
+            if (monthCode.Length == 1)
             {
-                str = "0" + str;
+                monthCode = "0" + monthCode;
             }
-            str2 = num2.ToString() + str;
-            base.State["CALENDARLASTMONTH"] = str2;
+            stored = year.ToString() + monthCode;
+            base.State["CALENDARLASTMONTH"] = stored;
         }
 
         public int CurrentPage { get; set; }
@@ -330,7 +330,7 @@ namespace Velneto.PM.Views.Products
                         monthCode = "0" + monthCode;
                     }
                     // The month name comes from the text resources, keyed by the two-digit month.
-                    string year = MediaSupport.Instance.GetTextString("Common.Month" + monthCode) + " " + startYear.ToString();
+                    string label = MediaSupport.Instance.GetTextString("Common.Month" + monthCode) + " " + startYear.ToString();
                     // The end is inclusive, so starting in November with a 12-month range ends in
                     // October of the next year.
                     int endMonth = startMonth + (this._monthsRange - 1);
@@ -345,13 +345,13 @@ namespace Velneto.PM.Views.Products
                     {
                         monthCode = "0" + monthCode;
                     }
-                    year = year + " - ";
-                    year = year + MediaSupport.Instance.GetTextString("Common.Month" + monthCode) + " " + endYear.ToString();
+                    label = label + " - ";
+                    label = label + MediaSupport.Instance.GetTextString("Common.Month" + monthCode) + " " + endYear.ToString();
                     i--;
                     startMonth++;
                     // The start month is advanced before yielding, so the next label begins one
                     // month later.
-                    yield return year;
+                    yield return label;
                 }
             }
         }
