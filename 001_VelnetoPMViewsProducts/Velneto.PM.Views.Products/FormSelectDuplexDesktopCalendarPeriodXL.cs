@@ -13,7 +13,7 @@ using Velneto.PM.Views.Products;
 namespace Velneto.PM.Views.Products
 {
     /// <summary>
-    /// Summary description for FormSelectCalendarPeriod.
+    /// Summary description for FormSelectDuplexDesktopCalendarPeriodXL.
     /// </summary>
     public class FormSelectDuplexDesktopCalendarPeriodXL : KioskFormBaseXL, IKioskActionSettings, IKioskViewTransition
     {
@@ -150,7 +150,7 @@ namespace Velneto.PM.Views.Products
         }
 
         /// <summary>
-        /// Default constructor for FormSelectCalendarPeriod.
+        /// Default constructor for FormSelectDuplexDesktopCalendarPeriodXL.
         /// </summary>
         /// <param name="viewSettings"></param>
         public FormSelectDuplexDesktopCalendarPeriodXL(ViewSettings viewSettings)

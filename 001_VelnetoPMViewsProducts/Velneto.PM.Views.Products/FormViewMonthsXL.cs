@@ -18,7 +18,7 @@ using Velneto.RetailPlatform.Logging;
 namespace Velneto.PM.Views.Products
 {
 	/// <summary>
-	/// Summary description for FormViewMonths.
+	/// Summary description for FormViewMonthsXL.
 	/// </summary>
    public class FormViewMonthsXL : KpkFormBaseXL, IKioskViewTransition, IKioskActionSettings
    {
