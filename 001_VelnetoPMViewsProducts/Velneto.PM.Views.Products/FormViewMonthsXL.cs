@@ -1303,20 +1303,20 @@ namespace Velneto.PM.Views.Products
             }
             else
             {
-               int dubs = MyController.NumberOfCreatives(0);
+               int creativeCount = MyController.NumberOfCreatives(0);
                if (MyController.HaveDuplex)
                {
-                  dubs = dubs/2;
+                  creativeCount = creativeCount/2;
                }
                // Guards against division by zero when there are no creatives.
-               if (dubs <= 0)
+               if (creativeCount <= 0)
                {
-                  dubs = 1;
+                  creativeCount = 1;
                }
                // The remaining print allowance is divided by the prints one calendar uses.
                // Example: a maximum of 100 with 4 already ordered and 12 months gives 96 / 12 = 8
                // calendars. Duplex creatives count as one per pair.
-               _maxQty = (_maxQty - MyController.PrintsOrdered) / dubs;
+               _maxQty = (_maxQty - MyController.PrintsOrdered) / creativeCount;
                if ( _maxQty <= 0 )
                {
                   // At least one calendar is always allowed, even when the allowance is used up.
@@ -1501,18 +1501,18 @@ namespace Velneto.PM.Views.Products
 
       private int ThumbsPerPage()
       {
-         int num = 12;
+         int thumbsPerPage = 12;
          if ( view1Btn.Checked )
          {
-            num = 1;
+            thumbsPerPage = 1;
          }
          // Duplex creatives come in two pieces, so twice as many thumbnails are requested per
          // page.
          if( MyController.HaveDuplex )
          {
-            num = num * 2;
+            thumbsPerPage = thumbsPerPage * 2;
          }
-         return num;
+         return thumbsPerPage;
       }
 
 
@@ -1520,17 +1520,17 @@ namespace Velneto.PM.Views.Products
       {
          get
          {
-            int i = MyController.NumberOfCreatives(0);
+            int count = MyController.NumberOfCreatives(0);
 
             if ( MyController.HaveDuplex )
             {
-               i = i / 2;
+               count = count / 2;
             }
             // This is ceiling division and then a zero-based index. Example: 25 creatives with 12
             // per page gives 25 / 12 = 2, and since 25 > 24 that becomes 3, so the last page is 2.
             // With no creatives the result is -1.
-            int last = i / ImageCellCount;
-            if (i > last * ImageCellCount) last++;
+            int last = count / ImageCellCount;
+            if (count > last * ImageCellCount) last++;
 
             return last - 1;
          }
@@ -1597,10 +1597,10 @@ namespace Velneto.PM.Views.Products
             trackBar.Enabled = false;
          }
 
-         int dubs = MyController.NumberOfCreatives(0);
+         int count = MyController.NumberOfCreatives(0);
          if (MyController.HaveDuplex)
          {
-            dubs = dubs / 2;
+            count = count / 2;
          }
 
          for (int i = 0; i < ImageCellCount; i++)
@@ -1618,7 +1618,7 @@ namespace Velneto.PM.Views.Products
             // CellIndex is the creative's index across all pages. In the one-month view the loop
             // runs once for the big cell.
             ict.CellIndex = (_page * ImageCellCount) + i;
-            ict.Visible = ict.CellIndex < dubs;
+            ict.Visible = ict.CellIndex < count;
             if( ict.Visible )
             {
                ict.PictureVisible = false;
@@ -1650,7 +1650,7 @@ namespace Velneto.PM.Views.Products
 	      }
 
 
-         if (dubs == 0)
+         if (count == 0)
          {
             errorLabel.Visible = true;
          }
