@@ -241,9 +241,9 @@ namespace Velneto.PM.Views.Products
         {
             _reviewMode = true;
         }
-        public void ThumbsPerPage(int num)
+        public void ThumbsPerPage(int thumbsPerPage)
         {
-            _thumbsPerPage = num;
+            _thumbsPerPage = thumbsPerPage;
         }
 
         #region properties for the review page.

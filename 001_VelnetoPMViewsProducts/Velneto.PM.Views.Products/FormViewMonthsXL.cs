@@ -97,7 +97,7 @@ namespace Velneto.PM.Views.Products
             return 1;
          }
 
-         public void ThumbsPerPage(int num)
+         public void ThumbsPerPage(int thumbsPerPage)
          {}
 
          public int ThumbnailSize
