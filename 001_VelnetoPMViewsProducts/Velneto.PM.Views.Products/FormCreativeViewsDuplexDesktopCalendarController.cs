@@ -85,8 +85,7 @@ namespace Velneto.PM.Views.Products
                 if (productInfo.Length > 0)
                 {
                     _productUsage = (string)productInfo[0]["ProductUsage"];
-                    int RemoveThis = (int)productInfo[0]["ImageHoleCount"];
-                    _imageHoleCount = RemoveThis.ToString();
+                    _imageHoleCount = ((int)productInfo[0]["ImageHoleCount"]).ToString();
                 }
                 // The collection is disposed only after the row values have been read.
                 if (!productInfoCollection.Disposed)
