@@ -607,23 +607,23 @@ namespace Velneto.PM.Views.Products
                 {
                     ArrayList list = State["creative-set-selection-list"] as ArrayList;
 
-                    ProductSelectionList c = new ProductSelectionList();
+                    ProductSelectionList selectedSet = new ProductSelectionList();
                     // When skipCount is 1, the first item (the highlight frame) is always kept.
                     // The remaining items are kept only when their position after the skipped
                     // items is in the saved selection list.
                     if (skipCount == 1)
                     {
-                        c.Add(theCreativeSet.Item(0));
+                        selectedSet.Add(theCreativeSet.Item(0));
                     }
                     int count = theCreativeSet.Count;
                     for (int index = 0; index < (count - skipCount); ++index)
                     {
                         if (list.Contains(index))
                         {
-                            c.Add(theCreativeSet.Item(index + skipCount));
+                            selectedSet.Add(theCreativeSet.Item(index + skipCount));
                         }
                     }
-                    theCreativeSet = c;
+                    theCreativeSet = selectedSet;
                     // A filtered set always counts as changed.
                     changed = true;
                 }
@@ -838,13 +838,13 @@ namespace Velneto.PM.Views.Products
                         // The year is built as YYYY00, for example "202403" gives 202400. It is
                         // passed as both the first and last value, which seems to build the cover
                         // page. This throws if _calendarFirstMonth was not set.
-                        int fy = int.Parse(_calendarFirstMonth.Substring(0, 4) + "00");
-                        PerpetualCalendars.CreatePerpetualBorderProductDefinitions(fy, fy, (ProductSelectionList)_currentProductList[j], ref pdl, _productIdentifier, ref pds, ref _products, ref _numProducts, _mike, State);
-                        int fm = int.Parse(_calendarFirstMonth);
-                        int lm = int.Parse(_calendarLastMonth);
+                        int cover = int.Parse(_calendarFirstMonth.Substring(0, 4) + "00");
+                        PerpetualCalendars.CreatePerpetualBorderProductDefinitions(cover, cover, (ProductSelectionList)_currentProductList[j], ref pdl, _productIdentifier, ref pds, ref _products, ref _numProducts, _mike, State);
+                        int firstMonth = int.Parse(_calendarFirstMonth);
+                        int lastMonth = int.Parse(_calendarLastMonth);
                         // The cover year text is set on the product just added, which is at index
                         // _numProducts - 1.
-                        PerpetualCalendars.SetCoverYearString(_products[_numProducts - 1].RenderProduct() as IProductInfo14, fm, lm);
+                        PerpetualCalendars.SetCoverYearString(_products[_numProducts - 1].RenderProduct() as IProductInfo14, firstMonth, lastMonth);
                     }
                     else
                     {
@@ -869,14 +869,14 @@ namespace Velneto.PM.Views.Products
                     _numProducts = 0;
                     ProductDefinition[] pds = new ProductDefinition[items.Count];
                     ProductSelectionList pdl = new ProductSelectionList();
-                    int fy = int.Parse(_calendarFirstMonth.Substring(0, 4) + "00");
-                    PerpetualCalendars.CreatePerpetualBorderProductDefinitions(fy, fy, items, ref pdl, _productIdentifier, ref pds, ref _products, ref _numProducts, _mike, State);
-                    int fm = int.Parse(_calendarFirstMonth);
-                    int lm = int.Parse(_calendarLastMonth);
-                    PerpetualCalendars.SetCoverYearString(_products[0].RenderProduct() as IProductInfo14, fm, lm);
+                    int cover = int.Parse(_calendarFirstMonth.Substring(0, 4) + "00");
+                    PerpetualCalendars.CreatePerpetualBorderProductDefinitions(cover, cover, items, ref pdl, _productIdentifier, ref pds, ref _products, ref _numProducts, _mike, State);
+                    int firstMonth = int.Parse(_calendarFirstMonth);
+                    int lastMonth = int.Parse(_calendarLastMonth);
+                    PerpetualCalendars.SetCoverYearString(_products[0].RenderProduct() as IProductInfo14, firstMonth, lastMonth);
                     // The cover is built first from YYYY00. The month pages are then built from
                     // the full range, filling the arrays after it.
-                    PerpetualCalendars.CreatePerpetualBorderProductDefinitions(fm, lm, items, ref pdl, _productIdentifier, ref pds, ref _products, ref _numProducts, _mike, State);
+                    PerpetualCalendars.CreatePerpetualBorderProductDefinitions(firstMonth, lastMonth, items, ref pdl, _productIdentifier, ref pds, ref _products, ref _numProducts, _mike, State);
                 }
 
                 _currentProductList.Add(items);
@@ -991,12 +991,12 @@ namespace Velneto.PM.Views.Products
                     if (HaveEveryRequiredMonth(ref aSet))
                     {
                         //add the back cover.
-                        string about = GetDefaultBackPage();
+                        string backPageId = GetDefaultBackPage();
 
                         ProductSelectionItem back = new ProductSelectionItem();
-                        back.ProductID = about;
+                        back.ProductID = backPageId;
                         back.Enabled = true;
-                        ProductDefinition pd = ProductInfo.GetDefinition(about);
+                        ProductDefinition pd = ProductInfo.GetDefinition(backPageId);
                         back.SpecFileName = pd.CtsFileName;
                         aSet.Add(back);
                         _currentProductList[i++] = aSet;
@@ -1093,12 +1093,12 @@ namespace Velneto.PM.Views.Products
                         {
                             ProductSelectionItem theBorder = set.Item(j);
 
-                            string s = theBorder.SortOrder.ToString();
-                            string s2 = s;
+                            string borderMonth = theBorder.SortOrder.ToString();
+                            string sortOrder = borderMonth;
 
-                            if (s.Length > 6)
-                                s = s.Substring(0, 6);
-                            string theMonth = s.Substring(4);
+                            if (borderMonth.Length > 6)
+                                borderMonth = borderMonth.Substring(0, 6);
+                            string theMonth = borderMonth.Substring(4);
                             if (theMonth != "00" && theMonth != "99")
                             {
                                 // For perpetual sets the border's own year is replaced by the year
@@ -1109,10 +1109,10 @@ namespace Velneto.PM.Views.Products
                                 {
                                     // Hack for perpetuals -- assume border is for the given year, regardless
                                     // of the year indicated in the border metadata.
-                                    s = firstYear.ToString() + theMonth;
+                                    borderMonth = firstYear.ToString() + theMonth;
                                 }
 
-                                if (s == want)
+                                if (borderMonth == want)
                                 {
                                     gotMonth = true;
                                     ret.Add(theBorder);
@@ -1121,7 +1121,7 @@ namespace Velneto.PM.Views.Products
                                     // stops at the first match only when that digit is '1' or when
                                     // there is no seventh digit. Otherwise the loop keeps looking
                                     // and can add several borders for the same month.
-                                    if (s2.Length == 6 || s2[6] == '1')
+                                    if (sortOrder.Length == 6 || sortOrder[6] == '1')
                                     {
                                         break;
                                     }
@@ -1174,7 +1174,7 @@ namespace Velneto.PM.Views.Products
                 }
 
                 sorted = new ProductSelectionItem[inSet.Count];
-                int[] count = new int[inSet.Count];
+                int[] sortKeys = new int[inSet.Count];
                 int i = 0;
 
                 foreach (ProductSelectionItem item in inSet)
@@ -1187,22 +1187,22 @@ namespace Velneto.PM.Views.Products
                     if (theMonth(item.SortOrder) == 0)
                     {
                         // push month 00 to the front (but not FIRST page)
-                        count.SetValue(item.SortOrder - 200000, i);
+                        sortKeys.SetValue(item.SortOrder - 200000, i);
                     }
                     else if (theMonth(item.SortOrder) > 12)
                     {
                         // push month 99 to the back (don't need to check odd/even here)
-                        count.SetValue(item.SortOrder + 200000, i);
+                        sortKeys.SetValue(item.SortOrder + 200000, i);
                     }
                     else
                     {
-                        count.SetValue(item.SortOrder, i);
+                        sortKeys.SetValue(item.SortOrder, i);
                     }
                     ++i;
                 }
                 // Sorts the items by their adjusted keys; the items array is reordered in step
-                // with count.
-                Array.Sort(count, sorted);
+                // with sortKeys.
+                Array.Sort(sortKeys, sorted);
             }
             catch (Exception ex)
             {
