@@ -1388,7 +1388,7 @@ namespace Velneto.PM.Views.Products
 
 		private int ThumbsPerPage()
 		{
-			int thumbsPerPage = 12;
+			int thumbsPerPage = ImageCellCount;
 			if (view1Btn.Checked)
 			{
 				thumbsPerPage = 1;
