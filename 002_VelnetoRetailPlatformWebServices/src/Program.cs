@@ -968,16 +968,16 @@ namespace Velneto.RetailPlatform.WebServices
             return retVal;
         }
 
-        private static LoggingHelper _iwritethelogs;
+        private static LoggingHelper _logger;
         private static LoggingHelper Logger
         {
             get
             {
-                if (_iwritethelogs == null)
+                if (_logger == null)
                 {
-                    _iwritethelogs = new LoggingHelper(@"WebServices");
+                    _logger = new LoggingHelper(@"WebServices");
                 }
-                return _iwritethelogs;
+                return _logger;
             }
         }
 
