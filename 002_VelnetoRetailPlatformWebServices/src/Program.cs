@@ -43,9 +43,9 @@ namespace Velneto.RetailPlatform.WebServices
         static void Main(string[] args)
         {
             //BIBSUPPORT-20663
-            bool ppr = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\", "PaymentProcessingRequired");
-            bool itl = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\InstalledPaymentModes", "PayStationBEETLE");
-            if (ppr && itl)
+            bool paymentProcessingRequired = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\", "PaymentProcessingRequired");
+            bool beetleInstalled = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\InstalledPaymentModes", "PayStationBEETLE");
+            if (paymentProcessingRequired && beetleInstalled)
             {
                 m_paymentSolution = "Brarito/Beetle";
             }
