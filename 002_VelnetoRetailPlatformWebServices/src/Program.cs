@@ -170,7 +170,7 @@ namespace Velneto.RetailPlatform.WebServices
                                             }
                                         }
 
-                                        string goodstuff = "";
+                                        string statusCodeField = "";
                                         if (contentType == "application/x-www-form-urlencoded")
                                         {
                                             byte[] myReadBuffer = new byte[Convert.ToInt32(contentLength)];
@@ -187,72 +187,72 @@ namespace Velneto.RetailPlatform.WebServices
                                                 Logger.LogInfo("myReadBuffer before = " + myReadBuffer.ToString());
                                                 Logger.LogInfo("myData before = " + myData);
 
-                                            int idx = 0, loopindex = 0;
+                                            int idx = 0, parsedLength = 0;
                                             string workdata = myData;
-                                            goodstuff = ";";
+                                            statusCodeField = ";";
                                             string Status2 = ";";
                                             string parsedStatus;
-                                            int myindex = 0;
-                                            while (myindex < 2)
+                                            int fieldIndex = 0;
+                                            while (fieldIndex < 2)
                                             {
                                                 idx = workdata.IndexOf(";");
                                                 if (idx >= 0)
                                                 {
-                                                    if (myindex == 0)
-                                                        goodstuff = workdata.Substring(0, idx + 1);
-                                                    else if (myindex == 1)
+                                                    if (fieldIndex == 0)
+                                                        statusCodeField = workdata.Substring(0, idx + 1);
+                                                    else if (fieldIndex == 1)
                                                     {
                                                         Status2 = workdata.Substring(0, idx + 1);
                                                     }
                                                     workdata = workdata.Substring(idx + 1);
-                                                    loopindex = loopindex + (idx + 1);
+                                                    parsedLength = parsedLength + (idx + 1);
                                                 }
-                                                myindex++;
+                                                fieldIndex++;
                                             }
                                             workdata = "";
 
-                                            if (goodstuff.Equals("000;"))
+                                            if (statusCodeField.Equals("000;"))
                                             {
                                                 OKtoRelease = true;
                                             }
-                                            parsedStatus = goodstuff + Status2 + ";;;;;;;;;" + Status2 + ";;;;;;;;;;";
+                                            parsedStatus = statusCodeField + Status2 + ";;;;;;;;;" + Status2 + ";;;;;;;;;;";
 
-                                            string mydata = myData.Substring(loopindex);
-                                                Logger.LogInfo("fileData before = " + mydata);
+                                            string receipt = myData.Substring(parsedLength);
+                                                Logger.LogInfo("fileData before = " + receipt);
                                             //find index 0f 'signature bmp' or 'special logo' which comes after the top image
                                             for (int i = 0; i < 3; i++)
                                             {
-                                                idx = mydata.IndexOf("\n\u001b!\0 \n\u001bc0\u0002 \n");
+                                                idx = receipt.IndexOf("\n\u001b!\0 \n\u001bc0\u0002 \n");
                                                 if (idx > 0)
                                                 {
-                                                    mydata = mydata.Substring(idx + 16);
+                                                    receipt = receipt.Substring(idx + 16);
                                                 }
                                             }
                                             //see if a string was provided to find
                                             if (!StartingStr.Equals(""))
                                             {
-                                                idx = mydata.IndexOf(StartingStr);
+                                                idx = receipt.IndexOf(StartingStr);
                                                 if (idx > 0)
                                                 {
-                                                    mydata = mydata.Substring(idx);
+                                                    receipt = receipt.Substring(idx);
                                                 }
                                             }
                                             //get rid remaining top image
-                                            mydata = mydata.Replace("\n\u001b!\0 \n\u001bc0\u0002 \n", ";");
+                                            receipt = receipt.Replace("\n\u001b!\0 \n\u001bc0\u0002 \n", ";");
                                             //if still there, remove otherwise does not display right
-                                            mydata = mydata.Replace("\n", " ;");
+                                            receipt = receipt.Replace("\n", " ;");
                                             //find index of first dashed underline
-                                            idx = mydata.IndexOf("-- ;");
+                                            idx = receipt.IndexOf("-- ;");
                                             if (idx > 0)
                                             {
-                                                mydata = mydata.Substring(0, idx);
+                                                receipt = receipt.Substring(0, idx);
                                             }
                                                 Logger.LogInfo("good stuff = " + parsedStatus);
-                                                Logger.LogInfo("parse mydata = " + mydata);
-                                            text = parsedStatus + mydata;
+                                                Logger.LogInfo("parse mydata = " + receipt);
+                                            text = parsedStatus + receipt;
 
                                         }//end of 'if (contentType == "application/x-www-form-urlencoded")'
-                                        if (goodstuff.Equals(";") || String.IsNullOrEmpty(goodstuff))
+                                        if (statusCodeField.Equals(";") || String.IsNullOrEmpty(statusCodeField))
                                         {
                                             Logger.LogErr("Unrecognized command '{0}'", command);
                                             cleanupGenericFileAPI();
