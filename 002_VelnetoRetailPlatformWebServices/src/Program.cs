@@ -113,9 +113,9 @@ namespace Velneto.RetailPlatform.WebServices
                                 {
 
                                     case "release":
-                                        Velneto.RetailPlatform.BusinessObjects.OrderApprovalStatus oapstat;
-                                        oapstat = GetApprovalStatus(orderid);
-                                        if ((oapstat == OrderApprovalStatus.NeedsApproval) || (oapstat == OrderApprovalStatus.Approved))
+                                        Velneto.RetailPlatform.BusinessObjects.OrderApprovalStatus approvalStatus;
+                                        approvalStatus = GetApprovalStatus(orderid);
+                                        if ((approvalStatus == OrderApprovalStatus.NeedsApproval) || (approvalStatus == OrderApprovalStatus.Approved))
                                         {
                                             ReleaseOrder(orderid);
                                         }
@@ -337,9 +337,9 @@ namespace Velneto.RetailPlatform.WebServices
             bool replyOK = true;
             int lastOrderID = GetLastOrderID();
 
-            OrderApprovalStatus oapORIGstat = GetApprovalStatus(lastOrderID.ToString());
+            OrderApprovalStatus lastOrderApprovalStatus = GetApprovalStatus(lastOrderID.ToString());
 
-            if ((oapORIGstat == OrderApprovalStatus.NeedsApproval) || (oapORIGstat == OrderApprovalStatus.Approved))
+            if ((lastOrderApprovalStatus == OrderApprovalStatus.NeedsApproval) || (lastOrderApprovalStatus == OrderApprovalStatus.Approved))
             {
                 cleanupGenericFileAPI();
             }
