@@ -548,8 +548,8 @@ namespace Velneto.RetailPlatform.WebServices
 
             try
             {
-                PricingCalculator pvt = new Velneto.RetailPlatform.Pricing.PricingCalculator();
-                DatabaseOrderAccessor dbi = new Velneto.RetailPlatform.Pricing.DatabaseOrderAccessor();
+                PricingCalculator calculator = new Velneto.RetailPlatform.Pricing.PricingCalculator();
+                DatabaseOrderAccessor orderAccessor = new Velneto.RetailPlatform.Pricing.DatabaseOrderAccessor();
                 int nOrderId = -1;
 
                 if (!Int32.TryParse(orderid, out nOrderId) || -1 == nOrderId)
@@ -564,10 +564,10 @@ namespace Velneto.RetailPlatform.WebServices
 
                     try
                     {
-                        dbi.InitFromOrder(nOrderId, eProductStage.PostIJI);
-                        pvt.InitFromOrder(dbi); // might cause exception if data does not exist
+                        orderAccessor.InitFromOrder(nOrderId, eProductStage.PostIJI);
+                        calculator.InitFromOrder(orderAccessor); // might cause exception if data does not exist
 
-                        pvt.CurrencyMode = bUnitsCurrency ? eCurrencyMode.unit : eCurrencyMode.dollar;
+                        calculator.CurrencyMode = bUnitsCurrency ? eCurrencyMode.unit : eCurrencyMode.dollar;
 
                         eLineType[] arrTypes = new eLineType[]  {
                            eLineType.product, eLineType.complimentary, eLineType.misc
@@ -582,10 +582,10 @@ namespace Velneto.RetailPlatform.WebServices
                                     string stId = null, stName = null, stUpc = null, stSole = null, stBand = null, stAmt = null;
                                     int numLines, qty = 0;
 
-                                    numLines = pvt.GetNumLineItems(t);
+                                    numLines = calculator.GetNumLineItems(t);
                                     for (int i = 0; i < numLines; i++)
                                     {
-                                        pvt.GetLineItem(t, i, ref stId, ref stName, ref stUpc, ref qty, ref stSole, ref stBand, ref stAmt);
+                                        calculator.GetLineItem(t, i, ref stId, ref stName, ref stUpc, ref qty, ref stSole, ref stBand, ref stAmt);
                                         Logger.LogInfo("lineType:{0}, itemId:{1}, itemName:{2},  upc:{3}, qty:{4}, solePrice:{5}, bandPrice:{6}, amount:{7} ",
                                             t.ToString(), stId, stName, stUpc, qty, stSole, stBand, stAmt);
                                         if (t.Equals(eLineType.complimentary))
