@@ -637,17 +637,17 @@ namespace Velneto.RetailPlatform.WebServices
             IBusinessObj order = factory.GetBO("Order", orderid, true);
             IRowCollection prods =
                 (IRowCollection)((IRow)order).GetChild("ProductCollection", true);
-            string statements;
+            string filter;
 
             // Completion: Not Started, Partial
             // Not from CIS
-            statements = "(([completionstatus]=0 OR " +
-                          "[completionstatus]=4) AND " +
-                          "[originaldestination]<>'CIS')";
+            filter = "(([completionstatus]=0 OR " +
+                     "[completionstatus]=4) AND " +
+                     "[originaldestination]<>'CIS')";
             IRow[] foundRows = null;
             try
             {
-                foundRows = prods.GetRows(true, statements);
+                foundRows = prods.GetRows(true, filter);
             }
             catch (Exception e)
             {
@@ -725,10 +725,10 @@ namespace Velneto.RetailPlatform.WebServices
                     //each field followed by a delimiter indicating it's the end
                     sw.WriteLine(DELIMITER);
                     int i = 0;
-                    string[] findNext = stat.Split(PARSE_SEPARATOR.ToCharArray());
-                    for (i = 0; i < findNext.Length; i++)
+                    string[] fields = stat.Split(PARSE_SEPARATOR.ToCharArray());
+                    for (i = 0; i < fields.Length; i++)
                     {
-                        sw.WriteLine(findNext[i]);
+                        sw.WriteLine(fields[i]);
                         if (i == 21)
                         {
                             sw.WriteLine(DELIMITER);
@@ -818,11 +818,11 @@ namespace Velneto.RetailPlatform.WebServices
                     Directory.CreateDirectory(SOLUTION_PATH);
                 }
 
-                FileInfo file = new FileInfo(SOLUTION_PATH + OUT_FILE);
-                file.Delete();
+                FileInfo outFile = new FileInfo(SOLUTION_PATH + OUT_FILE);
+                outFile.Delete();
 
-                FileInfo file2 = new FileInfo(SOLUTION_PATH + IN_FILE);
-                file2.Delete();
+                FileInfo inFile = new FileInfo(SOLUTION_PATH + IN_FILE);
+                inFile.Delete();
             }
             catch (Exception)
             {
