@@ -283,9 +283,9 @@ namespace Velneto.RetailPlatform.WebServices
                                 respStream.Write(buf, 0, buf.Length);
                             }
                         }
-                        catch (Exception e2)
+                        catch (Exception e)
                         {
-                            Logger.LogErr("Exception inside loop, program should continue: {0}", e2.ToString());
+                            Logger.LogErr("Exception inside loop, program should continue: {0}", e.ToString());
                         }
                     }
                 }
@@ -295,10 +295,10 @@ namespace Velneto.RetailPlatform.WebServices
                         ((IDisposable)listener).Dispose();
                 }
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Console.WriteLine("Exception: {0}", e1.ToString());
-                Logger.LogErr("Exception, exiting program: {0}", e1.ToString());
+                Console.WriteLine("Exception: {0}", e.ToString());
+                Logger.LogErr("Exception, exiting program: {0}", e.ToString());
             }
         }
 
@@ -319,9 +319,9 @@ namespace Velneto.RetailPlatform.WebServices
                 apMsg.TaskInfo = message;
                 apMsg.NotifyTaskInfo();
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogErr("ReleaseOrder: {0}", e1.ToString());
+                Logger.LogErr("ReleaseOrder: {0}", e.ToString());
             }
             finally
             {
@@ -514,9 +514,9 @@ namespace Velneto.RetailPlatform.WebServices
                     retVal.Append(paymentDetails);
                 }
             }
-            catch (Exception e2)
+            catch (Exception e)
             {
-                Logger.LogErr("SendStatus: {0}", e2.ToString());
+                Logger.LogErr("SendStatus: {0}", e.ToString());
             }
             finally
             {
@@ -696,9 +696,9 @@ namespace Velneto.RetailPlatform.WebServices
                 respBLD.AppendFormat("</{0}>\n", respType);
             }
 
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogErr("CommStat: {0}", e1.ToString());
+                Logger.LogErr("CommStat: {0}", e.ToString());
             }
             return respBLD.ToString();
         }
@@ -839,9 +839,9 @@ namespace Velneto.RetailPlatform.WebServices
                 byte[] encodedDataAsBytes = System.Convert.FromBase64String(data);
                 retVal = System.Text.Encoding.UTF8.GetString(encodedDataAsBytes);
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogWarn("Error in base64Decode" + e1.Message);
+                Logger.LogWarn("Error in base64Decode" + e.Message);
             }
 
             return retVal;
@@ -961,9 +961,9 @@ namespace Velneto.RetailPlatform.WebServices
                     ((IBusinessObj)orderCollection).Dispose();
                 }
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogErr("GetLastOrderID: {0}", e1.ToString());
+                Logger.LogErr("GetLastOrderID: {0}", e.ToString());
             }
             return retVal;
         }
