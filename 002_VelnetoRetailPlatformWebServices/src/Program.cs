@@ -522,7 +522,7 @@ namespace Velneto.RetailPlatform.WebServices
             {
                 if (orderCollection != null)
                 {
-                    ((IBusinessObj)orderCollection).Dispose();
+                    orderCollection.Dispose();
                 }
             }
 
@@ -893,7 +893,7 @@ namespace Velneto.RetailPlatform.WebServices
                 {
                     if (null != orderCollection)
                     {
-                        ((IBusinessObj)orderCollection).Dispose();
+                        orderCollection.Dispose();
                     }
                     return appStat;
                 }
@@ -932,7 +932,7 @@ namespace Velneto.RetailPlatform.WebServices
                     } //end of loop
                     if (null != orderCollection)
                     {
-                        ((IBusinessObj)orderCollection).Dispose();
+                        orderCollection.Dispose();
                     }
                 }
             }
@@ -958,7 +958,7 @@ namespace Velneto.RetailPlatform.WebServices
                 }
                 if (null != orderCollection)
                 {
-                    ((IBusinessObj)orderCollection).Dispose();
+                    orderCollection.Dispose();
                 }
             }
             catch (Exception e)
