@@ -415,9 +415,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 status = (OrderStatus)Enum
-                                                .ToObject(typeof(OrderStatus), value);
+                                                .ToObject(typeof(OrderStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -428,9 +427,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 appStat = (OrderApprovalStatus)Enum
-                                                .ToObject(typeof(OrderApprovalStatus), value);
+                                                .ToObject(typeof(OrderApprovalStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -707,8 +705,7 @@ namespace Velneto.RetailPlatform.WebServices
         {
             bool status = true;
          
-            string paymentStatus = stat;
-            Logger.LogInfo(" writeGenericFileAPI starting - " + paymentStatus);
+            Logger.LogInfo(" writeGenericFileAPI starting - " + stat);
             //writes the payment status to the file in case RP implements the File Driven Generic API for PayStation            
             if (!Directory.Exists(SOLUTION_PATH))
             {
@@ -763,9 +760,7 @@ namespace Velneto.RetailPlatform.WebServices
 
             try
             {
-                FileStream fs = new FileStream(SOLUTION_PATH + IN_FILE, FileMode.Open, FileAccess.Read);
-
-                using (fs)
+                using (FileStream fs = new FileStream(SOLUTION_PATH + IN_FILE, FileMode.Open, FileAccess.Read))
                 using (StreamReader sr = new StreamReader(fs))
                 {
                     //skip payment data
@@ -910,9 +905,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 status = (OrderStatus)Enum
-                                                .ToObject(typeof(OrderStatus), value);
+                                                .ToObject(typeof(OrderStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -922,9 +916,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 appStat = (OrderApprovalStatus)Enum
-                                                .ToObject(typeof(OrderApprovalStatus), value);
+                                                .ToObject(typeof(OrderApprovalStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -952,9 +945,7 @@ namespace Velneto.RetailPlatform.WebServices
 
                 if (orders != null && 0 != orders.Length)
                 {
-                    int size = orders.Length;
-                    int xid = size - 1;
-                    retVal = (int)orders[xid]["orderid"];
+                    retVal = (int)orders[orders.Length - 1]["orderid"];
                 }
                 if (null != orderCollection)
                 {
