@@ -43,9 +43,9 @@ namespace Velneto.RetailPlatform.WebServices
         static void Main(string[] args)
         {
             //BIBSUPPORT-20663
-            bool ppr = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\", "PaymentProcessingRequired");
-            bool itl = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\InstalledPaymentModes", "PayStationBEETLE");
-            if (ppr && itl)
+            bool paymentProcessingRequired = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\", "PaymentProcessingRequired");
+            bool beetleInstalled = Cfg.GetBool(@"PrivPayProcessing\GeneralSettings\InstalledPaymentModes", "PayStationBEETLE");
+            if (paymentProcessingRequired && beetleInstalled)
             {
                 m_paymentSolution = "Brarito/Beetle";
             }
@@ -113,9 +113,9 @@ namespace Velneto.RetailPlatform.WebServices
                                 {
 
                                     case "release":
-                                        Velneto.RetailPlatform.BusinessObjects.OrderApprovalStatus oapstat;
-                                        oapstat = GetApprovalStatus(orderid);
-                                        if ((oapstat == OrderApprovalStatus.NeedsApproval) || (oapstat == OrderApprovalStatus.Approved))
+                                        Velneto.RetailPlatform.BusinessObjects.OrderApprovalStatus approvalStatus;
+                                        approvalStatus = GetApprovalStatus(orderid);
+                                        if ((approvalStatus == OrderApprovalStatus.NeedsApproval) || (approvalStatus == OrderApprovalStatus.Approved))
                                         {
                                             ReleaseOrder(orderid);
                                         }
@@ -170,7 +170,7 @@ namespace Velneto.RetailPlatform.WebServices
                                             }
                                         }
 
-                                        string goodstuff = "";
+                                        string statusCodeField = "";
                                         if (contentType == "application/x-www-form-urlencoded")
                                         {
                                             byte[] myReadBuffer = new byte[Convert.ToInt32(contentLength)];
@@ -187,72 +187,72 @@ namespace Velneto.RetailPlatform.WebServices
                                                 Logger.LogInfo("myReadBuffer before = " + myReadBuffer.ToString());
                                                 Logger.LogInfo("myData before = " + myData);
 
-                                            int idx = 0, loopindex = 0;
+                                            int idx = 0, parsedLength = 0;
                                             string workdata = myData;
-                                            goodstuff = ";";
+                                            statusCodeField = ";";
                                             string Status2 = ";";
                                             string parsedStatus;
-                                            int myindex = 0;
-                                            while (myindex < 2)
+                                            int fieldIndex = 0;
+                                            while (fieldIndex < 2)
                                             {
                                                 idx = workdata.IndexOf(";");
                                                 if (idx >= 0)
                                                 {
-                                                    if (myindex == 0)
-                                                        goodstuff = workdata.Substring(0, idx + 1);
-                                                    else if (myindex == 1)
+                                                    if (fieldIndex == 0)
+                                                        statusCodeField = workdata.Substring(0, idx + 1);
+                                                    else if (fieldIndex == 1)
                                                     {
                                                         Status2 = workdata.Substring(0, idx + 1);
                                                     }
                                                     workdata = workdata.Substring(idx + 1);
-                                                    loopindex = loopindex + (idx + 1);
+                                                    parsedLength = parsedLength + (idx + 1);
                                                 }
-                                                myindex++;
+                                                fieldIndex++;
                                             }
                                             workdata = "";
 
-                                            if (goodstuff.Equals("000;"))
+                                            if (statusCodeField.Equals("000;"))
                                             {
                                                 OKtoRelease = true;
                                             }
-                                            parsedStatus = goodstuff + Status2 + ";;;;;;;;;" + Status2 + ";;;;;;;;;;";
+                                            parsedStatus = statusCodeField + Status2 + ";;;;;;;;;" + Status2 + ";;;;;;;;;;";
 
-                                            string mydata = myData.Substring(loopindex);
-                                                Logger.LogInfo("fileData before = " + mydata);
+                                            string receipt = myData.Substring(parsedLength);
+                                                Logger.LogInfo("fileData before = " + receipt);
                                             //find index 0f 'signature bmp' or 'special logo' which comes after the top image
                                             for (int i = 0; i < 3; i++)
                                             {
-                                                idx = mydata.IndexOf("\n\u001b!\0 \n\u001bc0\u0002 \n");
+                                                idx = receipt.IndexOf("\n\u001b!\0 \n\u001bc0\u0002 \n");
                                                 if (idx > 0)
                                                 {
-                                                    mydata = mydata.Substring(idx + 16);
+                                                    receipt = receipt.Substring(idx + 16);
                                                 }
                                             }
                                             //see if a string was provided to find
                                             if (!StartingStr.Equals(""))
                                             {
-                                                idx = mydata.IndexOf(StartingStr);
+                                                idx = receipt.IndexOf(StartingStr);
                                                 if (idx > 0)
                                                 {
-                                                    mydata = mydata.Substring(idx);
+                                                    receipt = receipt.Substring(idx);
                                                 }
                                             }
                                             //get rid remaining top image
-                                            mydata = mydata.Replace("\n\u001b!\0 \n\u001bc0\u0002 \n", ";");
+                                            receipt = receipt.Replace("\n\u001b!\0 \n\u001bc0\u0002 \n", ";");
                                             //if still there, remove otherwise does not display right
-                                            mydata = mydata.Replace("\n", " ;");
+                                            receipt = receipt.Replace("\n", " ;");
                                             //find index of first dashed underline
-                                            idx = mydata.IndexOf("-- ;");
+                                            idx = receipt.IndexOf("-- ;");
                                             if (idx > 0)
                                             {
-                                                mydata = mydata.Substring(0, idx);
+                                                receipt = receipt.Substring(0, idx);
                                             }
                                                 Logger.LogInfo("good stuff = " + parsedStatus);
-                                                Logger.LogInfo("parse mydata = " + mydata);
-                                            text = parsedStatus + mydata;
+                                                Logger.LogInfo("parse mydata = " + receipt);
+                                            text = parsedStatus + receipt;
 
                                         }//end of 'if (contentType == "application/x-www-form-urlencoded")'
-                                        if (goodstuff.Equals(";") || String.IsNullOrEmpty(goodstuff))
+                                        if (statusCodeField.Equals(";") || String.IsNullOrEmpty(statusCodeField))
                                         {
                                             Logger.LogErr("Unrecognized command '{0}'", command);
                                             cleanupGenericFileAPI();
@@ -283,9 +283,9 @@ namespace Velneto.RetailPlatform.WebServices
                                 respStream.Write(buf, 0, buf.Length);
                             }
                         }
-                        catch (Exception e2)
+                        catch (Exception e)
                         {
-                            Logger.LogErr("Exception inside loop, program should continue: {0}", e2.ToString());
+                            Logger.LogErr("Exception inside loop, program should continue: {0}", e.ToString());
                         }
                     }
                 }
@@ -295,10 +295,10 @@ namespace Velneto.RetailPlatform.WebServices
                         ((IDisposable)listener).Dispose();
                 }
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Console.WriteLine("Exception: {0}", e1.ToString());
-                Logger.LogErr("Exception, exiting program: {0}", e1.ToString());
+                Console.WriteLine("Exception: {0}", e.ToString());
+                Logger.LogErr("Exception, exiting program: {0}", e.ToString());
             }
         }
 
@@ -319,9 +319,9 @@ namespace Velneto.RetailPlatform.WebServices
                 apMsg.TaskInfo = message;
                 apMsg.NotifyTaskInfo();
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogErr("ReleaseOrder: {0}", e1.ToString());
+                Logger.LogErr("ReleaseOrder: {0}", e.ToString());
             }
             finally
             {
@@ -337,9 +337,9 @@ namespace Velneto.RetailPlatform.WebServices
             bool replyOK = true;
             int lastOrderID = GetLastOrderID();
 
-            OrderApprovalStatus oapORIGstat = GetApprovalStatus(lastOrderID.ToString());
+            OrderApprovalStatus lastOrderApprovalStatus = GetApprovalStatus(lastOrderID.ToString());
 
-            if ((oapORIGstat == OrderApprovalStatus.NeedsApproval) || (oapORIGstat == OrderApprovalStatus.Approved))
+            if ((lastOrderApprovalStatus == OrderApprovalStatus.NeedsApproval) || (lastOrderApprovalStatus == OrderApprovalStatus.Approved))
             {
                 cleanupGenericFileAPI();
             }
@@ -415,9 +415,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 status = (OrderStatus)Enum
-                                                .ToObject(typeof(OrderStatus), value);
+                                                .ToObject(typeof(OrderStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -428,9 +427,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 appStat = (OrderApprovalStatus)Enum
-                                                .ToObject(typeof(OrderApprovalStatus), value);
+                                                .ToObject(typeof(OrderApprovalStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -514,15 +512,15 @@ namespace Velneto.RetailPlatform.WebServices
                     retVal.Append(paymentDetails);
                 }
             }
-            catch (Exception e2)
+            catch (Exception e)
             {
-                Logger.LogErr("SendStatus: {0}", e2.ToString());
+                Logger.LogErr("SendStatus: {0}", e.ToString());
             }
             finally
             {
                 if (orderCollection != null)
                 {
-                    ((IBusinessObj)orderCollection).Dispose();
+                    orderCollection.Dispose();
                 }
             }
 
@@ -548,8 +546,8 @@ namespace Velneto.RetailPlatform.WebServices
 
             try
             {
-                PricingCalculator pvt = new Velneto.RetailPlatform.Pricing.PricingCalculator();
-                DatabaseOrderAccessor dbi = new Velneto.RetailPlatform.Pricing.DatabaseOrderAccessor();
+                PricingCalculator calculator = new Velneto.RetailPlatform.Pricing.PricingCalculator();
+                DatabaseOrderAccessor orderAccessor = new Velneto.RetailPlatform.Pricing.DatabaseOrderAccessor();
                 int nOrderId = -1;
 
                 if (!Int32.TryParse(orderid, out nOrderId) || -1 == nOrderId)
@@ -564,10 +562,10 @@ namespace Velneto.RetailPlatform.WebServices
 
                     try
                     {
-                        dbi.InitFromOrder(nOrderId, eProductStage.PostIJI);
-                        pvt.InitFromOrder(dbi); // might cause exception if data does not exist
+                        orderAccessor.InitFromOrder(nOrderId, eProductStage.PostIJI);
+                        calculator.InitFromOrder(orderAccessor); // might cause exception if data does not exist
 
-                        pvt.CurrencyMode = bUnitsCurrency ? eCurrencyMode.unit : eCurrencyMode.dollar;
+                        calculator.CurrencyMode = bUnitsCurrency ? eCurrencyMode.unit : eCurrencyMode.dollar;
 
                         eLineType[] arrTypes = new eLineType[]  {
                            eLineType.product, eLineType.complimentary, eLineType.misc
@@ -582,10 +580,10 @@ namespace Velneto.RetailPlatform.WebServices
                                     string stId = null, stName = null, stUpc = null, stSole = null, stBand = null, stAmt = null;
                                     int numLines, qty = 0;
 
-                                    numLines = pvt.GetNumLineItems(t);
+                                    numLines = calculator.GetNumLineItems(t);
                                     for (int i = 0; i < numLines; i++)
                                     {
-                                        pvt.GetLineItem(t, i, ref stId, ref stName, ref stUpc, ref qty, ref stSole, ref stBand, ref stAmt);
+                                        calculator.GetLineItem(t, i, ref stId, ref stName, ref stUpc, ref qty, ref stSole, ref stBand, ref stAmt);
                                         Logger.LogInfo("lineType:{0}, itemId:{1}, itemName:{2},  upc:{3}, qty:{4}, solePrice:{5}, bandPrice:{6}, amount:{7} ",
                                             t.ToString(), stId, stName, stUpc, qty, stSole, stBand, stAmt);
                                         if (t.Equals(eLineType.complimentary))
@@ -637,17 +635,17 @@ namespace Velneto.RetailPlatform.WebServices
             IBusinessObj order = factory.GetBO("Order", orderid, true);
             IRowCollection prods =
                 (IRowCollection)((IRow)order).GetChild("ProductCollection", true);
-            string statements;
+            string filter;
 
             // Completion: Not Started, Partial
             // Not from CIS
-            statements = "(([completionstatus]=0 OR " +
-                          "[completionstatus]=4) AND " +
-                          "[originaldestination]<>'CIS')";
+            filter = "(([completionstatus]=0 OR " +
+                     "[completionstatus]=4) AND " +
+                     "[originaldestination]<>'CIS')";
             IRow[] foundRows = null;
             try
             {
-                foundRows = prods.GetRows(true, statements);
+                foundRows = prods.GetRows(true, filter);
             }
             catch (Exception e)
             {
@@ -696,9 +694,9 @@ namespace Velneto.RetailPlatform.WebServices
                 respBLD.AppendFormat("</{0}>\n", respType);
             }
 
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogErr("CommStat: {0}", e1.ToString());
+                Logger.LogErr("CommStat: {0}", e.ToString());
             }
             return respBLD.ToString();
         }
@@ -707,8 +705,7 @@ namespace Velneto.RetailPlatform.WebServices
         {
             bool status = true;
          
-            string paymentStatus = stat;
-            Logger.LogInfo(" writeGenericFileAPI starting - " + paymentStatus);
+            Logger.LogInfo(" writeGenericFileAPI starting - " + stat);
             //writes the payment status to the file in case RP implements the File Driven Generic API for PayStation            
             if (!Directory.Exists(SOLUTION_PATH))
             {
@@ -725,10 +722,10 @@ namespace Velneto.RetailPlatform.WebServices
                     //each field followed by a delimiter indicating it's the end
                     sw.WriteLine(DELIMITER);
                     int i = 0;
-                    string[] findNext = stat.Split(PARSE_SEPARATOR.ToCharArray());
-                    for (i = 0; i < findNext.Length; i++)
+                    string[] fields = stat.Split(PARSE_SEPARATOR.ToCharArray());
+                    for (i = 0; i < fields.Length; i++)
                     {
-                        sw.WriteLine(findNext[i]);
+                        sw.WriteLine(fields[i]);
                         if (i == 21)
                         {
                             sw.WriteLine(DELIMITER);
@@ -763,9 +760,7 @@ namespace Velneto.RetailPlatform.WebServices
 
             try
             {
-                FileStream fs = new FileStream(SOLUTION_PATH + IN_FILE, FileMode.Open, FileAccess.Read);
-
-                using (fs)
+                using (FileStream fs = new FileStream(SOLUTION_PATH + IN_FILE, FileMode.Open, FileAccess.Read))
                 using (StreamReader sr = new StreamReader(fs))
                 {
                     //skip payment data
@@ -818,11 +813,11 @@ namespace Velneto.RetailPlatform.WebServices
                     Directory.CreateDirectory(SOLUTION_PATH);
                 }
 
-                FileInfo file = new FileInfo(SOLUTION_PATH + OUT_FILE);
-                file.Delete();
+                FileInfo outFile = new FileInfo(SOLUTION_PATH + OUT_FILE);
+                outFile.Delete();
 
-                FileInfo file2 = new FileInfo(SOLUTION_PATH + IN_FILE);
-                file2.Delete();
+                FileInfo inFile = new FileInfo(SOLUTION_PATH + IN_FILE);
+                inFile.Delete();
             }
             catch (Exception)
             {
@@ -839,9 +834,9 @@ namespace Velneto.RetailPlatform.WebServices
                 byte[] encodedDataAsBytes = System.Convert.FromBase64String(data);
                 retVal = System.Text.Encoding.UTF8.GetString(encodedDataAsBytes);
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogWarn("Error in base64Decode" + e1.Message);
+                Logger.LogWarn("Error in base64Decode" + e.Message);
             }
 
             return retVal;
@@ -893,7 +888,7 @@ namespace Velneto.RetailPlatform.WebServices
                 {
                     if (null != orderCollection)
                     {
-                        ((IBusinessObj)orderCollection).Dispose();
+                        orderCollection.Dispose();
                     }
                     return appStat;
                 }
@@ -910,9 +905,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 status = (OrderStatus)Enum
-                                                .ToObject(typeof(OrderStatus), value);
+                                                .ToObject(typeof(OrderStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -922,9 +916,8 @@ namespace Velneto.RetailPlatform.WebServices
                         {
                             try
                             {
-                                int value = (int)oStatus;
                                 appStat = (OrderApprovalStatus)Enum
-                                                .ToObject(typeof(OrderApprovalStatus), value);
+                                                .ToObject(typeof(OrderApprovalStatus), (int)oStatus);
                             }
                             catch { }
                         }
@@ -932,7 +925,7 @@ namespace Velneto.RetailPlatform.WebServices
                     } //end of loop
                     if (null != orderCollection)
                     {
-                        ((IBusinessObj)orderCollection).Dispose();
+                        orderCollection.Dispose();
                     }
                 }
             }
@@ -952,32 +945,30 @@ namespace Velneto.RetailPlatform.WebServices
 
                 if (orders != null && 0 != orders.Length)
                 {
-                    int size = orders.Length;
-                    int xid = size - 1;
-                    retVal = (int)orders[xid]["orderid"];
+                    retVal = (int)orders[orders.Length - 1]["orderid"];
                 }
                 if (null != orderCollection)
                 {
-                    ((IBusinessObj)orderCollection).Dispose();
+                    orderCollection.Dispose();
                 }
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                Logger.LogErr("GetLastOrderID: {0}", e1.ToString());
+                Logger.LogErr("GetLastOrderID: {0}", e.ToString());
             }
             return retVal;
         }
 
-        private static LoggingHelper _iwritethelogs;
+        private static LoggingHelper _logger;
         private static LoggingHelper Logger
         {
             get
             {
-                if (_iwritethelogs == null)
+                if (_logger == null)
                 {
-                    _iwritethelogs = new LoggingHelper(@"WebServices");
+                    _logger = new LoggingHelper(@"WebServices");
                 }
-                return _iwritethelogs;
+                return _logger;
             }
         }
 
