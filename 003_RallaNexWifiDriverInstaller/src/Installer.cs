@@ -1716,33 +1716,33 @@ namespace RallaNex.WifiDriverInstaller
 						#endregion
 
 						int litStart = 0;
-						int whompy = 1;
-						bool yes = true;
+						int numCorrections = 1;
+						bool moreFound = true;
 						string fixedContent = string.Empty;
 
-						while ( yes )
+						while ( moreFound )
 						{
 							// Each occurrence of the empty-entry pattern is replaced, and the text
 							// between occurrences is kept. For example, two occurrences give
-							// whompy = 2 and two replacements.
+							// numCorrections = 2 and two replacements.
 							fixedContent = fixedContent + content.Substring(litStart, found - litStart) + "0 ---- 0 0 0";
-							int np2found = content.IndexOf(findLit, found + findLit.Length, StringComparison.Ordinal);
-							if ( np2found >= 0 )
+							int nextFound = content.IndexOf(findLit, found + findLit.Length, StringComparison.Ordinal);
+							if ( nextFound >= 0 )
 							{
 								litStart = found + findLit.Length;
-								found = np2found;
-								whompy += 1;
+								found = nextFound;
+								numCorrections += 1;
 							}
 							else
-								yes = false;
+								moreFound = false;
 						}
 						fixedContent = fixedContent + content.Substring(found + findLit.Length);
 
 						#region --- write to the new nat32.ini file ---
-						StreamWriter neato = new StreamWriter(nat32IniPathname, false);
-						neato.Write(fixedContent);
-						neato.Close();
-						WifiManager.logIt("FixWifiBridingConfigFile - made " + whompy + " corrections to: " + nat32IniPathname);
+						StreamWriter writer = new StreamWriter(nat32IniPathname, false);
+						writer.Write(fixedContent);
+						writer.Close();
+						WifiManager.logIt("FixWifiBridingConfigFile - made " + numCorrections + " corrections to: " + nat32IniPathname);
 						WifiManager.Indent -= 3;
 						#endregion
 					}
@@ -2036,9 +2036,9 @@ namespace RallaNex.WifiDriverInstaller
 								#endregion
 
 								#region --- write to the fixed IFNn.INI file ---
-								StreamWriter neato = new StreamWriter(ifnPathname, false);
-								neato.Write(fixedContent);
-								neato.Close();
+								StreamWriter writer = new StreamWriter(ifnPathname, false);
+								writer.Write(fixedContent);
+								writer.Close();
 								WifiManager.logIt("FixWifiBridingInterfaceFiles - made " + corrections + " corrections to: " + ifnPathname, "IP Addr " + ipAddr + " -> " + WifiIPAddress + "\nSpecial Address " + special + " -> " + post);
 								#endregion
 							}
@@ -2081,9 +2081,9 @@ namespace RallaNex.WifiDriverInstaller
 								#endregion
 
 								#region --- write to the fixed IFNn.INI file ---
-								StreamWriter neato = new StreamWriter(ifnPathname, false);
-								neato.Write(fixedContent);
-								neato.Close();
+								StreamWriter writer = new StreamWriter(ifnPathname, false);
+								writer.Write(fixedContent);
+								writer.Close();
 								WifiManager.logIt("FixWifiBridingInterfaceFiles - made " + corrections + " corrections to: " + ifnPathname, "Special Address " + special + " -> 127.0.0.232");
 								#endregion
 							}
@@ -2765,11 +2765,11 @@ namespace RallaNex.WifiDriverInstaller
 				#region --- write to the nat32 httpd.acl file ---
 				try
 				{
-					StreamWriter neato = new StreamWriter(filename, false);
+					StreamWriter writer = new StreamWriter(filename, false);
 					// The access file is replaced with a single line holding the Ethernet IPv4
 					// address.
-					neato.Write(ethIpAddr + "\n");
-					neato.Close();
+					writer.Write(ethIpAddr + "\n");
+					writer.Close();
 					WifiManager.logIt("UpdateNat32HttpdAclFile - wrote " + ethIpAddr + " to " + filename);
 					WifiManager.Indent -= 3;
 				}
