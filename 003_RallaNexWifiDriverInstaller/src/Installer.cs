@@ -1777,7 +1777,7 @@ namespace RallaNex.WifiDriverInstaller
 			}
 
 			bool haveInet = false;
-			bool haveSpecial = false;
+			bool havePrivate = false;
 			string[] fileNames = { ifn1Ini, ifn2Ini };
 			for ( int i = 0; rslt && i < fileNames.Length; i += 1 )
 			{
@@ -1800,15 +1800,15 @@ namespace RallaNex.WifiDriverInstaller
 					// Lines shorter than the longest key plus two characters are skipped before
 					// any key comparison, so short keys on very short lines are ignored too.
 					int minCheckLen = mainInetEq.Length + 2;
-					bool yesips = false;
+					bool haveIpAddr = false;
 					bool inet = false;
 					bool priv = false;
 					int ipPos = 0, ipLen = 0;
 					int specialLastIPdigit = 0, specialLen = 0;
-					bool yesmi = false;
-					bool yesMInet = false;
-					bool yesMpriv = false;
-					bool yesSpcl = false;
+					bool ipAddrNeedsFix = false;
+					bool haveMainInet = false;
+					bool haveMainPriv = false;
+					bool haveSpecialAddr = false;
 
 					int contentLen = content.Length;
 					int pos = 0;
@@ -1855,12 +1855,12 @@ namespace RallaNex.WifiDriverInstaller
 										// A rewrite is needed when an explicit -b address differs
 										// from the file's address, or when the default address is
 										// in use and the file still holds one of the two addresses
-										// matched here. yesmi records that need; nothing is
+										// matched here. ipAddrNeedsFix records that need; nothing is
 										// written yet.
 										if ( !(usingDefaultIp || ipAddr.Equals(WifiIPAddress))  ||  usingDefaultIp && (ipAddr.Equals("172.20.1.20") || ipAddr.Equals("172.20.2.20")) )
-											yesmi = true;
+											ipAddrNeedsFix = true;
 
-										yesips = true;
+										haveIpAddr = true;
 									}
 								}
 							}
@@ -1874,7 +1874,7 @@ namespace RallaNex.WifiDriverInstaller
 										if ( isInternet.Equals("true", StringComparison.OrdinalIgnoreCase) )
 											inet = true;
 										
-										yesMInet = true;
+										haveMainInet = true;
 									}
 								}
 							}
@@ -1893,7 +1893,7 @@ namespace RallaNex.WifiDriverInstaller
 											interfaceId = ( fileNames[i].Equals(ifn1Ini) ? "1" : "2" );
 										}
 
-										yesMpriv = true;
+										haveMainPriv = true;
 									}
 								}
 							}
@@ -1920,7 +1920,7 @@ namespace RallaNex.WifiDriverInstaller
 									specialLen = special.Length;
 									if ( specialLen > 0 )
 									{
-										yesSpcl = true;
+										haveSpecialAddr = true;
 									}
 								}
 							}
@@ -1969,28 +1969,28 @@ namespace RallaNex.WifiDriverInstaller
 					WifiManager.logIt("Processed " + lineNo + " lines for " + fileNames[i] + ", isInternet=" + inet + " isPrivate=" + priv,
 										"IP Addr = " + ipAddr + "\nMask = " + mask_ + "\nGateway 1 = " + gw1_ + "\nGateway 2 = " + gw2_ + "\nDNS Server 1 = "+ dns1_ + "\nDNS Server 2 = " + dns2_ + "\nSpecial Address = " + special);
 					
-					string svr = string.Empty;
-					if ( !(  yesips && yesMInet != false && yesMpriv != false  &&  yesSpcl  ) )
+					string reason = string.Empty;
+					if ( !(  haveIpAddr && haveMainInet != false && haveMainPriv != false  &&  haveSpecialAddr  ) )
 					{	// can't have nat32 configuration like it needs...
-						svr = "NOT found in " + ifnPathname + ":" + (!yesips ? " \"IP Addr\"" : string.Empty)
-																												+ (!yesMInet ? " \"Main Internet Ifn\"" : string.Empty)
-																												+ (!yesMpriv ? " \"Main Private  Ifn\"" : string.Empty)
-																												+ (!yesSpcl ? " \"Special Address\"" : string.Empty);
+						reason = "NOT found in " + ifnPathname + ":" + (!haveIpAddr ? " \"IP Addr\"" : string.Empty)
+																												+ (!haveMainInet ? " \"Main Internet Ifn\"" : string.Empty)
+																												+ (!haveMainPriv ? " \"Main Private  Ifn\"" : string.Empty)
+																												+ (!haveSpecialAddr ? " \"Special Address\"" : string.Empty);
 						rslt = false;
 					}
 					
 					// Each file must mark exactly one of internet and private as true. Both true
 					// or both false means the roles cannot be told apart.
-					if ( (inet && priv  ||  !inet && !priv)  &&  yesMInet  &&  yesMpriv )
+					if ( (inet && priv  ||  !inet && !priv)  &&  haveMainInet  &&  haveMainPriv )
 					{	// can't tell which nat32 file is for the internet interface and which for the private one...
-						svr += ( svr != string.Empty ? "\n" : string.Empty)
+						reason += ( reason != string.Empty ? "\n" : string.Empty)
 						+ "Both \"Main Internet Ifn\" and \"Main Private  Ifn\" are " + ( inet && priv ) + " in " + ifnPathname;
 						rslt = false;
 					}
 
 					if ( !rslt )
 					{
-						WifiManager.logIt("FixWifiBridingInterfaceFiles - improper NAT32v2 config detected!", svr);
+						WifiManager.logIt("FixWifiBridingInterfaceFiles - improper NAT32v2 config detected!", reason);
 					}
 					
 					if ( rslt )
@@ -1998,10 +1998,10 @@ namespace RallaNex.WifiDriverInstaller
 						if ( inet )
 							haveInet = true;
 						else if ( priv )
-							haveSpecial = true;
+							havePrivate = true;
 					}
 
-					if ( rslt && priv && !inet && yesmi )
+					if ( rslt && priv && !inet && ipAddrNeedsFix )
 					{	// move the private interface onto the wifi IP address, keeping the last octet of "Special Address"...
 						try
 						{
@@ -2105,9 +2105,9 @@ namespace RallaNex.WifiDriverInstaller
 			}
 
 			// Across both files, one must be the internet interface and the other the private one.
-			if ( rslt && !(haveInet  &&  haveSpecial) )
+			if ( rslt && !(haveInet  &&  havePrivate) )
 			{	// can't have nat32 configuration like it needs...
-				string reason = !(haveInet  ||  haveSpecial) ? "both Main Internet Ifn and Main Private Ifn aren't true in IFN files"
+				string reason = !(haveInet  ||  havePrivate) ? "both Main Internet Ifn and Main Private Ifn aren't true in IFN files"
 															 : ( !haveInet ? "Main Internet Ifn isn't " : "Main Private Ifn isn't " ) + "true in IFN files";
 				WifiManager.logIt("FixWifiBridingInterfaceFiles - improper NAT32v2 config detected!", reason);
 				rslt = false;
