@@ -1804,7 +1804,7 @@ namespace RallaNex.WifiDriverInstaller
 					bool inet = false;
 					bool priv = false;
 					int ipPos = 0, ipLen = 0;
-					int specialLastIPdigit = 0, specialLen = 0;
+					int specialPos = 0, specialLen = 0;
 					bool ipAddrNeedsFix = false;
 					bool haveMainInet = false;
 					bool haveMainPriv = false;
@@ -1912,11 +1912,11 @@ namespace RallaNex.WifiDriverInstaller
 										j += 1;
 									}
 
-									// Despite its name, this holds the offset where the "Special
-									// Address" value starts, not a digit value. The rewrites use
-									// it as a splice point together with specialLen.
-									specialLastIPdigit = ndx + 1 + j;
-										special = content.Substring(specialLastIPdigit, pos2 - specialLastIPdigit).Trim();
+									// This is the offset where the "Special Address" value
+									// starts. The rewrites use it as a splice point together
+									// with specialLen.
+									specialPos = ndx + 1 + j;
+										special = content.Substring(specialPos, pos2 - specialPos).Trim();
 									specialLen = special.Length;
 									if ( specialLen > 0 )
 									{
@@ -2012,7 +2012,7 @@ namespace RallaNex.WifiDriverInstaller
 							// Address value. This assumes "IP Addr" comes before "Special Address"
 							// in the file; otherwise the Substring length would be negative and
 							// throw.
-							string fixedContent = content.Substring(0, ipPos) + WifiIPAddress + content.Substring(ipPos+ipLen, specialLastIPdigit-(ipPos+ipLen));
+							string fixedContent = content.Substring(0, ipPos) + WifiIPAddress + content.Substring(ipPos+ipLen, specialPos-(ipPos+ipLen));
 							
 							int lastdot = special.LastIndexOf('.');
 							// lastdot > 0 requires at least one character before the final dot. A
@@ -2023,14 +2023,14 @@ namespace RallaNex.WifiDriverInstaller
 								string lastOctet = special.Substring(lastdot+1);
 								string post = WifiIPAddress.Substring(0, WifiIPAddress.LastIndexOf('.') + 1) + lastOctet;
 								fixedContent += post;
-								fixedContent += content.Substring(specialLastIPdigit + specialLen, contentLen-(specialLastIPdigit+specialLen));
+								fixedContent += content.Substring(specialPos + specialLen, contentLen-(specialPos+specialLen));
 
 								#region --- Copy original IFNn.INI file, then fix it ---
 								try
 								{
-									string fixedFile = ifnPathname + ".BAK";
-									if ( File.Exists( fixedFile ) ) File.Delete( fixedFile );
-									File.Move( ifnPathname, fixedFile );
+									string bakFile = ifnPathname + ".BAK";
+									if ( File.Exists( bakFile ) ) File.Delete( bakFile );
+									File.Move( ifnPathname, bakFile );
 								}
 								catch { }
 								#endregion
@@ -2066,16 +2066,16 @@ namespace RallaNex.WifiDriverInstaller
 							{
 								int corrections = 1;
 
-								string fixedContent = content.Substring(0, specialLastIPdigit);
+								string fixedContent = content.Substring(0, specialPos);
 								fixedContent += "127.0.0.232";
-								fixedContent += content.Substring(specialLastIPdigit + specialLen, contentLen-(specialLastIPdigit+specialLen));
+								fixedContent += content.Substring(specialPos + specialLen, contentLen-(specialPos+specialLen));
 
 								#region --- Copy original IFNn.INI file, then fix it ---
 								try
 								{
-									string fixedFile = ifnPathname + ".BAK";
-									if ( File.Exists( fixedFile ) ) File.Delete( fixedFile );
-									File.Move( ifnPathname, fixedFile );
+									string bakFile = ifnPathname + ".BAK";
+									if ( File.Exists( bakFile ) ) File.Delete( bakFile );
+									File.Move( ifnPathname, bakFile );
 								}
 								catch { }
 								#endregion
