@@ -754,7 +754,7 @@ namespace RallaNex.WifiDriverInstaller
 					bool haveProvider = false;
 					bool haveClass = false;
 					bool haveVer = false;
-					string pubNm = null;
+					string publishedName = null;
 					string driverVersion = null;
 					
 					while ( ndx < len )
@@ -770,7 +770,7 @@ namespace RallaNex.WifiDriverInstaller
 								// output without a trailing '\n' is ignored.
 								if ( (tmpNdx = result.IndexOf(NL, ndx)) > 0 )
 								{
-									pubNm = result.Substring(ndx + PnPutil.pubNm.Length, tmpNdx - (ndx + PnPutil.pubNm.Length)).Trim();
+									publishedName = result.Substring(ndx + PnPutil.pubNm.Length, tmpNdx - (ndx + PnPutil.pubNm.Length)).Trim();
 									ndx = tmpNdx + 1;
 									haveNm = true;
 								}
@@ -830,7 +830,7 @@ namespace RallaNex.WifiDriverInstaller
 						if ( haveVer )
 						{
 							OEM_info oi;
-							oi.publishedName = pubNm;
+							oi.publishedName = publishedName;
 							oi.driverVersion = driverVersion;
 							rslt.Add(oi);
 							haveNm = haveProvider = haveClass = haveVer = false;
@@ -914,20 +914,20 @@ namespace RallaNex.WifiDriverInstaller
 				}
 
 				returnVal = true;
-				string ndisrped = Installer.System32 + @"\drivers\ndisrd.sys";
+				string sysRemove = Installer.System32 + @"\drivers\ndisrd.sys";
 				try
 				{
-					if ( File.Exists( ndisrped ) )
+					if ( File.Exists( sysRemove ) )
 					{
-						WifiManager.logIt("Removing sys file \"" + ndisrped + "\" (" + FileVersionInfo.GetVersionInfo(ndisrped).FileVersion + ")");
+						WifiManager.logIt("Removing sys file \"" + sysRemove + "\" (" + FileVersionInfo.GetVersionInfo(sysRemove).FileVersion + ")");
 						WifiManager.Indent -= 3;
-						File.Delete(ndisrped);
+						File.Delete(sysRemove);
 					}
 				}
 				catch ( Exception ex )
 				{
 					returnVal = false;
-					WifiManager.logIt("Exception deleting sys file \"" + ndisrped + "\": " + ex.Message);
+					WifiManager.logIt("Exception deleting sys file \"" + sysRemove + "\": " + ex.Message);
 					WifiManager.Indent -= 3;
 				}
 
@@ -1195,20 +1195,20 @@ namespace RallaNex.WifiDriverInstaller
 				}
 
 				returnVal = true;
-				string ndisrped = Installer.System32 + @"\drivers\" + sysFileBT;
+				string sysRemove = Installer.System32 + @"\drivers\" + sysFileBT;
 				try
 				{
-					if ( File.Exists( ndisrped ) )
+					if ( File.Exists( sysRemove ) )
 					{
-						WifiManager.logIt("Removing sys file \"" + ndisrped + "\" (" + FileVersionInfo.GetVersionInfo(ndisrped).FileVersion + ")");
+						WifiManager.logIt("Removing sys file \"" + sysRemove + "\" (" + FileVersionInfo.GetVersionInfo(sysRemove).FileVersion + ")");
 						WifiManager.Indent -= 3;
-						File.Delete(ndisrped);
+						File.Delete(sysRemove);
 					}
 				}
 				catch ( Exception ex )
 				{
 					returnVal = false;
-					WifiManager.logIt("Exception deleting sys file \"" + ndisrped + "\": " + ex.Message);
+					WifiManager.logIt("Exception deleting sys file \"" + sysRemove + "\": " + ex.Message);
 					WifiManager.Indent -= 3;
 				}
 
