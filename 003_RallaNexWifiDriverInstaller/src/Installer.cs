@@ -748,7 +748,6 @@ namespace RallaNex.WifiDriverInstaller
 				{
 					int len = result.Length;
 					int ndx = 0;
-					int line = 0;
 					int tmp, tmpNdx;
 					bool haveNm = false;
 					bool haveProvider = false;
@@ -846,7 +845,6 @@ namespace RallaNex.WifiDriverInstaller
 								ndx = len;
 							else
 								ndx += 1;
-							line += 1;
 						}
 						
 					}
