@@ -2358,12 +2358,12 @@ namespace RallaNex.WifiDriverInstaller
 			string instanceId = string.Empty;
 			// This must build the same id as FindAdapter, without the instance path, so the
 			// registry prefix match lines up.
-			string compoId = ( supportedAdapters[selectedAdapter].isPCI  ?  VenPCI : VenUSB ) + supportedAdapters[selectedAdapter].vid + ( supportedAdapters[selectedAdapter].isPCI  ?  ProdPCI : ProdUSB ) + supportedAdapters[selectedAdapter].pid;
+			string componentId = ( supportedAdapters[selectedAdapter].isPCI  ?  VenPCI : VenUSB ) + supportedAdapters[selectedAdapter].vid + ( supportedAdapters[selectedAdapter].isPCI  ?  ProdPCI : ProdUSB ) + supportedAdapters[selectedAdapter].pid;
 			bool useDeviceInstanceId = supportedAdapters[selectedAdapter].mi != null;
 			if ( useDeviceInstanceId )
-				compoId += "&MI_" + supportedAdapters[selectedAdapter].mi;
+				componentId += "&MI_" + supportedAdapters[selectedAdapter].mi;
 
-			if ( !DisableWifiAdaptivityAndQoS( compoId, driverVersion, out settingChanged, out instanceId, useDeviceInstanceId ) )
+			if ( !DisableWifiAdaptivityAndQoS( componentId, driverVersion, out settingChanged, out instanceId, useDeviceInstanceId ) )
 			{
 				try
 				{
@@ -2918,7 +2918,7 @@ namespace RallaNex.WifiDriverInstaller
 		{
 			#region --- check args ---
 			bool forceBridging = false;
-			bool rebootTimeToMakeTheMagicHappen = false;
+			bool restartAdapter = false;
 			bool sawInvalidArgs = false;
 			WifiIPAddress = defaultWifiIPAddress;
 			string argsMsg = string.Empty;
@@ -2936,7 +2936,7 @@ namespace RallaNex.WifiDriverInstaller
 						if (i < args.Length-1)
 						{
 							string thisArg = args[i+1];
-							int octlets = 0, digits = 0;
+							int dots = 0, digits = 0;
 							for ( int n = 0;  n < thisArg.Length;  n += 1 )
 							{
 								char c = thisArg[n];
@@ -2947,14 +2947,14 @@ namespace RallaNex.WifiDriverInstaller
 								else if ( c == '.' )
 								{
 									if (digits == 0) sawInvalidArgs = true; else digits = 0;
-									octlets += 1;
+									dots += 1;
 								}
 								else
 									sawInvalidArgs = true;
 							}
 
 							// digits == 0 here means the string ended with a dot or was empty.
-							if ( octlets != 3 || digits == 0 )
+							if ( dots != 3 || digits == 0 )
 								sawInvalidArgs = true;
 
 							// Once any argument has been found invalid, a later valid -b address
@@ -2967,7 +2967,7 @@ namespace RallaNex.WifiDriverInstaller
 						}
 					}
 					else if ( args[i].Equals("-r") || args[i].Equals("/r") )
-						rebootTimeToMakeTheMagicHappen = true;
+						restartAdapter = true;
 				}
 			}
 			#endregion
@@ -3061,14 +3061,14 @@ namespace RallaNex.WifiDriverInstaller
 								bool driverSysFileSzIsValid = false;
 								// The USB and PCI drivers use different .sys names. The size of
 								// whichever is present identifies the installed build.
-								long SysFileSz = ActiveSysFileSize( supportedAdapters[selectedAdapter].isPCI ? sysFilePCI : sysFileUSB );
-								if ( SysFileSz > 0 )
+								long sysFileSz = ActiveSysFileSize( supportedAdapters[selectedAdapter].isPCI ? sysFilePCI : sysFileUSB );
+								if ( sysFileSz > 0 )
 								{
-									ActiveDriverInfo drv = DriverInfoForSysFileSize(SysFileSz);
+									ActiveDriverInfo drv = DriverInfoForSysFileSize(sysFileSz);
 									if ( drv.version != null )
 									{	// we were able to ascertain a known current driver version...
 										curdriverVersion = drv.version;
-										WifiManager.logIt("ActiveSysFileSize=" + SysFileSz + ", version=" + drv.version + ", havePkg=" + drv.havePkg + ", intended platform=" +
+										WifiManager.logIt("ActiveSysFileSize=" + sysFileSz + ", version=" + drv.version + ", havePkg=" + drv.havePkg + ", intended platform=" +
 															( drv.win7X86 ? "Win7X32" : string.Empty ) + ( drv.win7X64 ? "Win7X64" : string.Empty )
 															 + ( drv.win10X86 ? "Win10X32" : string.Empty ) + ( drv.win10X64 ? "Win10X64" : string.Empty ));
 										WifiManager.Indent -= 3;
@@ -3091,13 +3091,13 @@ namespace RallaNex.WifiDriverInstaller
 												break;
 											}
 										string allegedDriversysFileInfoMismatch = string.Format("Found unexpected driver version for {0} {1}: {2}", supportedAdapters[selectedAdapter].make, supportedAdapters[selectedAdapter].model, curdriverVersion);
-										WifiManager.logIt("ActiveSysFileSize reports " + SysFileSz + ", unknown configuration", allegedDriversysFileInfoMismatch);
+										WifiManager.logIt("ActiveSysFileSize reports " + sysFileSz + ", unknown configuration", allegedDriversysFileInfoMismatch);
 										WifiManager.Indent -= 3;
 									}
 								}
 								else
 								{
-									WifiManager.logIt("ActiveSysFileSize reports " + SysFileSz + ", invalid configuration");
+									WifiManager.logIt("ActiveSysFileSize reports " + sysFileSz + ", invalid configuration");
 									WifiManager.Indent -= 3;
 								}
 
@@ -3148,24 +3148,24 @@ namespace RallaNex.WifiDriverInstaller
 								{	// driver version/Sys file size is OK
 									string instanceId = EnforceEnableAdaptivityAndQosSetting(curdriverVersion, selectedAdapter);
 									string savedInstanceId = FetchInstanceId();
-									bool saveTheInstancePlease = false;
+									bool instanceIdChanged = false;
 									// An empty saved id means no file or an unreadable one. The
 									// bridging check then runs as if the id had changed.
 									if ( savedInstanceId == string.Empty )
 									{
 										if ( instanceId != string.Empty )
 										SaveInstanceId(instanceId);
-										saveTheInstancePlease = true;
+										instanceIdChanged = true;
 									}
 									else if ( !instanceId.Equals(savedInstanceId, StringComparison.OrdinalIgnoreCase) )
 									{
 										WifiManager.logIt("Current NetCfgInstanceId \"" + instanceId + "\" != saved \"" + savedInstanceId + "\", saving current then checking bridging");
 										WifiManager.Indent -= 3;
 										SaveInstanceId(instanceId);
-										saveTheInstancePlease = true;
+										instanceIdChanged = true;
 									}
 
-									if ( forceBridging  ||  ( saveTheInstancePlease  &&  IsBridgingModuleInstalled(StartupXml) == true) )
+									if ( forceBridging  ||  ( instanceIdChanged  &&  IsBridgingModuleInstalled(StartupXml) == true) )
 									{
 										if ( _restartedDevice )
 											Thread.Sleep(6000);	// bit of a delay to let device finish initializing previous request...
@@ -3175,7 +3175,7 @@ namespace RallaNex.WifiDriverInstaller
 									// A restart already done after changing registry settings also
 									// satisfies the -r request, so the adapter is not restarted
 									// twice.
-									if ( rebootTimeToMakeTheMagicHappen  &&  !_restartedDevice )
+									if ( restartAdapter  &&  !_restartedDevice )
 										if ( !FindAndRestartDeviceInstance( true, supportedAdapters[selectedAdapter].vid, supportedAdapters[selectedAdapter].pid, supportedAdapters[selectedAdapter].isPCI ) )
 										{
 											WifiManager.logIt("failed to restart " + supportedAdapters[selectedAdapter].model + ( Windows_x64 && !Executing_x64 ? " ... incorrect bitness for platform!" : string.Empty ));
@@ -3295,7 +3295,7 @@ namespace RallaNex.WifiDriverInstaller
 									if ( curInstanceId != string.Empty )
 										SaveInstanceId(curInstanceId);
 
-									if ( rebootTimeToMakeTheMagicHappen  &&  !_restartedDevice )
+									if ( restartAdapter  &&  !_restartedDevice )
 										if ( !FindAndRestartDeviceInstance( true, supportedAdapters[selectedAdapter].vid, supportedAdapters[selectedAdapter].pid, supportedAdapters[selectedAdapter].isPCI ) )
 										{
 											WifiManager.logIt("failed to restart " + supportedAdapters[selectedAdapter].model + ( Windows_x64 && !Executing_x64 ? " ... incorrect bitness for platform!" : string.Empty ));
