@@ -3090,8 +3090,8 @@ namespace RallaNex.WifiDriverInstaller
 												curdriverVersion = string.Format("{0}.{1}.{2}.{3}", ver>>48 & 0xFFFF, ver>>32 & 0xFFFF, ver>>16 & 0xFFFF, ver & 0xFFFF);
 												break;
 											}
-										string allegedDriversysFileInfoMismatch = string.Format("Found unexpected driver version for {0} {1}: {2}", supportedAdapters[selectedAdapter].make, supportedAdapters[selectedAdapter].model, curdriverVersion);
-										WifiManager.logIt("ActiveSysFileSize reports " + sysFileSz + ", unknown configuration", allegedDriversysFileInfoMismatch);
+										WifiManager.logIt("ActiveSysFileSize reports " + sysFileSz + ", unknown configuration",
+															string.Format("Found unexpected driver version for {0} {1}: {2}", supportedAdapters[selectedAdapter].make, supportedAdapters[selectedAdapter].model, curdriverVersion));
 										WifiManager.Indent -= 3;
 									}
 								}
