@@ -1968,7 +1968,7 @@ namespace RallaNex.WifiDriverInstaller
 										"IP Addr = " + ipAddr + "\nMask = " + mask_ + "\nGateway 1 = " + gw1_ + "\nGateway 2 = " + gw2_ + "\nDNS Server 1 = "+ dns1_ + "\nDNS Server 2 = " + dns2_ + "\nSpecial Address = " + special);
 					
 					string reason = string.Empty;
-					if ( !(  haveIpAddr && haveMainInet != false && haveMainPriv != false  &&  haveSpecialAddr  ) )
+					if ( !(  haveIpAddr && haveMainInet && haveMainPriv  &&  haveSpecialAddr  ) )
 					{	// can't have nat32 configuration like it needs...
 						reason = "NOT found in " + ifnPathname + ":" + (!haveIpAddr ? " \"IP Addr\"" : string.Empty)
 																												+ (!haveMainInet ? " \"Main Internet Ifn\"" : string.Empty)
@@ -2647,7 +2647,7 @@ namespace RallaNex.WifiDriverInstaller
 				{
 					// The folder name depends on OS and bitness, for example DRIVERS\LWF\WinX_64
 					// for Win10 on x64.
-					string os = ( IsWin10 == true  ?  "WinX" : "Win7" );
+					string os = ( IsWin10  ?  "WinX" : "Win7" );
 					string platform = ( Windows_x64  ?  "_64" : "_32" );
 					_nat32Ndisrd = nat32Folder + @"\DRIVERS\LWF\" + os + platform;
 				}
@@ -2663,7 +2663,7 @@ namespace RallaNex.WifiDriverInstaller
 			{
 				string pathname = nat32NdisrdPath + @"\ndisrd.sys";
 				// An empty string means NAT32 has no ndisrd.sys for this OS and bitness.
-				return File.Exists(pathname) == true  ?  FileVersionInfo.GetVersionInfo(pathname).FileVersion : string.Empty;
+				return File.Exists(pathname)  ?  FileVersionInfo.GetVersionInfo(pathname).FileVersion : string.Empty;
 			}
 		}
 
@@ -3165,7 +3165,7 @@ namespace RallaNex.WifiDriverInstaller
 										instanceIdChanged = true;
 									}
 
-									if ( forceBridging  ||  ( instanceIdChanged  &&  IsBridgingModuleInstalled(StartupXml) == true) )
+									if ( forceBridging  ||  ( instanceIdChanged  &&  IsBridgingModuleInstalled(StartupXml)) )
 									{
 										if ( _restartedDevice )
 											Thread.Sleep(6000);	// bit of a delay to let device finish initializing previous request...
@@ -3288,7 +3288,7 @@ namespace RallaNex.WifiDriverInstaller
 
 									// Bridging is set up before the registry tuning, because the
 									// tuning may restart the adapter.
-									if ( forceBridging  ||  IsBridgingModuleInstalled(StartupXml) == true )
+									if ( forceBridging  ||  IsBridgingModuleInstalled(StartupXml) )
 										ReconfigureWifiBridging( true );
 
 									string curInstanceId = EnforceEnableAdaptivityAndQosSetting(driverVerInstalled, selectedAdapter);
