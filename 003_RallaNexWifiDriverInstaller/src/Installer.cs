@@ -1372,8 +1372,7 @@ namespace RallaNex.WifiDriverInstaller
 			bool found = false;
 			ActiveDriverInfo rslt = new ActiveDriverInfo();
 
-			VersionMapping all = allDriverVers;
-			string[] vers = IsWin10 ? all.driverVersions_Win10 : all.driverVersions_Win7;
+			string[] vers = IsWin10 ? allDriverVers.driverVersions_Win10 : allDriverVers.driverVersions_Win7;
 			DriverInfo info;
 			int i = 0;
 			// Candidates are tried in the order of the all-versions list for this OS. The first
