@@ -2486,9 +2486,9 @@ namespace RallaNex.WifiDriverInstaller
 					{
 						string rkPath = "HKLM\\" + runOncePath;
 						object regVal = rk.GetValue(valueName);
-						string name = regVal as string;
+						string existingAction = regVal as string;
 
-						if ( name == null )
+						if ( existingAction == null )
 						{
 							#region --- add it to registry ---
 							try
@@ -2509,7 +2509,7 @@ namespace RallaNex.WifiDriverInstaller
 						}
 						else
 						{
-							WifiManager.logIt("RunOnce value " + valueName + " already exists for " + rkPath, "desire: " + valueAction + "\nactual: " + name);
+							WifiManager.logIt("RunOnce value " + valueName + " already exists for " + rkPath, "desire: " + valueAction + "\nactual: " + existingAction);
 						}
 
 						rk.Close();
