@@ -226,93 +226,93 @@ namespace RallaNex.WifiDriverInstaller
 		{
 			{	v1026,	(DriverInfo)(	driverFolder:	v1026_path,
 								sysFileSz:		v1026_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1027,	(DriverInfo)(	driverFolder:	v1027_path,
 								sysFileSz:		v1027_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1028,	(DriverInfo)(	driverFolder:	v1028_path,
 								sysFileSz:		v1028_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
 								stopServices:		"StopAndDisableUnwantedServices.bat",
 								isPCI: false	)	},
 
 			{	v1030,	(DriverInfo)(	driverFolder:	v1030_path,
 								sysFileSz:		v1030_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1031,	(DriverInfo)(	driverFolder:	v1031_path,
 								sysFileSz:		v1031_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1034,	(DriverInfo)(	driverFolder:	v1034_path,
 								sysFileSz:		v1034_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1036,	(DriverInfo)(	driverFolder:	v1036_path,
 								sysFileSz:		v1036_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1028_Win10,	(DriverInfo)(	driverFolder:	v1028_path,	// <-- redirect other version to same folder
 								sysFileSz:		v1028_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
 								stopServices:		"StopAndDisableUnwantedServices.bat",
 								isPCI: false	)	},
 
 			{	v1030_Win10,	(DriverInfo)(	driverFolder:	v1030_path,	// <-- redirect other version to same folder
 								sysFileSz:		v1030_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1031_Win10,	(DriverInfo)(	driverFolder:	v1031_path,
 								sysFileSz:		v1031_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1034_Win10,	(DriverInfo)(	driverFolder:	v1034_path,
 								sysFileSz:		v1034_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1036_Win10,	(DriverInfo)(	driverFolder:	v1036_path,
 								sysFileSz:		v1036_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v2024,	(DriverInfo)(	driverFolder:	v2024_path,
 								sysFileSz:		v2024_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: true	)	}
 		};  // --- supportedDrivers
 
@@ -912,7 +912,7 @@ namespace RallaNex.WifiDriverInstaller
 				}
 
 				returnVal = true;
-				string sysRemove = Installer.System32 + @"\drivers\ndisrd.sys";
+				string sysRemove = Installer.System32 + @"\drivers\" + ndisrdSysFile;
 				try
 				{
 					if ( File.Exists( sysRemove ) )
@@ -2633,7 +2633,7 @@ namespace RallaNex.WifiDriverInstaller
 		{	// version of ndisrd.sys currently in the Windows drivers folder...
 			get
 			{
-				string pathname = Installer.System32 + @"\drivers\ndisrd.sys";
+				string pathname = Installer.System32 + @"\drivers\" + ndisrdSysFile;
 				return File.Exists(pathname)  ?  FileVersionInfo.GetVersionInfo(pathname).FileVersion : string.Empty;
 			}
 		}
@@ -2660,7 +2660,7 @@ namespace RallaNex.WifiDriverInstaller
 		{	// if NAT32 is installed, get its ndisrd.sys version
 			get
 			{
-				string pathname = nat32NdisrdPath + @"\ndisrd.sys";
+				string pathname = nat32NdisrdPath + @"\" + ndisrdSysFile;
 				// An empty string means NAT32 has no ndisrd.sys for this OS and bitness.
 				return File.Exists(pathname)  ?  FileVersionInfo.GetVersionInfo(pathname).FileVersion : string.Empty;
 			}
