@@ -19,7 +19,7 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
 
 
         // Reference of the thread names to thread indent space.
-        private static int[] thrId = new int[maxThrd];
+        private static int[] threadIndents = new int[maxThrd];
 
         // Used to synchs access to the debug log
         private static object dbgLock = new object();
@@ -50,7 +50,7 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
         }
         internal static void logIt(string source)
         {
-            // One lock covers the file and the shared thrId array, so lines from different threads
+            // One lock covers the file and the shared threadIndents array, so lines from different threads
             // do not interleave within an entry.
             lock (dbgLock)
             {
@@ -59,9 +59,9 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
                     string ts = DateTime.Now.ToString("HH:mm:ss.fff");             // the time in HH:mm:ss.nnn format
                     // A named thread shows its name in the 7-wide column. Names longer than 7
                     // characters are not cut and push the rest of the line right.
-                    string thev = Thread.CurrentThread.Name;                      // the thread name (if set)
-                    if (string.IsNullOrEmpty(thev))
-                        thev = Thread.CurrentThread.ManagedThreadId.ToString();   // or Thread Id if none
+                    string threadName = Thread.CurrentThread.Name;                      // the thread name (if set)
+                    if (string.IsNullOrEmpty(threadName))
+                        threadName = Thread.CurrentThread.ManagedThreadId.ToString();   // or Thread Id if none
 
                     StreamWriter log = new StreamWriter(debugOutputFile, true);   // append to the existing file
                     string spc = string.Empty;
@@ -72,7 +72,7 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
                     // name, ": " and a 12-character time. For example, thread 12 gives "     12:
                     // 14:03:07.215". The indent spaces and three more spaces follow, then the
                     // text.
-                    log.Write("\n{0,7}: {1}{2}   {3}", thev, ts, spc, source);    // {0,7} gives a 7 char, right justified thread id/name
+                    log.Write("\n{0,7}: {1}{2}   {3}", threadName, ts, spc, source);    // {0,7} gives a 7 char, right justified thread id/name
                     log.Dispose();
                     // Each plain entry pushes this thread's later lines 3 spaces deeper. Nothing
                     // here ever lowers the value, so callers must set Indent back to undo it.
@@ -88,16 +88,16 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
                 try
                 {
                     string ts = DateTime.Now.ToString("HH:mm:ss.fff");             // the time in HH:mm:ss.nnn format
-                    string thev = Thread.CurrentThread.Name;                      // the thread name (if set)
-                    if (string.IsNullOrEmpty(thev))
-                        thev = Thread.CurrentThread.ManagedThreadId.ToString();   // or Thread Id if none
+                    string threadName = Thread.CurrentThread.Name;                      // the thread name (if set)
+                    if (string.IsNullOrEmpty(threadName))
+                        threadName = Thread.CurrentThread.ManagedThreadId.ToString();   // or Thread Id if none
 
                     StreamWriter log = new StreamWriter(debugOutputFile, true);   // append to the existing file
                     string spc = string.Empty;
                     for (int ix = Indent; ix > 0; ix--)                           // indents lines based on thread and call frequency 
                         spc += SP;
 
-                    log.Write("\n{0,7}: {1}{2}   {3}", thev, ts, spc, source);    // {0,7} gives a 7 char, right justified thread id/name
+                    log.Write("\n{0,7}: {1}{2}   {3}", threadName, ts, spc, source);    // {0,7} gives a 7 char, right justified thread id/name
 
                     // Continuation lines start with 24 spaces plus the same indent, so they line
                     // up under the source text of the header: 7 + 2 + 12 + 3 = 24. Splitting on
@@ -131,9 +131,9 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
                     try
                     {
                         string ts = now.ToString("HH:mm:ss.fff");                     // the time in HH:mm:ss.nnn format
-                        string thev = Thread.CurrentThread.Name;                      // the thread name (if set)
-                        if (string.IsNullOrEmpty(thev))
-                            thev = Thread.CurrentThread.ManagedThreadId.ToString();   // or Thread Id if none
+                        string threadName = Thread.CurrentThread.Name;                      // the thread name (if set)
+                        if (string.IsNullOrEmpty(threadName))
+                            threadName = Thread.CurrentThread.ManagedThreadId.ToString();   // or Thread Id if none
 
                         StreamWriter log = new StreamWriter(debugOutputFile, true);   // append to the existing file
                         string spc = string.Empty;
@@ -141,17 +141,17 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
                             spc += SP;
                         // The elapsed time is measured against the "now" captured before waiting
                         // on the lock, so time spent waiting is not counted.
-                        TimeSpan ts2 = now.Subtract(start);
+                        TimeSpan elapsed = now.Subtract(start);
                         // Hours and days are dropped, so only the part of the gap below one hour
                         // is shown. For example, a gap of 1 min 5.042 s prints "65.042", and 1 h 0
                         // min 2 s prints "2.000".
-                        int sec = (ts2.Minutes * 60) + ts2.Seconds;
+                        int sec = (elapsed.Minutes * 60) + elapsed.Seconds;
                         // A null hint omits the trailing parenthesised part. An empty hint still
                         // prints "()".
                         if (hint != null)
-                            log.Write("\n{0,7}: {1}{2}   ...elapsed secs {3}.{4:D3} ({5})", thev, ts, spc, sec, ts2.Milliseconds, hint);    // {0,7} gives a 7 char, right justified thread id/name
+                            log.Write("\n{0,7}: {1}{2}   ...elapsed secs {3}.{4:D3} ({5})", threadName, ts, spc, sec, elapsed.Milliseconds, hint);    // {0,7} gives a 7 char, right justified thread id/name
                         else
-                            log.Write("\n{0,7}: {1}{2}   ...elapsed secs {3}.{4:D3}", thev, ts, spc, sec, ts2.Milliseconds);    // {0,7} gives a 7 char, right justified thread id/name
+                            log.Write("\n{0,7}: {1}{2}   ...elapsed secs {3}.{4:D3}", threadName, ts, spc, sec, elapsed.Milliseconds);    // {0,7} gives a 7 char, right justified thread id/name
                         log.Dispose();
                     }
                     catch { /* Ignore */ }
@@ -172,9 +172,9 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
                     // The slot is indexed directly by ManagedThreadId, so the array must hold at
                     // least id + 1 entries before it is read or written.
                     int idx = Thread.CurrentThread.ManagedThreadId;
-                    if (!(idx < thrId.Length))
-                        resize_thrId();
-                    return thrId[Thread.CurrentThread.ManagedThreadId];
+                    if (!(idx < threadIndents.Length))
+                        resize_threadIndents();
+                    return threadIndents[Thread.CurrentThread.ManagedThreadId];
                 }
                 else return 0;
             }
@@ -183,27 +183,27 @@ namespace RallaNex.WifiDriverInstaller //This is the Wifi Driver Installer
                 if (debug)
                 {
                     int idx = Thread.CurrentThread.ManagedThreadId;
-                    if (!(idx < thrId.Length))
-                        resize_thrId();
-                    thrId[Thread.CurrentThread.ManagedThreadId] = value;
+                    if (!(idx < threadIndents.Length))
+                        resize_threadIndents();
+                    threadIndents[Thread.CurrentThread.ManagedThreadId] = value;
                 }
             }
         }
-        static void resize_thrId()
+        static void resize_threadIndents()
         {
             // The array grows to exactly id + 1. For example, with 32 slots, thread id 40 gets a
             // 41-slot array. Slots 0..31 are copied and slots 32..40 start at zero. A higher id
             // later on grows it again.
             int[] temp = new int[Thread.CurrentThread.ManagedThreadId + 1];
-            for (int ix = 0; ix < thrId.Length; ix++)
-                temp[ix] = thrId[ix];
+            for (int ix = 0; ix < threadIndents.Length; ix++)
+                temp[ix] = threadIndents[ix];
 
-            for (int ix = thrId.Length; ix < temp.Length; ix++)
+            for (int ix = threadIndents.Length; ix < temp.Length; ix++)
                 temp[ix] = 0;
 
             // Callers inside logIt hold dbgLock while Indent is used, so the swap happens under
             // that lock there.
-            thrId = temp;
+            threadIndents = temp;
         }
     }
 
