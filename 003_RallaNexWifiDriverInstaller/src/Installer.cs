@@ -748,7 +748,7 @@ namespace RallaNex.WifiDriverInstaller
 				{
 					int len = result.Length;
 					int ndx = 0;
-					int tmp, tmpNdx;
+					int spacePos, tmpNdx;
 					bool haveNm = false;
 					bool haveProvider = false;
 					bool haveClass = false;
@@ -815,11 +815,11 @@ namespace RallaNex.WifiDriverInstaller
 							{	// Example String: "Driver date and version :  2012-01-01 5.5.30.1" <--note double blank
 								if ( (tmpNdx = result.IndexOf(NL, ndx)) > 0 )
 								{
-									string drverAndVer = result.Substring(ndx + PnPutil.ver.Length, tmpNdx - (ndx + PnPutil.ver.Length)).Trim();
+									string dateAndVersion = result.Substring(ndx + PnPutil.ver.Length, tmpNdx - (ndx + PnPutil.ver.Length)).Trim();
 									ndx = tmpNdx + 1;
 
-									if ( !(  (tmp = drverAndVer.IndexOf(SP))  < minDateLen  ) )
-										if ( !( ( driverVersion = drverAndVer.Substring(tmp + 1).Trim()).Length < minDrvVerLen ) )
+									if ( !(  (spacePos = dateAndVersion.IndexOf(SP))  < minDateLen  ) )
+										if ( !( ( driverVersion = dateAndVersion.Substring(spacePos + 1).Trim()).Length < minDrvVerLen ) )
 											haveVer = true;
 								}
 							}
@@ -2018,8 +2018,8 @@ namespace RallaNex.WifiDriverInstaller
 							if ( lastdot > 0 )
 							{
 								string lastOctet = special.Substring(lastdot+1);
-								string post = WifiIPAddress.Substring(0, WifiIPAddress.LastIndexOf('.') + 1) + lastOctet;
-								fixedContent += post;
+								string newSpecial = WifiIPAddress.Substring(0, WifiIPAddress.LastIndexOf('.') + 1) + lastOctet;
+								fixedContent += newSpecial;
 								fixedContent += content.Substring(specialPos + specialLen, contentLen-(specialPos+specialLen));
 
 								#region --- Copy original IFNn.INI file, then fix it ---
@@ -2036,7 +2036,7 @@ namespace RallaNex.WifiDriverInstaller
 								StreamWriter writer = new StreamWriter(ifnPathname, false);
 								writer.Write(fixedContent);
 								writer.Close();
-								WifiManager.logIt("FixWifiBridingInterfaceFiles - made " + corrections + " corrections to: " + ifnPathname, "IP Addr " + ipAddr + " -> " + WifiIPAddress + "\nSpecial Address " + special + " -> " + post);
+								WifiManager.logIt("FixWifiBridingInterfaceFiles - made " + corrections + " corrections to: " + ifnPathname, "IP Addr " + ipAddr + " -> " + WifiIPAddress + "\nSpecial Address " + special + " -> " + newSpecial);
 								#endregion
 							}
 							else
@@ -3205,26 +3205,26 @@ namespace RallaNex.WifiDriverInstaller
 							string driverFolder = null;
 							bool haveFolder = false;
 							DriverInfo driver;
-							int vers = 0;
+							int verIndex = 0;
 							// The first version with an existing folder is installed. If none
 							// exists, the loop ends with driverVerInstalled null, and the branch
 							// below logs that.
 							do
 							{
-								driver = supportedDrivers[verSet[vers]];
+								driver = supportedDrivers[verSet[verIndex]];
 								if ( Directory.Exists( driver.driverFolder ) )
 								{
 									driverFolder = driver.driverFolder;
-									driverVerInstalled = verSet[vers];
+									driverVerInstalled = verSet[verIndex];
 									haveFolder = true;
-									WifiManager.logIt( (vers == 0 ? "Preferred driver" : "Driver") + " version selected: " + driverVerInstalled);
+									WifiManager.logIt( (verIndex == 0 ? "Preferred driver" : "Driver") + " version selected: " + driverVerInstalled);
 									WifiManager.Indent -= 3;
 									break;
 								}
-								WifiManager.logIt("driverFolder for " + ( vers == 0 ? "preferred " : string.Empty) + "version " + verSet[vers] + " NOT found: " + driver.driverFolder);
+								WifiManager.logIt("driverFolder for " + ( verIndex == 0 ? "preferred " : string.Empty) + "version " + verSet[verIndex] + " NOT found: " + driver.driverFolder);
 								WifiManager.Indent -= 3;
 							}
-							while ( ++vers < verSet.Length );
+							while ( ++verIndex < verSet.Length );
 							
 							if ( haveFolder )
 							{
