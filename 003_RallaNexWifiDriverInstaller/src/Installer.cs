@@ -430,33 +430,33 @@ namespace RallaNex.WifiDriverInstaller
 		/// </summary>
 		static readonly AdapterType[] supportedAdapters =
 		{
-			(AdapterType)( "AboCom", 	"WU5508",			names_WU5508, Mode.RTL8192									,	"07B8","8178", (string)null, isPCI: false ),
+			(AdapterType)( "AboCom", 	"WU5508",			names_WU5508, Mode.RTL8192									,	"07B8","8178", null, isPCI: false ),
 
-			(AdapterType)( "AboCom", 	"AU7520",			names_AU7520, Mode.RTL8812									,	"07B8","8812", (string)null, isPCI: false ),
+			(AdapterType)( "AboCom", 	"AU7520",			names_AU7520, Mode.RTL8812									,	"07B8","8812", null, isPCI: false ),
 
 			(AdapterType)( "SparkLAN", 	"WUBT-236ACN",	names_WUBT236ACN, Mode.RTL8822			,	"0BDA","B82C", "02", isPCI: false ),
 
-			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN, Mode.RTL8822CE		,	"10EC","C822", (string)null, isPCI: true  ),
+			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN, Mode.RTL8822CE		,	"10EC","C822", null, isPCI: true  ),
 
-			(AdapterType)( "Linksys", 	"WUSB6400M",		names_WUSB6400M, Mode.RTL8812				,	"13B1","0043", (string)null, isPCI: false ),
+			(AdapterType)( "Linksys", 	"WUSB6400M",		names_WUSB6400M, Mode.RTL8812				,	"13B1","0043", null, isPCI: false ),
 
-			(AdapterType)( "Linksys", 	"WUSB6300",		names_WUSB6300, Mode.RTL8812				,	"13B1","003F", (string)null, isPCI: false ),
+			(AdapterType)( "Linksys", 	"WUSB6300",		names_WUSB6300, Mode.RTL8812				,	"13B1","003F", null, isPCI: false ),
 
-			(AdapterType)( "TP-Link", 	"Archer T4U V3",	names_ArcherT4UV3, Mode.RTL8812			,	"2357","0115", (string)null, isPCI: false ),
+			(AdapterType)( "TP-Link", 	"Archer T4U V3",	names_ArcherT4UV3, Mode.RTL8812			,	"2357","0115", null, isPCI: false ),
 
-			(AdapterType)( "Netgear", 	"A7000",			names_A7000, Mode.RTL8814					,	"0846","9054", (string)null, isPCI: false ),
+			(AdapterType)( "Netgear", 	"A7000",			names_A7000, Mode.RTL8814					,	"0846","9054", null, isPCI: false ),
 
-			(AdapterType)( "ASUS", 		"AC55 B1",		names_AC55B1, Mode.RTL8812					,	"0B05","1841", (string)null, isPCI: false ),
+			(AdapterType)( "ASUS", 		"AC55 B1",		names_AC55B1, Mode.RTL8812					,	"0B05","1841", null, isPCI: false ),
 
-			(AdapterType)( "ASUS", 		"AC56",			names_AC56, Mode.RTL8812					,	"0B05","17D2", (string)null, isPCI: false ),
+			(AdapterType)( "ASUS", 		"AC56",			names_AC56, Mode.RTL8812					,	"0B05","17D2", null, isPCI: false ),
 
-			(AdapterType)( "TrendNet", 	"TEW-804UB",	names_TEW804UB, Mode.RTL8811				,	"20F4","804B", (string)null, isPCI: false ),
+			(AdapterType)( "TrendNet", 	"TEW-804UB",	names_TEW804UB, Mode.RTL8811				,	"20F4","804B", null, isPCI: false ),
 
-			(AdapterType)( "Edimax", 	"EW-7811UTC",	names_EW7811UTC, Mode.RTL8811				,	"7392","A812", (string)null, isPCI: false ),
+			(AdapterType)( "Edimax", 	"EW-7811UTC",	names_EW7811UTC, Mode.RTL8811				,	"7392","A812", null, isPCI: false ),
 
-			(AdapterType)( "Buffalo", 	"WI-U2-433DM",	names_WIU2433DM, Mode.RTL8811				,	"0411","0242", (string)null, isPCI: false ),
+			(AdapterType)( "Buffalo", 	"WI-U2-433DM",	names_WIU2433DM, Mode.RTL8811				,	"0411","0242", null, isPCI: false ),
 
-			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300, Mode.RTL8192					,	"0BDA","817B", (string)null, isPCI: false )
+			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300, Mode.RTL8192					,	"0BDA","817B", null, isPCI: false )
 		};
 
 		// supported Bluetooth (associated with supported adapters)...
@@ -466,7 +466,7 @@ namespace RallaNex.WifiDriverInstaller
 
 			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN,	Mode.RTL8822CE		,	"EC10","C822", "00", isPCI: true  ),
 
-			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300,	Mode.RTL8192				,	"0A12","0001", (string)null, isPCI: false )
+			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300,	Mode.RTL8192				,	"0A12","0001", null, isPCI: false )
 		};
 		#endregion
 		#region --- Driver files, device ids and registry names ---
