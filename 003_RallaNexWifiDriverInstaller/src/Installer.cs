@@ -226,93 +226,93 @@ namespace RallaNex.WifiDriverInstaller
 		{
 			{	v1026,	(DriverInfo)(	driverFolder:	v1026_path,
 								sysFileSz:		v1026_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1027,	(DriverInfo)(	driverFolder:	v1027_path,
 								sysFileSz:		v1027_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1028,	(DriverInfo)(	driverFolder:	v1028_path,
 								sysFileSz:		v1028_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
 								stopServices:		"StopAndDisableUnwantedServices.bat",
 								isPCI: false	)	},
 
 			{	v1030,	(DriverInfo)(	driverFolder:	v1030_path,
 								sysFileSz:		v1030_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1031,	(DriverInfo)(	driverFolder:	v1031_path,
 								sysFileSz:		v1031_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1034,	(DriverInfo)(	driverFolder:	v1034_path,
 								sysFileSz:		v1034_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1036,	(DriverInfo)(	driverFolder:	v1036_path,
 								sysFileSz:		v1036_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1028_Win10,	(DriverInfo)(	driverFolder:	v1028_path,	// <-- redirect other version to same folder
 								sysFileSz:		v1028_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
 								stopServices:		"StopAndDisableUnwantedServices.bat",
 								isPCI: false	)	},
 
 			{	v1030_Win10,	(DriverInfo)(	driverFolder:	v1030_path,	// <-- redirect other version to same folder
 								sysFileSz:		v1030_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1031_Win10,	(DriverInfo)(	driverFolder:	v1031_path,
 								sysFileSz:		v1031_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1034_Win10,	(DriverInfo)(	driverFolder:	v1034_path,
 								sysFileSz:		v1034_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v1036_Win10,	(DriverInfo)(	driverFolder:	v1036_path,
 								sysFileSz:		v1036_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: false	)	},
 
 			{	v2024,	(DriverInfo)(	driverFolder:	v2024_path,
 								sysFileSz:		v2024_sysSz,
-								setupISS:		"setup.iss",
-								uninstISS:		"uninstall.iss",
-								stopServices:		"StopAndDisableRealtekService_RunSwUSB.bat",
+								setupISS:		SetupISS_responseFile,
+								uninstISS:		UninstISS_responseFile,
+								stopServices:		DisableRealtekServices,
 								isPCI: true	)	}
 		};  // --- supportedDrivers
 
@@ -430,33 +430,33 @@ namespace RallaNex.WifiDriverInstaller
 		/// </summary>
 		static readonly AdapterType[] supportedAdapters =
 		{
-			(AdapterType)( "AboCom", 	"WU5508",			names_WU5508, Mode.RTL8192									,	"07B8","8178", (string)null, isPCI: false ),
+			(AdapterType)( "AboCom", 	"WU5508",			names_WU5508, Mode.RTL8192									,	"07B8","8178", null, isPCI: false ),
 
-			(AdapterType)( "AboCom", 	"AU7520",			names_AU7520, Mode.RTL8812									,	"07B8","8812", (string)null, isPCI: false ),
+			(AdapterType)( "AboCom", 	"AU7520",			names_AU7520, Mode.RTL8812									,	"07B8","8812", null, isPCI: false ),
 
 			(AdapterType)( "SparkLAN", 	"WUBT-236ACN",	names_WUBT236ACN, Mode.RTL8822			,	"0BDA","B82C", "02", isPCI: false ),
 
-			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN, Mode.RTL8822CE		,	"10EC","C822", (string)null, isPCI: true  ),
+			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN, Mode.RTL8822CE		,	"10EC","C822", null, isPCI: true  ),
 
-			(AdapterType)( "Linksys", 	"WUSB6400M",		names_WUSB6400M, Mode.RTL8812				,	"13B1","0043", (string)null, isPCI: false ),
+			(AdapterType)( "Linksys", 	"WUSB6400M",		names_WUSB6400M, Mode.RTL8812				,	"13B1","0043", null, isPCI: false ),
 
-			(AdapterType)( "Linksys", 	"WUSB6300",		names_WUSB6300, Mode.RTL8812				,	"13B1","003F", (string)null, isPCI: false ),
+			(AdapterType)( "Linksys", 	"WUSB6300",		names_WUSB6300, Mode.RTL8812				,	"13B1","003F", null, isPCI: false ),
 
-			(AdapterType)( "TP-Link", 	"Archer T4U V3",	names_ArcherT4UV3, Mode.RTL8812			,	"2357","0115", (string)null, isPCI: false ),
+			(AdapterType)( "TP-Link", 	"Archer T4U V3",	names_ArcherT4UV3, Mode.RTL8812			,	"2357","0115", null, isPCI: false ),
 
-			(AdapterType)( "Netgear", 	"A7000",			names_A7000, Mode.RTL8814					,	"0846","9054", (string)null, isPCI: false ),
+			(AdapterType)( "Netgear", 	"A7000",			names_A7000, Mode.RTL8814					,	"0846","9054", null, isPCI: false ),
 
-			(AdapterType)( "ASUS", 		"AC55 B1",		names_AC55B1, Mode.RTL8812					,	"0B05","1841", (string)null, isPCI: false ),
+			(AdapterType)( "ASUS", 		"AC55 B1",		names_AC55B1, Mode.RTL8812					,	"0B05","1841", null, isPCI: false ),
 
-			(AdapterType)( "ASUS", 		"AC56",			names_AC56, Mode.RTL8812					,	"0B05","17D2", (string)null, isPCI: false ),
+			(AdapterType)( "ASUS", 		"AC56",			names_AC56, Mode.RTL8812					,	"0B05","17D2", null, isPCI: false ),
 
-			(AdapterType)( "TrendNet", 	"TEW-804UB",	names_TEW804UB, Mode.RTL8811				,	"20F4","804B", (string)null, isPCI: false ),
+			(AdapterType)( "TrendNet", 	"TEW-804UB",	names_TEW804UB, Mode.RTL8811				,	"20F4","804B", null, isPCI: false ),
 
-			(AdapterType)( "Edimax", 	"EW-7811UTC",	names_EW7811UTC, Mode.RTL8811				,	"7392","A812", (string)null, isPCI: false ),
+			(AdapterType)( "Edimax", 	"EW-7811UTC",	names_EW7811UTC, Mode.RTL8811				,	"7392","A812", null, isPCI: false ),
 
-			(AdapterType)( "Buffalo", 	"WI-U2-433DM",	names_WIU2433DM, Mode.RTL8811				,	"0411","0242", (string)null, isPCI: false ),
+			(AdapterType)( "Buffalo", 	"WI-U2-433DM",	names_WIU2433DM, Mode.RTL8811				,	"0411","0242", null, isPCI: false ),
 
-			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300, Mode.RTL8192					,	"0BDA","817B", (string)null, isPCI: false )
+			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300, Mode.RTL8192					,	"0BDA","817B", null, isPCI: false )
 		};
 
 		// supported Bluetooth (associated with supported adapters)...
@@ -466,7 +466,7 @@ namespace RallaNex.WifiDriverInstaller
 
 			(AdapterType)( "SparkLAN", 	"WNFT-237ACN",	names_WNFT237ACN,	Mode.RTL8822CE		,	"EC10","C822", "00", isPCI: true  ),
 
-			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300,	Mode.RTL8192				,	"0A12","0001", (string)null, isPCI: false )
+			(AdapterType)( "Cirago", 	"BTA7300",		names_BTA7300,	Mode.RTL8192				,	"0A12","0001", null, isPCI: false )
 		};
 		#endregion
 		#region --- Driver files, device ids and registry names ---
@@ -748,13 +748,12 @@ namespace RallaNex.WifiDriverInstaller
 				{
 					int len = result.Length;
 					int ndx = 0;
-					int line = 0;
-					int tmp, tmpNdx;
+					int spacePos, tmpNdx;
 					bool haveNm = false;
 					bool haveProvider = false;
 					bool haveClass = false;
 					bool haveVer = false;
-					string pubNm = null;
+					string publishedName = null;
 					string driverVersion = null;
 					
 					while ( ndx < len )
@@ -770,7 +769,7 @@ namespace RallaNex.WifiDriverInstaller
 								// output without a trailing '\n' is ignored.
 								if ( (tmpNdx = result.IndexOf(NL, ndx)) > 0 )
 								{
-									pubNm = result.Substring(ndx + PnPutil.pubNm.Length, tmpNdx - (ndx + PnPutil.pubNm.Length)).Trim();
+									publishedName = result.Substring(ndx + PnPutil.pubNm.Length, tmpNdx - (ndx + PnPutil.pubNm.Length)).Trim();
 									ndx = tmpNdx + 1;
 									haveNm = true;
 								}
@@ -816,11 +815,11 @@ namespace RallaNex.WifiDriverInstaller
 							{	// Example String: "Driver date and version :  2012-01-01 5.5.30.1" <--note double blank
 								if ( (tmpNdx = result.IndexOf(NL, ndx)) > 0 )
 								{
-									string drverAndVer = result.Substring(ndx + PnPutil.ver.Length, tmpNdx - (ndx + PnPutil.ver.Length)).Trim();
+									string dateAndVersion = result.Substring(ndx + PnPutil.ver.Length, tmpNdx - (ndx + PnPutil.ver.Length)).Trim();
 									ndx = tmpNdx + 1;
 
-									if ( !(  (tmp = drverAndVer.IndexOf(SP))  < minDateLen  ) )
-										if ( !( ( driverVersion = drverAndVer.Substring(tmp + 1).Trim()).Length < minDrvVerLen ) )
+									if ( !(  (spacePos = dateAndVersion.IndexOf(SP))  < minDateLen  ) )
+										if ( !( ( driverVersion = dateAndVersion.Substring(spacePos + 1).Trim()).Length < minDrvVerLen ) )
 											haveVer = true;
 								}
 							}
@@ -830,7 +829,7 @@ namespace RallaNex.WifiDriverInstaller
 						if ( haveVer )
 						{
 							OEM_info oi;
-							oi.publishedName = pubNm;
+							oi.publishedName = publishedName;
 							oi.driverVersion = driverVersion;
 							rslt.Add(oi);
 							haveNm = haveProvider = haveClass = haveVer = false;
@@ -846,7 +845,6 @@ namespace RallaNex.WifiDriverInstaller
 								ndx = len;
 							else
 								ndx += 1;
-							line += 1;
 						}
 						
 					}
@@ -914,20 +912,20 @@ namespace RallaNex.WifiDriverInstaller
 				}
 
 				returnVal = true;
-				string ndisrped = Installer.System32 + @"\drivers\ndisrd.sys";
+				string sysRemove = Installer.System32 + @"\drivers\" + ndisrdSysFile;
 				try
 				{
-					if ( File.Exists( ndisrped ) )
+					if ( File.Exists( sysRemove ) )
 					{
-						WifiManager.logIt("Removing sys file \"" + ndisrped + "\" (" + FileVersionInfo.GetVersionInfo(ndisrped).FileVersion + ")");
+						WifiManager.logIt("Removing sys file \"" + sysRemove + "\" (" + FileVersionInfo.GetVersionInfo(sysRemove).FileVersion + ")");
 						WifiManager.Indent -= 3;
-						File.Delete(ndisrped);
+						File.Delete(sysRemove);
 					}
 				}
 				catch ( Exception ex )
 				{
 					returnVal = false;
-					WifiManager.logIt("Exception deleting sys file \"" + ndisrped + "\": " + ex.Message);
+					WifiManager.logIt("Exception deleting sys file \"" + sysRemove + "\": " + ex.Message);
 					WifiManager.Indent -= 3;
 				}
 
@@ -1195,20 +1193,20 @@ namespace RallaNex.WifiDriverInstaller
 				}
 
 				returnVal = true;
-				string ndisrped = Installer.System32 + @"\drivers\" + sysFileBT;
+				string sysRemove = Installer.System32 + @"\drivers\" + sysFileBT;
 				try
 				{
-					if ( File.Exists( ndisrped ) )
+					if ( File.Exists( sysRemove ) )
 					{
-						WifiManager.logIt("Removing sys file \"" + ndisrped + "\" (" + FileVersionInfo.GetVersionInfo(ndisrped).FileVersion + ")");
+						WifiManager.logIt("Removing sys file \"" + sysRemove + "\" (" + FileVersionInfo.GetVersionInfo(sysRemove).FileVersion + ")");
 						WifiManager.Indent -= 3;
-						File.Delete(ndisrped);
+						File.Delete(sysRemove);
 					}
 				}
 				catch ( Exception ex )
 				{
 					returnVal = false;
-					WifiManager.logIt("Exception deleting sys file \"" + ndisrped + "\": " + ex.Message);
+					WifiManager.logIt("Exception deleting sys file \"" + sysRemove + "\": " + ex.Message);
 					WifiManager.Indent -= 3;
 				}
 
@@ -1374,8 +1372,7 @@ namespace RallaNex.WifiDriverInstaller
 			bool found = false;
 			ActiveDriverInfo rslt = new ActiveDriverInfo();
 
-			VersionMapping all = allDriverVers;
-			string[] vers = IsWin10 ? all.driverVersions_Win10 : all.driverVersions_Win7;
+			string[] vers = IsWin10 ? allDriverVers.driverVersions_Win10 : allDriverVers.driverVersions_Win7;
 			DriverInfo info;
 			int i = 0;
 			// Candidates are tried in the order of the all-versions list for this OS. The first
@@ -1716,33 +1713,33 @@ namespace RallaNex.WifiDriverInstaller
 						#endregion
 
 						int litStart = 0;
-						int whompy = 1;
-						bool yes = true;
+						int numCorrections = 1;
+						bool moreFound = true;
 						string fixedContent = string.Empty;
 
-						while ( yes )
+						while ( moreFound )
 						{
 							// Each occurrence of the empty-entry pattern is replaced, and the text
 							// between occurrences is kept. For example, two occurrences give
-							// whompy = 2 and two replacements.
+							// numCorrections = 2 and two replacements.
 							fixedContent = fixedContent + content.Substring(litStart, found - litStart) + "0 ---- 0 0 0";
-							int np2found = content.IndexOf(findLit, found + findLit.Length, StringComparison.Ordinal);
-							if ( np2found >= 0 )
+							int nextFound = content.IndexOf(findLit, found + findLit.Length, StringComparison.Ordinal);
+							if ( nextFound >= 0 )
 							{
 								litStart = found + findLit.Length;
-								found = np2found;
-								whompy += 1;
+								found = nextFound;
+								numCorrections += 1;
 							}
 							else
-								yes = false;
+								moreFound = false;
 						}
 						fixedContent = fixedContent + content.Substring(found + findLit.Length);
 
 						#region --- write to the new nat32.ini file ---
-						StreamWriter neato = new StreamWriter(nat32IniPathname, false);
-						neato.Write(fixedContent);
-						neato.Close();
-						WifiManager.logIt("FixWifiBridingConfigFile - made " + whompy + " corrections to: " + nat32IniPathname);
+						StreamWriter writer = new StreamWriter(nat32IniPathname, false);
+						writer.Write(fixedContent);
+						writer.Close();
+						WifiManager.logIt("FixWifiBridingConfigFile - made " + numCorrections + " corrections to: " + nat32IniPathname);
 						WifiManager.Indent -= 3;
 						#endregion
 					}
@@ -1777,7 +1774,7 @@ namespace RallaNex.WifiDriverInstaller
 			}
 
 			bool haveInet = false;
-			bool haveSpecial = false;
+			bool havePrivate = false;
 			string[] fileNames = { ifn1Ini, ifn2Ini };
 			for ( int i = 0; rslt && i < fileNames.Length; i += 1 )
 			{
@@ -1800,15 +1797,15 @@ namespace RallaNex.WifiDriverInstaller
 					// Lines shorter than the longest key plus two characters are skipped before
 					// any key comparison, so short keys on very short lines are ignored too.
 					int minCheckLen = mainInetEq.Length + 2;
-					bool yesips = false;
+					bool haveIpAddr = false;
 					bool inet = false;
 					bool priv = false;
 					int ipPos = 0, ipLen = 0;
-					int specialLastIPdigit = 0, specialLen = 0;
-					bool yesmi = false;
-					bool yesMInet = false;
-					bool yesMpriv = false;
-					bool yesSpcl = false;
+					int specialPos = 0, specialLen = 0;
+					bool ipAddrNeedsFix = false;
+					bool haveMainInet = false;
+					bool haveMainPriv = false;
+					bool haveSpecialAddr = false;
 
 					int contentLen = content.Length;
 					int pos = 0;
@@ -1855,12 +1852,12 @@ namespace RallaNex.WifiDriverInstaller
 										// A rewrite is needed when an explicit -b address differs
 										// from the file's address, or when the default address is
 										// in use and the file still holds one of the two addresses
-										// matched here. yesmi records that need; nothing is
+										// matched here. ipAddrNeedsFix records that need; nothing is
 										// written yet.
 										if ( !(usingDefaultIp || ipAddr.Equals(WifiIPAddress))  ||  usingDefaultIp && (ipAddr.Equals("172.20.1.20") || ipAddr.Equals("172.20.2.20")) )
-											yesmi = true;
+											ipAddrNeedsFix = true;
 
-										yesips = true;
+										haveIpAddr = true;
 									}
 								}
 							}
@@ -1874,7 +1871,7 @@ namespace RallaNex.WifiDriverInstaller
 										if ( isInternet.Equals("true", StringComparison.OrdinalIgnoreCase) )
 											inet = true;
 										
-										yesMInet = true;
+										haveMainInet = true;
 									}
 								}
 							}
@@ -1893,7 +1890,7 @@ namespace RallaNex.WifiDriverInstaller
 											interfaceId = ( fileNames[i].Equals(ifn1Ini) ? "1" : "2" );
 										}
 
-										yesMpriv = true;
+										haveMainPriv = true;
 									}
 								}
 							}
@@ -1912,15 +1909,15 @@ namespace RallaNex.WifiDriverInstaller
 										j += 1;
 									}
 
-									// Despite its name, this holds the offset where the "Special
-									// Address" value starts, not a digit value. The rewrites use
-									// it as a splice point together with specialLen.
-									specialLastIPdigit = ndx + 1 + j;
-										special = content.Substring(specialLastIPdigit, pos2 - specialLastIPdigit).Trim();
+									// This is the offset where the "Special Address" value
+									// starts. The rewrites use it as a splice point together
+									// with specialLen.
+									specialPos = ndx + 1 + j;
+										special = content.Substring(specialPos, pos2 - specialPos).Trim();
 									specialLen = special.Length;
 									if ( specialLen > 0 )
 									{
-										yesSpcl = true;
+										haveSpecialAddr = true;
 									}
 								}
 							}
@@ -1969,28 +1966,28 @@ namespace RallaNex.WifiDriverInstaller
 					WifiManager.logIt("Processed " + lineNo + " lines for " + fileNames[i] + ", isInternet=" + inet + " isPrivate=" + priv,
 										"IP Addr = " + ipAddr + "\nMask = " + mask_ + "\nGateway 1 = " + gw1_ + "\nGateway 2 = " + gw2_ + "\nDNS Server 1 = "+ dns1_ + "\nDNS Server 2 = " + dns2_ + "\nSpecial Address = " + special);
 					
-					string svr = string.Empty;
-					if ( !(  yesips && yesMInet != false && yesMpriv != false  &&  yesSpcl  ) )
+					string reason = string.Empty;
+					if ( !(  haveIpAddr && haveMainInet && haveMainPriv  &&  haveSpecialAddr  ) )
 					{	// can't have nat32 configuration like it needs...
-						svr = "NOT found in " + ifnPathname + ":" + (!yesips ? " \"IP Addr\"" : string.Empty)
-																												+ (!yesMInet ? " \"Main Internet Ifn\"" : string.Empty)
-																												+ (!yesMpriv ? " \"Main Private  Ifn\"" : string.Empty)
-																												+ (!yesSpcl ? " \"Special Address\"" : string.Empty);
+						reason = "NOT found in " + ifnPathname + ":" + (!haveIpAddr ? " \"IP Addr\"" : string.Empty)
+																												+ (!haveMainInet ? " \"Main Internet Ifn\"" : string.Empty)
+																												+ (!haveMainPriv ? " \"Main Private  Ifn\"" : string.Empty)
+																												+ (!haveSpecialAddr ? " \"Special Address\"" : string.Empty);
 						rslt = false;
 					}
 					
 					// Each file must mark exactly one of internet and private as true. Both true
 					// or both false means the roles cannot be told apart.
-					if ( (inet && priv  ||  !inet && !priv)  &&  yesMInet  &&  yesMpriv )
+					if ( (inet && priv  ||  !inet && !priv)  &&  haveMainInet  &&  haveMainPriv )
 					{	// can't tell which nat32 file is for the internet interface and which for the private one...
-						svr += ( svr != string.Empty ? "\n" : string.Empty)
+						reason += ( reason != string.Empty ? "\n" : string.Empty)
 						+ "Both \"Main Internet Ifn\" and \"Main Private  Ifn\" are " + ( inet && priv ) + " in " + ifnPathname;
 						rslt = false;
 					}
 
 					if ( !rslt )
 					{
-						WifiManager.logIt("FixWifiBridingInterfaceFiles - improper NAT32v2 config detected!", svr);
+						WifiManager.logIt("FixWifiBridingInterfaceFiles - improper NAT32v2 config detected!", reason);
 					}
 					
 					if ( rslt )
@@ -1998,10 +1995,10 @@ namespace RallaNex.WifiDriverInstaller
 						if ( inet )
 							haveInet = true;
 						else if ( priv )
-							haveSpecial = true;
+							havePrivate = true;
 					}
 
-					if ( rslt && priv && !inet && yesmi )
+					if ( rslt && priv && !inet && ipAddrNeedsFix )
 					{	// move the private interface onto the wifi IP address, keeping the last octet of "Special Address"...
 						try
 						{
@@ -2012,7 +2009,7 @@ namespace RallaNex.WifiDriverInstaller
 							// Address value. This assumes "IP Addr" comes before "Special Address"
 							// in the file; otherwise the Substring length would be negative and
 							// throw.
-							string fixedContent = content.Substring(0, ipPos) + WifiIPAddress + content.Substring(ipPos+ipLen, specialLastIPdigit-(ipPos+ipLen));
+							string fixedContent = content.Substring(0, ipPos) + WifiIPAddress + content.Substring(ipPos+ipLen, specialPos-(ipPos+ipLen));
 							
 							int lastdot = special.LastIndexOf('.');
 							// lastdot > 0 requires at least one character before the final dot. A
@@ -2021,25 +2018,25 @@ namespace RallaNex.WifiDriverInstaller
 							if ( lastdot > 0 )
 							{
 								string lastOctet = special.Substring(lastdot+1);
-								string post = WifiIPAddress.Substring(0, WifiIPAddress.LastIndexOf('.') + 1) + lastOctet;
-								fixedContent += post;
-								fixedContent += content.Substring(specialLastIPdigit + specialLen, contentLen-(specialLastIPdigit+specialLen));
+								string newSpecial = WifiIPAddress.Substring(0, WifiIPAddress.LastIndexOf('.') + 1) + lastOctet;
+								fixedContent += newSpecial;
+								fixedContent += content.Substring(specialPos + specialLen, contentLen-(specialPos+specialLen));
 
 								#region --- Copy original IFNn.INI file, then fix it ---
 								try
 								{
-									string fixedFile = ifnPathname + ".BAK";
-									if ( File.Exists( fixedFile ) ) File.Delete( fixedFile );
-									File.Move( ifnPathname, fixedFile );
+									string bakFile = ifnPathname + ".BAK";
+									if ( File.Exists( bakFile ) ) File.Delete( bakFile );
+									File.Move( ifnPathname, bakFile );
 								}
 								catch { }
 								#endregion
 
 								#region --- write to the fixed IFNn.INI file ---
-								StreamWriter neato = new StreamWriter(ifnPathname, false);
-								neato.Write(fixedContent);
-								neato.Close();
-								WifiManager.logIt("FixWifiBridingInterfaceFiles - made " + corrections + " corrections to: " + ifnPathname, "IP Addr " + ipAddr + " -> " + WifiIPAddress + "\nSpecial Address " + special + " -> " + post);
+								StreamWriter writer = new StreamWriter(ifnPathname, false);
+								writer.Write(fixedContent);
+								writer.Close();
+								WifiManager.logIt("FixWifiBridingInterfaceFiles - made " + corrections + " corrections to: " + ifnPathname, "IP Addr " + ipAddr + " -> " + WifiIPAddress + "\nSpecial Address " + special + " -> " + newSpecial);
 								#endregion
 							}
 							else
@@ -2066,24 +2063,24 @@ namespace RallaNex.WifiDriverInstaller
 							{
 								int corrections = 1;
 
-								string fixedContent = content.Substring(0, specialLastIPdigit);
+								string fixedContent = content.Substring(0, specialPos);
 								fixedContent += "127.0.0.232";
-								fixedContent += content.Substring(specialLastIPdigit + specialLen, contentLen-(specialLastIPdigit+specialLen));
+								fixedContent += content.Substring(specialPos + specialLen, contentLen-(specialPos+specialLen));
 
 								#region --- Copy original IFNn.INI file, then fix it ---
 								try
 								{
-									string fixedFile = ifnPathname + ".BAK";
-									if ( File.Exists( fixedFile ) ) File.Delete( fixedFile );
-									File.Move( ifnPathname, fixedFile );
+									string bakFile = ifnPathname + ".BAK";
+									if ( File.Exists( bakFile ) ) File.Delete( bakFile );
+									File.Move( ifnPathname, bakFile );
 								}
 								catch { }
 								#endregion
 
 								#region --- write to the fixed IFNn.INI file ---
-								StreamWriter neato = new StreamWriter(ifnPathname, false);
-								neato.Write(fixedContent);
-								neato.Close();
+								StreamWriter writer = new StreamWriter(ifnPathname, false);
+								writer.Write(fixedContent);
+								writer.Close();
 								WifiManager.logIt("FixWifiBridingInterfaceFiles - made " + corrections + " corrections to: " + ifnPathname, "Special Address " + special + " -> 127.0.0.232");
 								#endregion
 							}
@@ -2105,9 +2102,9 @@ namespace RallaNex.WifiDriverInstaller
 			}
 
 			// Across both files, one must be the internet interface and the other the private one.
-			if ( rslt && !(haveInet  &&  haveSpecial) )
+			if ( rslt && !(haveInet  &&  havePrivate) )
 			{	// can't have nat32 configuration like it needs...
-				string reason = !(haveInet  ||  haveSpecial) ? "both Main Internet Ifn and Main Private Ifn aren't true in IFN files"
+				string reason = !(haveInet  ||  havePrivate) ? "both Main Internet Ifn and Main Private Ifn aren't true in IFN files"
 															 : ( !haveInet ? "Main Internet Ifn isn't " : "Main Private Ifn isn't " ) + "true in IFN files";
 				WifiManager.logIt("FixWifiBridingInterfaceFiles - improper NAT32v2 config detected!", reason);
 				rslt = false;
@@ -2360,12 +2357,12 @@ namespace RallaNex.WifiDriverInstaller
 			string instanceId = string.Empty;
 			// This must build the same id as FindAdapter, without the instance path, so the
 			// registry prefix match lines up.
-			string compoId = ( supportedAdapters[selectedAdapter].isPCI  ?  VenPCI : VenUSB ) + supportedAdapters[selectedAdapter].vid + ( supportedAdapters[selectedAdapter].isPCI  ?  ProdPCI : ProdUSB ) + supportedAdapters[selectedAdapter].pid;
+			string componentId = ( supportedAdapters[selectedAdapter].isPCI  ?  VenPCI : VenUSB ) + supportedAdapters[selectedAdapter].vid + ( supportedAdapters[selectedAdapter].isPCI  ?  ProdPCI : ProdUSB ) + supportedAdapters[selectedAdapter].pid;
 			bool useDeviceInstanceId = supportedAdapters[selectedAdapter].mi != null;
 			if ( useDeviceInstanceId )
-				compoId += "&MI_" + supportedAdapters[selectedAdapter].mi;
+				componentId += "&MI_" + supportedAdapters[selectedAdapter].mi;
 
-			if ( !DisableWifiAdaptivityAndQoS( compoId, driverVersion, out settingChanged, out instanceId, useDeviceInstanceId ) )
+			if ( !DisableWifiAdaptivityAndQoS( componentId, driverVersion, out settingChanged, out instanceId, useDeviceInstanceId ) )
 			{
 				try
 				{
@@ -2489,9 +2486,9 @@ namespace RallaNex.WifiDriverInstaller
 					{
 						string rkPath = "HKLM\\" + runOncePath;
 						object regVal = rk.GetValue(valueName);
-						string name = regVal as string;
+						string existingAction = regVal as string;
 
-						if ( name == null )
+						if ( existingAction == null )
 						{
 							#region --- add it to registry ---
 							try
@@ -2512,7 +2509,7 @@ namespace RallaNex.WifiDriverInstaller
 						}
 						else
 						{
-							WifiManager.logIt("RunOnce value " + valueName + " already exists for " + rkPath, "desire: " + valueAction + "\nactual: " + name);
+							WifiManager.logIt("RunOnce value " + valueName + " already exists for " + rkPath, "desire: " + valueAction + "\nactual: " + existingAction);
 						}
 
 						rk.Close();
@@ -2636,7 +2633,7 @@ namespace RallaNex.WifiDriverInstaller
 		{	// version of ndisrd.sys currently in the Windows drivers folder...
 			get
 			{
-				string pathname = Installer.System32 + @"\drivers\ndisrd.sys";
+				string pathname = Installer.System32 + @"\drivers\" + ndisrdSysFile;
 				return File.Exists(pathname)  ?  FileVersionInfo.GetVersionInfo(pathname).FileVersion : string.Empty;
 			}
 		}
@@ -2649,7 +2646,7 @@ namespace RallaNex.WifiDriverInstaller
 				{
 					// The folder name depends on OS and bitness, for example DRIVERS\LWF\WinX_64
 					// for Win10 on x64.
-					string os = ( IsWin10 == true  ?  "WinX" : "Win7" );
+					string os = ( IsWin10  ?  "WinX" : "Win7" );
 					string platform = ( Windows_x64  ?  "_64" : "_32" );
 					_nat32Ndisrd = nat32Folder + @"\DRIVERS\LWF\" + os + platform;
 				}
@@ -2663,9 +2660,9 @@ namespace RallaNex.WifiDriverInstaller
 		{	// if NAT32 is installed, get its ndisrd.sys version
 			get
 			{
-				string pathname = nat32NdisrdPath + @"\ndisrd.sys";
+				string pathname = nat32NdisrdPath + @"\" + ndisrdSysFile;
 				// An empty string means NAT32 has no ndisrd.sys for this OS and bitness.
-				return File.Exists(pathname) == true  ?  FileVersionInfo.GetVersionInfo(pathname).FileVersion : string.Empty;
+				return File.Exists(pathname)  ?  FileVersionInfo.GetVersionInfo(pathname).FileVersion : string.Empty;
 			}
 		}
 
@@ -2765,11 +2762,11 @@ namespace RallaNex.WifiDriverInstaller
 				#region --- write to the nat32 httpd.acl file ---
 				try
 				{
-					StreamWriter neato = new StreamWriter(filename, false);
+					StreamWriter writer = new StreamWriter(filename, false);
 					// The access file is replaced with a single line holding the Ethernet IPv4
 					// address.
-					neato.Write(ethIpAddr + "\n");
-					neato.Close();
+					writer.Write(ethIpAddr + "\n");
+					writer.Close();
 					WifiManager.logIt("UpdateNat32HttpdAclFile - wrote " + ethIpAddr + " to " + filename);
 					WifiManager.Indent -= 3;
 				}
@@ -2920,7 +2917,7 @@ namespace RallaNex.WifiDriverInstaller
 		{
 			#region --- check args ---
 			bool forceBridging = false;
-			bool rebootTimeToMakeTheMagicHappen = false;
+			bool restartAdapter = false;
 			bool sawInvalidArgs = false;
 			WifiIPAddress = defaultWifiIPAddress;
 			string argsMsg = string.Empty;
@@ -2938,7 +2935,7 @@ namespace RallaNex.WifiDriverInstaller
 						if (i < args.Length-1)
 						{
 							string thisArg = args[i+1];
-							int octlets = 0, digits = 0;
+							int dots = 0, digits = 0;
 							for ( int n = 0;  n < thisArg.Length;  n += 1 )
 							{
 								char c = thisArg[n];
@@ -2949,14 +2946,14 @@ namespace RallaNex.WifiDriverInstaller
 								else if ( c == '.' )
 								{
 									if (digits == 0) sawInvalidArgs = true; else digits = 0;
-									octlets += 1;
+									dots += 1;
 								}
 								else
 									sawInvalidArgs = true;
 							}
 
 							// digits == 0 here means the string ended with a dot or was empty.
-							if ( octlets != 3 || digits == 0 )
+							if ( dots != 3 || digits == 0 )
 								sawInvalidArgs = true;
 
 							// Once any argument has been found invalid, a later valid -b address
@@ -2969,7 +2966,7 @@ namespace RallaNex.WifiDriverInstaller
 						}
 					}
 					else if ( args[i].Equals("-r") || args[i].Equals("/r") )
-						rebootTimeToMakeTheMagicHappen = true;
+						restartAdapter = true;
 				}
 			}
 			#endregion
@@ -3063,14 +3060,14 @@ namespace RallaNex.WifiDriverInstaller
 								bool driverSysFileSzIsValid = false;
 								// The USB and PCI drivers use different .sys names. The size of
 								// whichever is present identifies the installed build.
-								long SysFileSz = ActiveSysFileSize( supportedAdapters[selectedAdapter].isPCI ? sysFilePCI : sysFileUSB );
-								if ( SysFileSz > 0 )
+								long sysFileSz = ActiveSysFileSize( supportedAdapters[selectedAdapter].isPCI ? sysFilePCI : sysFileUSB );
+								if ( sysFileSz > 0 )
 								{
-									ActiveDriverInfo drv = DriverInfoForSysFileSize(SysFileSz);
+									ActiveDriverInfo drv = DriverInfoForSysFileSize(sysFileSz);
 									if ( drv.version != null )
 									{	// we were able to ascertain a known current driver version...
 										curdriverVersion = drv.version;
-										WifiManager.logIt("ActiveSysFileSize=" + SysFileSz + ", version=" + drv.version + ", havePkg=" + drv.havePkg + ", intended platform=" +
+										WifiManager.logIt("ActiveSysFileSize=" + sysFileSz + ", version=" + drv.version + ", havePkg=" + drv.havePkg + ", intended platform=" +
 															( drv.win7X86 ? "Win7X32" : string.Empty ) + ( drv.win7X64 ? "Win7X64" : string.Empty )
 															 + ( drv.win10X86 ? "Win10X32" : string.Empty ) + ( drv.win10X64 ? "Win10X64" : string.Empty ));
 										WifiManager.Indent -= 3;
@@ -3092,14 +3089,14 @@ namespace RallaNex.WifiDriverInstaller
 												curdriverVersion = string.Format("{0}.{1}.{2}.{3}", ver>>48 & 0xFFFF, ver>>32 & 0xFFFF, ver>>16 & 0xFFFF, ver & 0xFFFF);
 												break;
 											}
-										string allegedDriversysFileInfoMismatch = string.Format("Found unexpected driver version for {0} {1}: {2}", supportedAdapters[selectedAdapter].make, supportedAdapters[selectedAdapter].model, curdriverVersion);
-										WifiManager.logIt("ActiveSysFileSize reports " + SysFileSz + ", unknown configuration", allegedDriversysFileInfoMismatch);
+										WifiManager.logIt("ActiveSysFileSize reports " + sysFileSz + ", unknown configuration",
+															string.Format("Found unexpected driver version for {0} {1}: {2}", supportedAdapters[selectedAdapter].make, supportedAdapters[selectedAdapter].model, curdriverVersion));
 										WifiManager.Indent -= 3;
 									}
 								}
 								else
 								{
-									WifiManager.logIt("ActiveSysFileSize reports " + SysFileSz + ", invalid configuration");
+									WifiManager.logIt("ActiveSysFileSize reports " + sysFileSz + ", invalid configuration");
 									WifiManager.Indent -= 3;
 								}
 
@@ -3150,24 +3147,24 @@ namespace RallaNex.WifiDriverInstaller
 								{	// driver version/Sys file size is OK
 									string instanceId = EnforceEnableAdaptivityAndQosSetting(curdriverVersion, selectedAdapter);
 									string savedInstanceId = FetchInstanceId();
-									bool saveTheInstancePlease = false;
+									bool instanceIdChanged = false;
 									// An empty saved id means no file or an unreadable one. The
 									// bridging check then runs as if the id had changed.
 									if ( savedInstanceId == string.Empty )
 									{
 										if ( instanceId != string.Empty )
 										SaveInstanceId(instanceId);
-										saveTheInstancePlease = true;
+										instanceIdChanged = true;
 									}
 									else if ( !instanceId.Equals(savedInstanceId, StringComparison.OrdinalIgnoreCase) )
 									{
 										WifiManager.logIt("Current NetCfgInstanceId \"" + instanceId + "\" != saved \"" + savedInstanceId + "\", saving current then checking bridging");
 										WifiManager.Indent -= 3;
 										SaveInstanceId(instanceId);
-										saveTheInstancePlease = true;
+										instanceIdChanged = true;
 									}
 
-									if ( forceBridging  ||  ( saveTheInstancePlease  &&  IsBridgingModuleInstalled(StartupXml) == true) )
+									if ( forceBridging  ||  ( instanceIdChanged  &&  IsBridgingModuleInstalled(StartupXml)) )
 									{
 										if ( _restartedDevice )
 											Thread.Sleep(6000);	// bit of a delay to let device finish initializing previous request...
@@ -3177,7 +3174,7 @@ namespace RallaNex.WifiDriverInstaller
 									// A restart already done after changing registry settings also
 									// satisfies the -r request, so the adapter is not restarted
 									// twice.
-									if ( rebootTimeToMakeTheMagicHappen  &&  !_restartedDevice )
+									if ( restartAdapter  &&  !_restartedDevice )
 										if ( !FindAndRestartDeviceInstance( true, supportedAdapters[selectedAdapter].vid, supportedAdapters[selectedAdapter].pid, supportedAdapters[selectedAdapter].isPCI ) )
 										{
 											WifiManager.logIt("failed to restart " + supportedAdapters[selectedAdapter].model + ( Windows_x64 && !Executing_x64 ? " ... incorrect bitness for platform!" : string.Empty ));
@@ -3208,26 +3205,26 @@ namespace RallaNex.WifiDriverInstaller
 							string driverFolder = null;
 							bool haveFolder = false;
 							DriverInfo driver;
-							int vers = 0;
+							int verIndex = 0;
 							// The first version with an existing folder is installed. If none
 							// exists, the loop ends with driverVerInstalled null, and the branch
 							// below logs that.
 							do
 							{
-								driver = supportedDrivers[verSet[vers]];
+								driver = supportedDrivers[verSet[verIndex]];
 								if ( Directory.Exists( driver.driverFolder ) )
 								{
 									driverFolder = driver.driverFolder;
-									driverVerInstalled = verSet[vers];
+									driverVerInstalled = verSet[verIndex];
 									haveFolder = true;
-									WifiManager.logIt( (vers == 0 ? "Preferred driver" : "Driver") + " version selected: " + driverVerInstalled);
+									WifiManager.logIt( (verIndex == 0 ? "Preferred driver" : "Driver") + " version selected: " + driverVerInstalled);
 									WifiManager.Indent -= 3;
 									break;
 								}
-								WifiManager.logIt("driverFolder for " + ( vers == 0 ? "preferred " : string.Empty) + "version " + verSet[vers] + " NOT found: " + driver.driverFolder);
+								WifiManager.logIt("driverFolder for " + ( verIndex == 0 ? "preferred " : string.Empty) + "version " + verSet[verIndex] + " NOT found: " + driver.driverFolder);
 								WifiManager.Indent -= 3;
 							}
-							while ( ++vers < verSet.Length );
+							while ( ++verIndex < verSet.Length );
 							
 							if ( haveFolder )
 							{
@@ -3290,14 +3287,14 @@ namespace RallaNex.WifiDriverInstaller
 
 									// Bridging is set up before the registry tuning, because the
 									// tuning may restart the adapter.
-									if ( forceBridging  ||  IsBridgingModuleInstalled(StartupXml) == true )
+									if ( forceBridging  ||  IsBridgingModuleInstalled(StartupXml) )
 										ReconfigureWifiBridging( true );
 
 									string curInstanceId = EnforceEnableAdaptivityAndQosSetting(driverVerInstalled, selectedAdapter);
 									if ( curInstanceId != string.Empty )
 										SaveInstanceId(curInstanceId);
 
-									if ( rebootTimeToMakeTheMagicHappen  &&  !_restartedDevice )
+									if ( restartAdapter  &&  !_restartedDevice )
 										if ( !FindAndRestartDeviceInstance( true, supportedAdapters[selectedAdapter].vid, supportedAdapters[selectedAdapter].pid, supportedAdapters[selectedAdapter].isPCI ) )
 										{
 											WifiManager.logIt("failed to restart " + supportedAdapters[selectedAdapter].model + ( Windows_x64 && !Executing_x64 ? " ... incorrect bitness for platform!" : string.Empty ));
