@@ -23,7 +23,7 @@ namespace Velneto.PM.Views.Products
 			string MediaState { set; }
 			void HaveSets();
 			bool HaveDuplex { get; }
-			void ThumbsPerPage(int num);
+			void ThumbsPerPage(int thumbsPerPage);
 			int ThumbnailSize { get; set; }
 			void ReviewMode();
 			event FSSThumbNailReadyHandler ThumbnailReady;

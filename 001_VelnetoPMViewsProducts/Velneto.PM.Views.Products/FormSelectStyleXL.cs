@@ -1030,7 +1030,7 @@ namespace Velneto.PM.Views.Products {
 			public void GoPreview(int index) {}
 			public void HaveSets() {}
 			public void ReviewMode(){}
-			public void ThumbsPerPage (int num){}
+			public void ThumbsPerPage (int thumbsPerPage){}
 			public int ThumbnailSize 
 			{
 				get

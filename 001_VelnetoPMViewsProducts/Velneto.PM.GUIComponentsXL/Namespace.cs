@@ -1,4 +1,0 @@
-// CCovCellXL imports it, and uses none of its types.
-namespace Velneto.PM.GUIComponentsXL
-{
-}
